@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using Quarovan.Geometry;
+using Quarovan.Standard.Language;
+
+namespace Quarovan.WTIStability
+{
+    /// <summary>
+    /// Point string for the safe profile; ToString gives its translated name for display.
+    /// </summary>
+    public class SafeProfile : GeometryPointString
+    {
+        public override IList<GeometryPoint> Points
+        {
+            get
+            {
+                return base.Points;
+            }
+        }
+
+        public override string ToString()
+        {
+            return LocalizationManager.GetTranslatedText(GetType(), "SafeProfile");
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Quarovan.WTIStability.Calculation.SlipPlane.SlidingCurves;
+
+namespace Quarovan.WTIStability.Calculation
+{
+    /// <summary>
+    /// Decides which candidate sliding curves the search keeps.
+    /// </summary>
+    public interface ISlidingCurveValidator
+    {
+        bool IsValid(SlidingCurve slidingCurve);
+
+        bool SlicesMustBeFilled();
+    }
+}
