@@ -9,7 +9,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
     {
         public static GeometryPoint GetIntersectPoint(Line line1, Line line2, PointType pointType)
         {
-            if (pointType == PointType.X_Z)
+            if (pointType == PointType.Cross)
             {
                 double dxl1 = line1.EndPoint.X - line1.BeginPoint.X;
                 double dzl1 = line1.EndPoint.Z - line1.BeginPoint.Z;
@@ -156,7 +156,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
         /// </summary>
         public static double ZFromX(double X, IList<GeometryPoint> points)
         {
-            return YZFromX(X, points, PointType.X_Z);
+            return YZFromX(X, points, PointType.Cross);
         }
 
 
@@ -269,11 +269,11 @@ namespace Quarovan.Geotechnics.WaternetCreator
             double result = 0;
             if (X <= points[0].X)
             {
-                result = (pointType == PointType.X_Z) ? points[0].Z : points[0].Y;
+                result = (pointType == PointType.Cross) ? points[0].Z : points[0].Y;
             }
             else if (X >= points[points.Count - 1].X)
             {
-                result = (pointType == PointType.X_Z) ? points[points.Count - 1].Z : points[points.Count - 1].Y;
+                result = (pointType == PointType.Cross) ? points[points.Count - 1].Z : points[points.Count - 1].Y;
             }
             else
             {
@@ -282,7 +282,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
                     if (X > points[i].X && X <= points[i + 1].X)
                     {
                         double p = (X - points[i].X) / (points[i + 1].X - points[i].X);
-                        if (pointType == PointType.X_Z)
+                        if (pointType == PointType.Cross)
                         {
                             result = points[i].Z + (p * (points[i + 1].Z - points[i].Z));
                             break;

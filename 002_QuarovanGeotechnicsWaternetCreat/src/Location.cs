@@ -587,7 +587,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
         }
 
         [PropertyOrder(40, 70)]
-        [Unit(UnitType.DimensionLess)]
+        [Unit(UnitType.Dimensionless)]
         [Format("F2")]
         [Browsable(false)]
         public double SlopeDampingPiezometricHeightPolderSide

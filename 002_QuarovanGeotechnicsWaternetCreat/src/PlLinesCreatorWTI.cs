@@ -261,7 +261,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
 
                 GeometryPoint intersectPoint;
 
-                intersectPoint = LineHelper.GetIntersectPoint(determinatingLine, objectLine, PointType.LimitedIntersect);
+                intersectPoint = LineHelper.GetIntersectPoint(determinatingLine, objectLine, PointType.Cross);
                 if (!double.IsNaN(intersectPoint.X))
                 {
                     return new GeometryPoint(intersectPoint.X, 0, intersectPoint.Z);
@@ -276,7 +276,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
                 for (int i = 0; i < ggg.Points.Count - 1; i++)
                 {
                     determinatingLine = new Line(ggg[i], ggg[i + 1]);
-                    GeometryPoint intersectPoint = LineHelper.GetIntersectPoint(determinatingLine, objectLine, PointType.LimitedIntersect);
+                    GeometryPoint intersectPoint = LineHelper.GetIntersectPoint(determinatingLine, objectLine, PointType.Cross);
                     if (!double.IsNaN(intersectPoint.X))
                     {
                         return new GeometryPoint(intersectPoint.X, 0, intersectPoint.Z);
@@ -1136,7 +1136,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
             bool isDitchPresent = ditchDikeSideLocation != null && !double.IsNaN(ditchDikeSideLocation.X);
 
             double maximumSurfaceLevelX = location.Surfaceline.Geometry.Points.Max(x => x.X);
-            GeometryPoint intersectionPointWithPolderLevelAndDitch = this.DetermineIntersectionBetweenPolderLevelAndDitch(location, isDitchPresent);
+            GeometryPoint intersectionPointWithPolderLevelAndDitch = DetermineIntersectionBetweenPolderLevelAndDitch(location, isDitchPresent);
 
             // A line that already reaches the last surface x is complete, so no shoulder or polder
             // points are added.
@@ -1294,7 +1294,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
                 for (int i = 0; i < ditchGeometry.Count - 1; i++)
                 {
                     Line ditchSlopeAtPolder = new Line(ditchGeometry[i], ditchGeometry[i + 1]);
-                    intersectPointWithDitchSlope = LineHelper.GetIntersectPoint(ditchSlopeAtPolder, waterLine, PointType.LimitedIntersect);
+                    intersectPointWithDitchSlope = LineHelper.GetIntersectPoint(ditchSlopeAtPolder, waterLine, PointType.Cross);
                     if (!double.IsNaN(intersectPointWithDitchSlope.X))
                     {
                         break;
@@ -1343,7 +1343,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
                         EndPoint = new GeometryPoint(partsInsideDikeBehindShoulder.Points[i].X, 0, partsInsideDikeBehindShoulder.Points[i].Z - extraOffset)
                     };
 
-                    GeometryPoint intersectPoint = LineHelper.GetIntersectPoint(horizontalWaterLevelOverCompleteSurfaceLine, trajectoryPoint, PointType.LimitedIntersect);
+                    GeometryPoint intersectPoint = LineHelper.GetIntersectPoint(horizontalWaterLevelOverCompleteSurfaceLine, trajectoryPoint, PointType.Cross);
                     if (!double.IsNaN(intersectPoint.X))
                     {
                         xLine5 = intersectPoint.X;
@@ -1390,7 +1390,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
             {
                 Line polderSlope = new Line(inInsideSlopeDiket[i], inInsideSlopeDiket[i + 1]);
 
-                GeometryPoint intersectPoint = LineHelper.GetIntersectPoint(polderSlope, polderWaterLevelLine, PointType.LimitedIntersect);
+                GeometryPoint intersectPoint = LineHelper.GetIntersectPoint(polderSlope, polderWaterLevelLine, PointType.Cross);
                 if (!double.IsNaN(intersectPoint.X))
                 {
                     return new GeometryPoint(intersectPoint.X, 0, intersectPoint.Z);
@@ -1425,7 +1425,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
                     for (int j = 0; j < surfaceLine.Count - 1; j++)
                     {
                         Line sj = new Line(surfaceLine.Points[j], surfaceLine.Points[j + 1]);
-                        GeometryPoint intersectPoint = LineHelper.GetIntersectPoint(si, sj, PointType.LimitedIntersect);
+                        GeometryPoint intersectPoint = LineHelper.GetIntersectPoint(si, sj, PointType.Cross);
                         if (!double.IsNaN(intersectPoint.X))
                         {
                             // Crossings at or below polder level plus 0.01 are ignored.

@@ -244,6 +244,39 @@ namespace Quarovan.Geotechnics.WaternetCreator
         }
 
         /// <summary>
+        /// Empties the waternet when it cannot be generated: the phreatic line loses its points and
+        /// the waternet and head lines are removed, with the same change events as UpdateWaternet.
+        /// An already empty waternet is left alone, so no events are raised for it.
+        /// </summary>
+        public void ClearWaternet(Waternet waternet)
+        {
+            bool hasPhreaticPoints = waternet.PhreaticLine != null && waternet.PhreaticLine.Points.Count > 0;
+            if (!hasPhreaticPoints && waternet.WaternetLineList.Count == 0 && waternet.HeadLineList.Count == 0)
+            {
+                return;
+            }
+
+            if (waternet.PhreaticLine != null)
+            {
+                DataEventPublisher.BeforeChange(waternet.PhreaticLine.Points);
+                waternet.PhreaticLine.Points.Clear();
+            }
+            DataEventPublisher.BeforeChange(waternet.WaternetLineList);
+            DataEventPublisher.BeforeChange(waternet.HeadLineList);
+
+            waternet.WaternetLineList.Clear();
+            waternet.HeadLineList.Clear();
+
+            DataEventPublisher.AfterChange(waternet, "PhreaticLine");
+            if (waternet.PhreaticLine != null)
+            {
+                DataEventPublisher.DataListModified(waternet.PhreaticLine.Points);
+            }
+            DataEventPublisher.DataListModified(waternet.WaternetLineList);
+            DataEventPublisher.DataListModified(waternet.HeadLineList);
+        }
+
+        /// <summary>
         /// Shifts the segment sideways by distance along its normal (-dz, dx)/l. Example: head
         /// (0,0), end (3,4), distance 5: l = 5, so x moves by -4 and z by +3, giving (-4,3) to
         /// (-1,7).

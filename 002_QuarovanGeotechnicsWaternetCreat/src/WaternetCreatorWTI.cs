@@ -89,8 +89,8 @@ namespace Quarovan.Geotechnics.WaternetCreator
             {
                 profile2D = location.SoilProfile2D;
 
-               GeometryPoint characteristicPointInnerToe = location.Surfaceline.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeToeAtField);
-               GeometryPoint characteristicPointDikeTopAtField = location.Surfaceline.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeToeAtField);
+               GeometryPoint characteristicPointInnerToe = location.Surfaceline.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeToeAtPolder);
+               GeometryPoint characteristicPointDikeTopAtField = location.Surfaceline.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeTopAtPolder);
 
                // The 1D profile is taken halfway between the two characteristic points; when
                // either point is missing it falls back to the leftmost surface-line X.
@@ -846,8 +846,8 @@ namespace Quarovan.Geotechnics.WaternetCreator
         {
             SoilLayer1D refLayer1D = null;
 
-            var soilDecisionPointInnerDike = location.Surfaceline.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.SoilGeometry2DDikeTopAtField);
-            var soilDecisionPointPolder = location.Surfaceline.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeToeAtField);
+            var soilDecisionPointInnerDike = location.Surfaceline.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeTopAtPolder);
+            var soilDecisionPointPolder = location.Surfaceline.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeToeAtPolder);
             // The layer is found in the 1D profile taken halfway between the two characteristic
             // points; both must exist or this throws a null reference.
             var x = (soilDecisionPointPolder.X + soilDecisionPointInnerDike.X) / 2;

@@ -34,7 +34,7 @@ namespace Quarovan.WTIStability
         /// </summary>
         [Minimum(-1e6, true, 1e-6)]
         [Maximum(1e6, true, 1e-6)]
-        [Unit(UnitType.M)]
+        [Unit(UnitType.m)]
         public double XLeft
         {
             get
@@ -57,7 +57,7 @@ namespace Quarovan.WTIStability
         /// </summary>
         [Minimum(-1e6, true, 1e-6)]
         [Maximum(1e6, true, 1e-6)]
-        [Unit(UnitType.M)]
+        [Unit(UnitType.m)]
         public double XRight
         {
             get
@@ -80,7 +80,7 @@ namespace Quarovan.WTIStability
         /// </summary>
         [Minimum(-1e6, true, 1e-6)]
         [Maximum(1e6, true, 1e-6)]
-        [Unit(UnitType.M)]
+        [Unit(UnitType.m)]
         public double ZTop
         {
             get
@@ -103,7 +103,7 @@ namespace Quarovan.WTIStability
         /// </summary>
         [Minimum(-1e6, true, 1e-6)]
         [Maximum(1e6, true, 1e-6)]
-        [Unit(UnitType.M)]
+        [Unit(UnitType.m)]
         public double ZBottom
         {
             get
@@ -126,7 +126,7 @@ namespace Quarovan.WTIStability
         /// </summary>
         [Minimum(1, true, 1e-6)]
         [Maximum(50, true, 1e-6)]
-        [Unit(UnitType.NONE)]
+        [Unit(UnitType.None)]
         public int NZInterval
         {
             get

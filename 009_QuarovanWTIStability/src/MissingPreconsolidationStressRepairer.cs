@@ -27,7 +27,7 @@ namespace Quarovan.WTIStability
         public string GetRepairDescription(object subject, string property, string id)
         {
             CheckPreconditions(subject, property, id);
-            return TranslateHelper.Translate(this, "MissingPreconsolidationStressRepairerDescription");
+            return LocalizationManager.GetTranslatedText(this, "MissingPreconsolidationStressRepairerDescription");
         }
 
         private static void CheckPreconditions(object subject, string property, string id)

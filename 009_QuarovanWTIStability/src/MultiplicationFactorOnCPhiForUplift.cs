@@ -12,7 +12,7 @@ namespace Quarovan.WTIStability
         private double multiplicationFactor;
         private double upliftFactor;
 
-        [Unit(UnitType.DimensionLess)]
+        [Unit(UnitType.Dimensionless)]
         public double UpliftFactor
         {
             get { return upliftFactor; }
@@ -20,17 +20,17 @@ namespace Quarovan.WTIStability
             {
                 // Assigns the field and raises change notification, so views and undo see the new
                 // value.
-                DataEventPublisherHelper.SetAndNotify2(this, out upliftFactor, value, uf => uf.UpliftFactor, true, true);
+                this.SetAndNotify(out upliftFactor, value, uf => uf.UpliftFactor);
             }
         }
 
-        [Unit(UnitType.DimensionLess)]
+        [Unit(UnitType.Dimensionless)]
         public double MultiplicationFactor
         {
             get { return multiplicationFactor; }
             set
             {
-                DataEventPublisherHelper.SetAndNotify2(this, out multiplicationFactor, value, mf => mf.MultiplicationFactor, true, true);
+                this.SetAndNotify(out multiplicationFactor, value, mf => mf.MultiplicationFactor);
             }
         }
     }

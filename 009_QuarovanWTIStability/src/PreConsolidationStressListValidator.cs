@@ -52,7 +52,7 @@ namespace Quarovan.WTIStability
             // are skipped.
             if (model.SoilProfile.Surfaces.Any(s => s.Soil == null) || model.SurfaceLine2 == null)
             {
-                var validationMessage = TranslateHelper.Translate(this, "Validation::NoValidationDueLackingData_LocationName{0}");
+                var validationMessage = LocalizationManager.GetTranslatedText(this, "Validation::NoValidationDueLackingData_LocationName{0}");
                 var locationValidationMessage = string.Format(validationMessage, model.SoilProfile.Name);
                 var validationResult = new ValidationResult(ValidationResultType.Error, locationValidationMessage, model);
                 validationResult.AddPropertyAndID(m => m.SoilProfile.PreconsolidationStresses, CannotValidateMissingDataId);
@@ -71,7 +71,7 @@ namespace Quarovan.WTIStability
 
         private ValidationResult Create_NoPreconsolidationStress_ValidationResult()
         {
-            var validationMessage = TranslateHelper.Translate(this, "Validation::NoPreconsolidationStress_LocationName{0}");
+            var validationMessage = LocalizationManager.GetTranslatedText(this, "Validation::NoPreconsolidationStress_LocationName{0}");
             var locationValidationMessage = string.Format(validationMessage, model.SoilProfile.Name);
             var validationResult = new ValidationResult(ValidationResultType.Warning, locationValidationMessage, model);
             // Only this warning carries a repairer, so it is the one case the user can fix
@@ -86,7 +86,7 @@ namespace Quarovan.WTIStability
             // One warning covers the whole list, however many points fail.
             if (model.SoilProfile.PreconsolidationStresses.Any(PreConsolidationStressOutsideSoilProfileBounds))
             {
-                var validationMessage = TranslateHelper.Translate(this, "Validation::PreconsolidationStressOutOfBounds_LocationName{0}");
+                var validationMessage = LocalizationManager.GetTranslatedText(this, "Validation::PreconsolidationStressOutOfBounds_LocationName{0}");
                 var locationValidationMessage = string.Format(validationMessage, model.SoilProfile.Name);
                 var validationResult = new ValidationResult(ValidationResultType.Warning, locationValidationMessage, model);
                 validationResult.AddPropertyAndID(m => m.SoilProfile.PreconsolidationStresses, DataOutOfBounds);
@@ -119,7 +119,7 @@ namespace Quarovan.WTIStability
         {
             if (model.SoilProfile.PreconsolidationStresses.Any(PreConsolidationStressOnLayerBoundary))
             {
-                var validationMessage = TranslateHelper.Translate(this, "Validation::PreconsolidationStressOnLayerBoundary_LocationName{0}");
+                var validationMessage = LocalizationManager.GetTranslatedText(this, "Validation::PreconsolidationStressOnLayerBoundary_LocationName{0}");
                 var locationValidationMessage = string.Format(validationMessage, model.SoilProfile.Name);
                 var validationResult = new ValidationResult(ValidationResultType.Warning, locationValidationMessage, model);
                 validationResult.AddPropertyAndID(m => m.SoilProfile.PreconsolidationStresses, DataOnLayerBoundary);

@@ -33,7 +33,7 @@ namespace Quarovan.WTIStability
         /// <summary>
         /// Sets and gets the X value of the fixed geometrypoint.
         /// </summary>
-        [Unit(UnitType.M)]
+        [Unit(UnitType.m)]
         [Minimum(-1e6, true, 1e-6)]
         [Maximum(1e6, true, 1e-6)]
         public double XFixed
@@ -52,7 +52,7 @@ namespace Quarovan.WTIStability
         /// <summary>
         /// Sets and gets the Z value of the fixed geometrypoint.
         /// </summary>
-        [Unit(UnitType.M)]
+        [Unit(UnitType.m)]
         [Minimum(-1e6, true, 1e-6)]
         [Maximum(1e6, true, 1e-6)]
         public double ZFixed

@@ -41,7 +41,7 @@ namespace Quarovan.WTIStability
         /// </summary>
         [Minimum(-1e6, true, 1e-6)]
         [Maximum(1e6, true, 1e-6)]
-        [Unit(UnitType.M)]
+        [Unit(UnitType.m)]
         public double GridXLeft
         {
             get
@@ -61,7 +61,7 @@ namespace Quarovan.WTIStability
         /// </summary>
         [Minimum(-1e6, true, 1e-6)]
         [Maximum(1e6, true, 1e-6)]
-        [Unit(UnitType.M)]
+        [Unit(UnitType.m)]
         public double GridXRight
         {
             get
@@ -81,7 +81,7 @@ namespace Quarovan.WTIStability
         /// </summary>
         [Minimum(-1e6, true, 1e-6)]
         [Maximum(1e5, true, 1e-6)]
-        [Unit(UnitType.M)]
+        [Unit(UnitType.m)]
         public double GridZTop
         {
             get
@@ -101,7 +101,7 @@ namespace Quarovan.WTIStability
         /// </summary>
         [Minimum(-1e6, true, 1e-6)]
         [Maximum(1e5, true, 1e-6)]
-        [Unit(UnitType.M)]
+        [Unit(UnitType.m)]
         public double GridZBottom
         {
             get

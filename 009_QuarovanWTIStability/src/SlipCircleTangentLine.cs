@@ -238,7 +238,7 @@ namespace Quarovan.WTIStability
                     // The vertical layer stack is sampled at the right end of the surface line,
                     // where the characteristic point exists.
                     GeometryPoint modelRightEndPoint = stabilityModel.SurfaceLine2.CharacteristicPoints.GetGeometryPoint(
-                        CharacteristicPointType.RightSurfaceLineEnd);
+                        CharacteristicPointType.SurfaceLevelInside);
                     if (modelRightEndPoint != null)
                     {
                         x = modelRightEndPoint.X;

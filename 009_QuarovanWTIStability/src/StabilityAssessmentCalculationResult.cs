@@ -10,7 +10,7 @@ namespace Quarovan.WTIStability
     /// </summary>
     public class StabilityAssessmentCalculationResult : AssessmentCalculationResult
     {
-        private Quarovan.WaternetCreator.Location location;
+        private Quarovan.Geotechnics.WaternetCreator.Location location;
         private Quarovan.Geotechnics.Waternet waternet;
         private SlidingCurve curve;
         /// <summary>
@@ -36,7 +36,7 @@ namespace Quarovan.WTIStability
             get { return messages; }
         }
 
-        public Quarovan.WaternetCreator.Location Location
+        public Quarovan.Geotechnics.WaternetCreator.Location Location
         {
             get { return this.location; }
             set { this.location = value; }

@@ -1,6 +1,6 @@
 using Quarovan.Geotechnics;
 using Quarovan.Standard.Language;
-using Quarovan.WaternetCreator;
+using Quarovan.Geotechnics.WaternetCreator;
 using System.Xml.Serialization;
 
 namespace Quarovan.WTIStability

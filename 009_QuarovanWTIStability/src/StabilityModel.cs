@@ -22,7 +22,7 @@ using Quarovan.Standard.Language;
 using Quarovan.Standard.Project;
 using Quarovan.Standard.Units;
 using Quarovan.Standard.Validation;
-using Quarovan.WaternetCreator;
+using Quarovan.Geotechnics.WaternetCreator;
 using Point3D = Quarovan.Mathematics.Point3D;
 
 namespace Quarovan.WTIStability
@@ -102,7 +102,7 @@ namespace Quarovan.WTIStability
         private long uniformLoadDescriptionCounter = 1;
         private bool updatingWaternet;
         private Quarovan.Geotechnics.GeotechnicsModel waterData = new Quarovan.Geotechnics.GeotechnicsModel();
-        private readonly WaternetCreator.WaternetCreator waternetCreator = new WaternetCreator.WaternetCreator();
+        private readonly Quarovan.Geotechnics.WaternetCreator.WaternetCreator waternetCreator = new Quarovan.Geotechnics.WaternetCreator.WaternetCreator();
         private Stochast modelUncertaintyParameterStochast = new Stochast("ModelUncertaintyParameter",
                                                                           DistributionType.Deterministic, 1.0);
         private ZoneAreas zoneAreas = new ZoneAreas();
@@ -1826,7 +1826,7 @@ namespace Quarovan.WTIStability
             }
             set
             {
-                DataEventPublisherHelper.SetAndNotify2(this, out modelUncertaintyParameterStochast, value, p => p.ModelUncertaintyParameter);
+                this.SetAndNotify(out modelUncertaintyParameterStochast, value, p => p.ModelUncertaintyParameter);
             }
         }
 
@@ -4170,7 +4170,7 @@ namespace Quarovan.WTIStability
             // The updatingWaternet flag stops the waternet update from calling this method again
             // while it is still running. It is reset in finally so that an exception does not
             // leave it stuck.
-            if (location.WaternetCreationMode == WaternetCreationMode.Automatic && !updatingWaternet)
+            if (location.WaternetCreationMode == WaternetCreationMode.CreateWaternet && !updatingWaternet)
             {
                 if (valid && waternetCreator.CanGenerateWaternet(location))
                 {
@@ -4292,18 +4292,18 @@ namespace Quarovan.WTIStability
         {
             // Each automatic feature listed here depends on a valid surface line and an aquifer
             // layer.
-            return SlipCircle.Auto || (AutoGenerateGeneticSpencer && ModelOption == ModelOptions.Spencer) || location.WaternetCreationMode == WaternetCreationMode.Automatic;
+            return SlipCircle.Auto || (AutoGenerateGeneticSpencer && ModelOption == ModelOptions.Spencer) || location.WaternetCreationMode == WaternetCreationMode.CreateWaternet;
         }
 
         private bool RequiresRightOrder()
         {
-            return SlipCircle.Auto || (AutoGenerateGeneticSpencer && ModelOption == ModelOptions.Spencer) || location.WaternetCreationMode == WaternetCreationMode.Automatic;
+            return SlipCircle.Auto || (AutoGenerateGeneticSpencer && ModelOption == ModelOptions.Spencer) || location.WaternetCreationMode == WaternetCreationMode.CreateWaternet;
         }
         private bool RequiresRightShape()
         {
             // Shape checks are needed only for Spencer generation and the automatic waternet, not
             // for the automatic circle grid.
-            return AutoGenerateGeneticSpencer && ModelOption == ModelOptions.Spencer || location.WaternetCreationMode == WaternetCreationMode.Automatic;
+            return AutoGenerateGeneticSpencer && ModelOption == ModelOptions.Spencer || location.WaternetCreationMode == WaternetCreationMode.CreateWaternet;
         }
     }
 }

@@ -197,7 +197,7 @@ namespace Quarovan.WTIStability
             {
                 // The transformer may supply a design value; if it has none for this property, the
                 // stochast mean is returned unchanged.
-                return this.GetTransformedValue(s => s.ModelUncertaintyParameter, ModelUncertaintyParameterStochast.Mean);
+                return Quarovan.Standard.TransformerManager.GetTransformedValue(this, s => s.ModelUncertaintyParameter, ModelUncertaintyParameterStochast.Mean);
             }
         }
 

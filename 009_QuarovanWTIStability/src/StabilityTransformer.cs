@@ -140,13 +140,13 @@ namespace Quarovan.WTIStability
                 switch (stochast.AssociatedPropertyName)
                 {
                     case "RRatio":
-                        return soil.RRatioStochast.DesignFactor;
+                        return soil.RatioCuPcStochast.DesignFactor;
                     case "RatioCuPc":
-                        return soil.RRatioStochast.DesignFactor;
+                        return soil.RatioCuPcStochast.DesignFactor;
                     case "RatioCuPcActive":
-                        return soil.RRatioStochast.DesignFactor;
+                        return soil.RatioCuPcStochast.DesignFactor;
                     case "RatioCuPcPassive":
-                        return soil.RRatioStochast.DesignFactor;
+                        return soil.RatioCuPcStochast.DesignFactor;
                     case "CuTop":
                         return soil.CuStochast.DesignFactor;
                     case "CuPassiveTop":
@@ -250,7 +250,7 @@ namespace Quarovan.WTIStability
                     // Deviation is used here as the number of standard units from the mean, not as
                     // a spread.
                     return GetNormalDesignFromMean(partialDesignFactor, stochast.Mean, stochast.Deviation, stochast.Variation);
-                case DistributionType.Lognormal:
+                case DistributionType.LogNormal:
                     return GetLogNormalDesignFromMean(partialDesignFactor, stochast.Mean, stochast.Deviation, stochast.Variation);
                 case DistributionType.Deterministic:
                     // A deterministic value is only divided by the partial factor.
@@ -276,7 +276,7 @@ namespace Quarovan.WTIStability
                     // forward call, but reads the last one as an absolute standard deviation.
                     return GetNormalMeanFromDesign(partialDesignFactor, designValue, stochast.Deviation,
                                                    stochast.Variation);
-                case DistributionType.Lognormal:
+                case DistributionType.LogNormal:
                     return GetLogNormalMeanFromDesign(partialDesignFactor, designValue, stochast.Deviation,
                                                       stochast.Variation);
                 case DistributionType.Deterministic:

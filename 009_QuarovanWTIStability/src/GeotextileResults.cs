@@ -1,0 +1,9 @@
+namespace Quarovan.WTIStability
+{
+    /// <summary>
+    /// The result of one geotextile crossed by a sliding curve.
+    /// </summary>
+    public class GeotextileResults
+    {
+    }
+}

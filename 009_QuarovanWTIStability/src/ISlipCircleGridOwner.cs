@@ -1,0 +1,10 @@
+namespace Quarovan.WTIStability
+{
+    /// <summary>
+    /// Marks the slip plane definition (slip circle or Uplift-Van plane) that owns a calculation grid
+    /// or fixed point.
+    /// </summary>
+    public interface ISlipCircleGridOwner
+    {
+    }
+}

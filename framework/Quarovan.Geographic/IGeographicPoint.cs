@@ -1,0 +1,12 @@
+namespace Quarovan.Geographic
+{
+    /// <summary>
+    /// An object placed at a geographic (map) position.
+    /// </summary>
+    public interface IGeographicPoint
+    {
+        double X { get; set; }
+
+        double Y { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Quarovan.Geometry
+{
+    /// <summary>
+    /// The kinds of geometry that builder listeners register for.
+    /// </summary>
+    public enum GeometryType
+    {
+        DefaultGeometry
+    }
+}

@@ -1,0 +1,10 @@
+namespace Quarovan.Geotechnics.Mechanisms
+{
+    /// <summary>
+    /// A failure mechanism of a dike.
+    /// </summary>
+    public enum Mechanism
+    {
+        StabilityInside
+    }
+}

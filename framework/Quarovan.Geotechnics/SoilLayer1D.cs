@@ -1,0 +1,24 @@
+using System;
+
+namespace Quarovan.Geotechnics
+{
+    /// <summary>
+    /// A layer of a 1D soil profile between TopLevel and BottomLevel. Layers sort from the top
+    /// down.
+    /// </summary>
+    public class SoilLayer1D : IComparable<SoilLayer1D>
+    {
+        public Soil Soil { get; set; }
+
+        public bool IsAquifer { get; set; }
+
+        public double TopLevel { get; set; }
+
+        public double BottomLevel { get; set; }
+
+        public int CompareTo(SoilLayer1D other)
+        {
+            return other == null ? -1 : other.TopLevel.CompareTo(TopLevel);
+        }
+    }
+}

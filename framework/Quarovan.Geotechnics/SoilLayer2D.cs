@@ -1,0 +1,46 @@
+using Quarovan.Geometry;
+using Quarovan.Standard.EventPublisher;
+
+namespace Quarovan.Geotechnics
+{
+    /// <summary>
+    /// A layer of a 2D soil profile: a geometry surface filled with one soil.
+    /// </summary>
+    public class SoilLayer2D : GeometryObject
+    {
+        private Soil soil;
+        private bool isAquifer;
+
+        /// <summary>
+        /// The geometry object the layer covers, normally a geometry surface.
+        /// </summary>
+        public IGeometryObject GeometricObject { get; set; }
+
+        public GeometrySurface GeometrySurface
+        {
+            get { return GeometricObject as GeometrySurface; }
+        }
+
+        public Soil Soil
+        {
+            get { return soil; }
+            set
+            {
+                DataEventPublisher.BeforeChange(this, "Soil");
+                soil = value;
+                DataEventPublisher.AfterChange(this, "Soil");
+            }
+        }
+
+        public bool IsAquifer
+        {
+            get { return isAquifer; }
+            set
+            {
+                DataEventPublisher.BeforeChange(this, "IsAquifer");
+                isAquifer = value;
+                DataEventPublisher.AfterChange(this, "IsAquifer");
+            }
+        }
+    }
+}

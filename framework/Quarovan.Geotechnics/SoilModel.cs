@@ -1,0 +1,65 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Quarovan.Standard.Data;
+
+namespace Quarovan.Geotechnics
+{
+    /// <summary>
+    /// The soils of a model with the stress tables they can refer to.
+    /// </summary>
+    public class SoilModel : IDisposable
+    {
+        private readonly DelegatedList<Soil> soils = new DelegatedList<Soil>();
+        private readonly List<StressCurve> stressCurves = new List<StressCurve>();
+        private readonly List<BondStressCurve> bondStressCurves = new List<BondStressCurve>();
+        private Soil defaultStabilitySoilMaterial;
+
+        public DelegatedList<Soil> Soils
+        {
+            get { return soils; }
+        }
+
+        public List<StressCurve> StressCurves
+        {
+            get { return stressCurves; }
+        }
+
+        public List<BondStressCurve> BondStressCurves
+        {
+            get { return bondStressCurves; }
+        }
+
+        /// <summary>
+        /// The soils that can be assigned to a layer: those of this model.
+        /// </summary>
+        public ICollection ResourceSoils
+        {
+            get { return soils; }
+        }
+
+        /// <summary>
+        /// The soil given to new layers; null when not set or no longer one of the soils.
+        /// </summary>
+        public Soil DefaultStabilitySoilMaterial
+        {
+            get { return soils.Contains(defaultStabilitySoilMaterial) ? defaultStabilitySoilMaterial : null; }
+            set { defaultStabilitySoilMaterial = value; }
+        }
+
+        /// <summary>
+        /// The stability model the soils are used in.
+        /// </summary>
+        public ModelOptions ModelOption { get; set; }
+
+        /// <summary>
+        /// Detaches the soil list from the delegates of its owner and lets go of the default soil.
+        /// </summary>
+        public void Dispose()
+        {
+            soils.AddMethod = null;
+            soils.DeleteRequestMethod = null;
+            defaultStabilitySoilMaterial = null;
+        }
+    }
+}

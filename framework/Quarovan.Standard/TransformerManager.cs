@@ -1,0 +1,35 @@
+using System;
+using System.Linq.Expressions;
+using Quarovan.Standard.Reflection;
+
+namespace Quarovan.Standard
+{
+    /// <summary>
+    /// Holds the active <see cref="ITransformer"/> through which transformable properties read and
+    /// write their values; without one, values pass unchanged.
+    /// </summary>
+    public static class TransformerManager
+    {
+        public static ITransformer Transformer { get; set; }
+
+        /// <summary>
+        /// The value of the selected property as the active transformer gives it, or defaultValue
+        /// (normally the stored value) when no transformer is active.
+        /// </summary>
+        public static double GetTransformedValue<T>(T owner, Expression<Func<T, double>> property, double defaultValue)
+        {
+            ITransformer transformer = Transformer;
+            return transformer == null ? defaultValue : transformer.GetTransformedValue(owner, PropertyName.Of(property), defaultValue);
+        }
+
+        /// <summary>
+        /// Lets the active transformer take the new value of the selected property and returns the
+        /// value the owner should store.
+        /// </summary>
+        public static double SetTransformedValue<T>(T owner, Expression<Func<T, double>> property, double value)
+        {
+            ITransformer transformer = Transformer;
+            return transformer == null ? value : transformer.SetTransformedValue(owner, PropertyName.Of(property), value);
+        }
+    }
+}
