@@ -896,7 +896,9 @@ namespace Quarovan.Geotechnics.WaternetCreator
             {
                 return;
             }
+            bottomAquifer = bottomAquiferLayer.Soil;
             inBetweenAquiferLayerTop = currentProfile1D.InBetweenAquiferLayer;
+            inBetweenAquifer = inBetweenAquiferLayerTop != null ? inBetweenAquiferLayerTop.Soil : null;
             inBetweenAquiferLayerBottom = currentProfile1D.BottomLayerOfInBetweenAquiferCluster;
         }
 

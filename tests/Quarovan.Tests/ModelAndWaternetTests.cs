@@ -1,0 +1,76 @@
+using System.Linq;
+using Quarovan.Geometry;
+using Quarovan.Geotechnics;
+using Quarovan.Geotechnics.WaternetCreator;
+using Quarovan.Standard;
+using Quarovan.Standard.Validation;
+using Quarovan.WTIStability;
+using Xunit;
+
+namespace Quarovan.Tests
+{
+    public class ModelAndWaternetTests
+    {
+        /// <summary>
+        /// A dike from x = 0 to 40: river toe at 10, crest from 15 to 20 at z = 5, polder toe at 25.
+        /// </summary>
+        private static SurfaceLine2 CreateDike()
+        {
+            var surfaceLine = new SurfaceLine2();
+            surfaceLine.AddCharacteristicPoint(new GeometryPoint(0, 0, 0), CharacteristicPointType.SurfaceLevelOutside);
+            surfaceLine.AddCharacteristicPoint(new GeometryPoint(10, 0, 0), CharacteristicPointType.DikeToeAtRiver);
+            surfaceLine.AddCharacteristicPoint(new GeometryPoint(15, 0, 5), CharacteristicPointType.DikeTopAtRiver);
+            surfaceLine.AddCharacteristicPoint(new GeometryPoint(20, 0, 5), CharacteristicPointType.DikeTopAtPolder);
+            surfaceLine.AddCharacteristicPoint(new GeometryPoint(25, 0, 0), CharacteristicPointType.DikeToeAtPolder);
+            surfaceLine.AddCharacteristicPoint(new GeometryPoint(40, 0, 0), CharacteristicPointType.SurfaceLevelInside);
+            return surfaceLine;
+        }
+
+        private static SoilProfile1D CreateClayOnSand()
+        {
+            var profile = new SoilProfile1D();
+            profile.Layers.Add(new SoilLayer1D { Soil = new Soil { Description = "clay" }, TopLevel = 5, BottomLevel = -4 });
+            profile.Layers.Add(new SoilLayer1D { Soil = new Soil { Description = "sand" }, TopLevel = -4, BottomLevel = -20, IsAquifer = true });
+            return profile;
+        }
+
+        [Fact]
+        public void ValidatorWarnsWhileTheSurfaceLineLacksTrafficLoadPoints()
+        {
+            var model = new StabilityModel { SurfaceLine2 = CreateDike() };
+
+            int warningsWithoutTrafficLoad = Validator.Validate(model).Count(r => r.MessageType == ValidationResultType.Warning);
+            model.SurfaceLine2.AddCharacteristicPoint(new GeometryPoint(16, 0, 5), CharacteristicPointType.TrafficLoadOutside);
+            model.SurfaceLine2.AddCharacteristicPoint(new GeometryPoint(19, 0, 5), CharacteristicPointType.TrafficLoadInside);
+            int warningsWithTrafficLoad = Validator.Validate(model).Count(r => r.MessageType == ValidationResultType.Warning);
+
+            Assert.Equal(warningsWithTrafficLoad + 1, warningsWithoutTrafficLoad);
+        }
+
+        [Fact]
+        public void WaternetCreatorMakesPhreaticLineAndAquiferHeadForADike()
+        {
+            var location = new Location
+            {
+                Surfaceline = CreateDike(),
+                SoilProfile1D = CreateClayOnSand(),
+                WaterLevelRiver = 4,
+                WaterLevelPolder = -1,
+                HeadInPLLine3 = 3,
+                DikeSoilScenario = DikeSoilScenario.ClayDikeOnSand,
+                PlLineCreationMethod = PlLineCreationMethod.ExpertKnowledgeRrd
+            };
+            var waternet = new Waternet();
+
+            new WaternetCreator().UpdateWaternet(waternet, location);
+
+            GeometryPointString phreatic = waternet.PhreaticLine;
+            Assert.Equal(4, phreatic.GetZAtX(5), 3);
+            Assert.Equal(4 - 0.5, phreatic.GetZAtX(15), 3);
+            Assert.Equal(4 - 1.5, phreatic.GetZAtX(20), 3);
+            Assert.True(phreatic.GetZAtX(35) < 0);
+            WaternetLine aquiferLine = waternet.WaternetLineList.Single(l => l.GetZAtX(30) == -4);
+            Assert.Equal(4, aquiferLine.HeadLine.GetZAtX(0), 3);
+        }
+    }
+}
