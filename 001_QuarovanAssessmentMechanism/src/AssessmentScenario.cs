@@ -24,7 +24,7 @@ namespace Quarovan.AssessmentMechanism
             Description = string.Empty;
         }
 
-        [Unit(UnitType.Dimensionless, ProbabilityUnit.Probability)]
+        [Unit(UnitType.Probability)]
         [PropertyOrder(3, 0)]
         [Clearable]
         [Format("F2", true)]
@@ -33,7 +33,7 @@ namespace Quarovan.AssessmentMechanism
         public double Probability
         {
             get => probability;
-            set => DataEventPublisherHelper.SetAndNotify2(this, out probability, value, s => s.Probability, true, true);
+            set => DataEventPublisherHelper.SetAndNotify(this, out probability, value, s => s.Probability);
         }
 
         [PropertyOrder(1, 0)]

@@ -5,7 +5,6 @@ namespace Quarovan.AssessmentMechanism
     using System.Collections.Generic;
     using System.Linq;
     using System.Linq.Expressions;
-    using Quarovan.DeltaModel.EventPublisher;
     using Quarovan.Geometry;
     using Quarovan.Geotechnics;
     using Quarovan.Standard;

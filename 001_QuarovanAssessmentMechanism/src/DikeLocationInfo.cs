@@ -92,7 +92,7 @@ namespace Quarovan.AssessmentMechanism
         }
 
         [Minimum(0.0, true, 1e-6)]
-        [Unit(Standard.Units.UnitType.Meter)]
+        [Unit(Standard.Units.UnitType.m)]
         [Format("F1")]
         [PropertyOrder(2, 8)]        
         public virtual double OffsetEndPoint
@@ -120,7 +120,7 @@ namespace Quarovan.AssessmentMechanism
             }
         }
 
-        [Unit(Standard.Units.UnitType.Meter)]
+        [Unit(Standard.Units.UnitType.m)]
         [PropertyOrder(1, 7)]
         [Format("F1")]
         [Minimum(0.0, true, 1e-6)]
@@ -144,7 +144,7 @@ namespace Quarovan.AssessmentMechanism
             }
         }
 
-        [Unit(Standard.Units.UnitType.Meter)]
+        [Unit(Standard.Units.UnitType.m)]
         [PropertyOrder(2, 9)]
         [Label("Length")]
         [Description("Length of the dike section")]
@@ -243,7 +243,7 @@ namespace Quarovan.AssessmentMechanism
             {
                 // The helper is assumed to raise the before and after change events around the
                 // assignment.
-                DataEventPublisherHelper.SetAndNotify2(this, out stochasticSoilModel,
+                DataEventPublisherHelper.SetAndNotify(this, out stochasticSoilModel,
                     value, (sel => sel.StochasticSoilModel));
             }
         }
@@ -395,7 +395,7 @@ namespace Quarovan.AssessmentMechanism
             {
                 // The material is also pushed to the existing combined profiles; profiles created
                 // later pick it up in their own setters.
-                DataEventPublisherHelper.SetAndNotify2(this, out defaultDikeEmbankmentMaterial, value,
+                DataEventPublisherHelper.SetAndNotify(this, out defaultDikeEmbankmentMaterial, value,
                     x => x.DefaultDikeEmbankmentMaterial);
                 if (SoilSurfaceProfile != null)
                 {
@@ -439,7 +439,7 @@ namespace Quarovan.AssessmentMechanism
                 // again.
                 if (value != allowedFailureProbability)
                 {
-                    DataEventPublisherHelper.SetAndNotify2(this, out allowedFailureProbability, value,
+                    DataEventPublisherHelper.SetAndNotify(this, out allowedFailureProbability, value,
                         dli => dli.AllowedFailureProbability);
                 }
             }

@@ -12,7 +12,7 @@ using Quarovan.Geotechnics.IO;
 using Quarovan.Geotechnics.Mechanisms;
 using Quarovan.MStab.IO.Classic;
 using Quarovan.Probabilistic;
-using Quarovan.Stability;
+using Quarovan.WTIStability;
 using Quarovan.Stability.Calculation;
 using Quarovan.Stability.Forms;
 using Quarovan.Standard;
@@ -61,7 +61,7 @@ namespace Quarovan.MStab.Forms
         {
             // Mechanisms are limited to stability before any other set-up, so the services
             // registered below only see that mechanism.
-            MechanismSupport.Mechanisms = new[] { Mechanism.Stability };
+            MechanismSupport.Mechanisms = new[] { Mechanism.MacrostabilityInwards };
 
             this.mainForm = mainForm;
             mainForm.UseTemplateDialog = true;
@@ -139,7 +139,7 @@ namespace Quarovan.MStab.Forms
             DataEventPublisher.OnAfterChange += OnPublisherAfterChanged;
             DataEventPublisher.OnDataListModified += DataEventPublisher_OnDataListModified;
 
-            Soil.Mechanisms = new[] { Mechanism.Stability };
+            Soil.Mechanisms = new[] { Mechanism.MacrostabilityInwards };
 
             XmlHandler.RegisterObjectHandler(new SurfaceLineXmlHandler());
             ClassInstanceFactory.Register(new SurfaceLineInstanceFactory());
@@ -620,7 +620,7 @@ namespace Quarovan.MStab.Forms
             // Result link and lets the stored result be drawn without a new calculation.
             if (SlidingModel != null)
             {
-                Project.Result = CalculationResult.Succeeded;
+                Project.Result = CalculationResult.Success;
                 stabilityModelRunner.DisplayResult();
             }
         }
@@ -787,7 +787,7 @@ namespace Quarovan.MStab.Forms
             switch (property)
             {
                 case "GetResult":
-                    return Project.Result == CalculationResult.Succeeded;
+                    return Project.Result == CalculationResult.Success;
                 case "ExecuteCalculationCommand":
                     // Calculation is allowed only when background validation reports no results
                     // and no run is in progress. A runner that does not exist yet counts as not
@@ -813,7 +813,7 @@ namespace Quarovan.MStab.Forms
                     }
                     // The zone count is checked first, so sliding data exists before CurrentZone
                     // reads it. The minimum curve of the current zone may still be null.
-                    if (Project.Result == CalculationResult.Succeeded && Project.SlidingData.SafetyZones.Count > 0)
+                    if (Project.Result == CalculationResult.Success && Project.SlidingData.SafetyZones.Count > 0)
                     {
                         if (MinimumSafetyCurve != null)
                         {
@@ -855,8 +855,8 @@ namespace Quarovan.MStab.Forms
 
         public Impact? GetImpact(string property)
         {
-            // Every property of the plugin reports Simple impact.
-            return Impact.Simple;
+            // Every property of the plugin reports Trivial impact.
+            return Impact.Trivial;
         }
 
         public string GetFormat(string property)
@@ -892,7 +892,7 @@ namespace Quarovan.MStab.Forms
             
             // The global default zone safety factor is set to the no-value marker each time this
             // is called.
-            double noValueSafetyfactory = Constants.NoValueSafetyFactory;
+            double noValueSafetyfactory = Quarovan.Stability.Calculation.Constants.NoValueSafetyFactory;
             Zone.DefaultSafetyZone = noValueSafetyfactory;        
 
             // Zones whose safety factor equals the no-value marker within tolerance count as not

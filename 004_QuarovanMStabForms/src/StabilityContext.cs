@@ -4,7 +4,7 @@ using Quarovan.Geometry;
 using Quarovan.Geotechnics;
 using Quarovan.Geotechnics.Forms;
 using Quarovan.Geotechnics.WaternetCreator;
-using Quarovan.Stability;
+using Quarovan.WTIStability;
 using Quarovan.Stability.Forms;
 
 namespace Quarovan.MStab.Forms
@@ -170,9 +170,9 @@ namespace Quarovan.MStab.Forms
                     }
                 }
                     
-                // This cast assumes the location is a Location. In standard mode the waternet is
-                // generated, so its lines, its points and the waternet itself are read-only.
-                if (((Location)model.Location).WaternetCreationMode == WaternetCreationMode.Standard)
+                // This cast assumes the location is a Location. When the whole waternet is
+                // generated, its lines, its points and the waternet itself are read-only.
+                if (((Location)model.Location).WaternetCreationMode == WaternetCreationMode.CreateWaternet)
                 {
                     if (source is GeometryPoint)
                     {

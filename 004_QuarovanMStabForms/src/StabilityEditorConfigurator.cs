@@ -6,7 +6,7 @@ using Quarovan.Geometry;
 using Quarovan.Geometry.Forms;
 using Quarovan.Geotechnics;
 using Quarovan.Mathematics;
-using Quarovan.Stability;
+using Quarovan.WTIStability;
 using Quarovan.Stability.Forms;
 using Quarovan.Standard;
 using Quarovan.Standard.Application;

@@ -11,12 +11,11 @@ using Quarovan.Standard.EventPublisher;
 using Quarovan.Standard.Forms.DExpress;
 using Quarovan.Standard.IO.Xml;
 using Quarovan.Standard.Logging;
-using Quarovan.Standard.Material;
-using Quarovan.Stability;
+using Quarovan.WTIStability;
 using Quarovan.Stability.Calculation;
-using Quarovan.Stability.IO.WTI;
+using Quarovan.WTIStability.IO;
 
-using StabilityCalculation2 = Quarovan.Stability.Calculation2.StabilityCalculation;
+using StabilityCalculation2 = Quarovan.WTIStability.Calculation.StabilityCalculation;
 
 namespace Quarovan.MStab.Forms
 {
@@ -50,7 +49,7 @@ namespace Quarovan.MStab.Forms
 
                 // Output is only parsed when the run succeeded. Failed, aborted or faulty runs
                 // leave the project results as they were.
-                if (result == CalculationResult.Ok)
+                if (result == CalculationResult.Success)
                 {
                     application.MStabProjects.ProcessResults(output);
                 }
@@ -105,7 +104,7 @@ namespace Quarovan.MStab.Forms
         {
             // Result values other than the four handled here show no message. The message list is
             // republished in every case.
-            if (application.MStabProjects.Result == CalculationResult.Ok)
+            if (application.MStabProjects.Result == CalculationResult.Success)
             {
                 if (application.MStabProjects.SlidingData != null)
                 {
@@ -131,7 +130,7 @@ namespace Quarovan.MStab.Forms
             {
                 MessageBox.Show("Run failed!", About.Product, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            else if (application.MStabProjects.Result == CalculationResult.Exception)
+            else if (application.MStabProjects.Result == CalculationResult.InternalError)
             {
                 MessageBox.Show("Unexpected Error!", About.Product, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -228,7 +227,7 @@ namespace Quarovan.MStab.Forms
 
                     // A result that reports Calculated as false is shown as Failed, even though
                     // the file was read.
-                    ProcessStabilityModelResult(result.Calculated ? CalculationResult.Ok : CalculationResult.Failed, application.MStabProjects.Stability);
+                    ProcessStabilityModelResult(result.Calculated ? CalculationResult.Success : CalculationResult.Failed, application.MStabProjects.Stability);
                 }
             }
         }

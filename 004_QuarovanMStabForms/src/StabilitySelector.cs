@@ -4,7 +4,7 @@ using Quarovan.Standard.Attributes;
 using Quarovan.Standard.EventPublisher;
 using Quarovan.Standard.EventPublisher.Enum;
 using Quarovan.Standard.Forms.DExpress;
-using Quarovan.Stability;
+using Quarovan.WTIStability;
 using Quarovan.Geometry;
 using Quarovan.Geotechnics;
 

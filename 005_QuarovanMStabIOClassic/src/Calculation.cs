@@ -11,7 +11,7 @@ namespace Quarovan.MStab.IO.Classic
         /// </summary>
         /// <param name="handle">Reference to mstab model file.</param>
         /// <param name="stabilityModel">StabilityModel reference</param>
-        public void GetCalculation(int handle, Stability.StabilityModel stabilityModel)
+        public void GetCalculation(int handle, WTIStability.StabilityModel stabilityModel)
         {
             // Only a CalculationException is swallowed, and any settings assigned before it stay
             // in place. Every other exception reaches the caller.
@@ -72,19 +72,19 @@ namespace Quarovan.MStab.IO.Classic
                 stabilityModel.HasGeotextile = model.geoTextile;
                 // Only code 2 selects semi-probabilistic input. Every other value, including 0,
                 // gives deterministic input.
-                stabilityModel.DefaultInputModeAnalysisOption = model.defaultInputValues==2 ? Geotechnics.ReliabilityAnalysisOption.SemiProbabilistic : Geotechnics.ReliabilityAnalysisOption.Deterministic; ;
+                stabilityModel.DefaultInputModeAnalysisOption = model.defaultInputValues==2 ? Geotechnics.ReliabilityAnalysisOption.DesignvalueMethod : Geotechnics.ReliabilityAnalysisOption.Deterministic; ;
                 // A true flag means Metric and a false flag means SI.
                 stabilityModel.Measurement = (model.globalMeasurements) ? Geotechnics.Measurement.Metric : Geotechnics.Measurement.SI;
 
                 // Calculation settings
-                if ((stabilityModel.ModelOption == Geotechnics.ModelOptions.BishopModel) || (stabilityModel.ModelOption == Geotechnics.ModelOptions.UpliftVanModel) || (stabilityModel.ModelOption == Geotechnics.ModelOptions.HoriZonModel))
+                if ((stabilityModel.ModelOption == Geotechnics.ModelOptions.Bishop) || (stabilityModel.ModelOption == Geotechnics.ModelOptions.UpliftVan) || (stabilityModel.ModelOption == Geotechnics.ModelOptions.HorizontalBalance))
                 {
                     // The Bishop, Uplift-Van and HoriZon models use the circle slice count.
                     // Spencer uses its own count, and every remaining model falls back to the lift
                     // slice count.
                     stabilityModel.RequestedNumberOfSlices = requestedCircleSlices.StriveCircle;
                 }
-                else if (stabilityModel.ModelOption == Geotechnics.ModelOptions.SpencerModel)
+                else if (stabilityModel.ModelOption == Geotechnics.ModelOptions.Spencer)
                 {
                     stabilityModel.RequestedNumberOfSlices = requestedSpencerSlices.striveSpencer;
                 }
@@ -95,8 +95,8 @@ namespace Quarovan.MStab.IO.Classic
                 stabilityModel.MoveGrid = calcOptions.moveCalcGridOn;
                 // These integer codes are cast straight to the enums without a range check. An
                 // unknown code becomes an unnamed enum value instead of raising an error.
-                stabilityModel.SearchAlgorithm = (Stability.SearchAlgorithm)calcOptions.searchAlgorithm;
-                stabilityModel.ProbabilisticCalculationType = (Stability.ProbabilisticCalculationType)calcOptions.probCalculationType;
+                stabilityModel.SearchAlgorithm = (WTIStability.SearchAlgorithm)calcOptions.searchAlgorithm;
+                stabilityModel.ProbabilisticCalculationType = (WTIStability.ProbabilisticCalculationType)calcOptions.probCalculationType;
                 stabilityModel.SlipPlaneConstraints.SlipPlaneMinDepth = minimumRequiredCircleDepth.minimalRequiredDepth;
                 stabilityModel.StartValueSafetyFactor = startSafetyFactor.startValueSafetyFactor;
 

@@ -7,7 +7,7 @@ using Quarovan.Standard.Language;
 
 using Quarovan.Geotechnics;
 using Quarovan.Mathematics;
-using Quarovan.Stability;
+using Quarovan.WTIStability;
 
 using Quarovan.Stability.Calculation.Inner;
 using Quarovan.Stability.Calculation;
@@ -322,7 +322,7 @@ namespace Quarovan.Stability.Calculation
                     // takes the water-level name of the entry at that position.
                     if (dumpdata.ProbResults.Count > 0)
                     {
-                        zone.SpecialName = dumpdata.ProbResults[i].WaterlevelName;
+                        zone.Name = dumpdata.ProbResults[i].WaterlevelName;
                     }
                     
                     zone.ZoneId = dumpdata.Circles[i].ZoneNr;

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using Quarovan.Standard.Extensions;
 
 using Quarovan.MStab;
+using Quarovan.MStab.IO.Classic;
+using Quarovan.WTIStability;
 using Quarovan.Geometry;
 using Quarovan.Geotechnics;
 using Quarovan.Stability.Calculation.Inner;
@@ -52,16 +54,16 @@ namespace Quarovan.Stability.Calculation {
     lCalculationOptions.SlipPlaneMinDepth = lStability.SlipPlaneConstraints.SlipPlaneMinDepth;
     lCalculationOptions.SlipplaneMinLength = lStability.SlipPlaneConstraints.SlipPlaneMinLength;
     lCalculationOptions.NumberOfAutogridMoves = lStability.NumberOfGridMoves;
-    // The genetic algorithm flag is true only for the ObjectiveFunction search algorithm. Every
+    // The genetic algorithm flag is true only for the Genetic search algorithm. Every
     // other search algorithm sends false.
-    lCalculationOptions.GeneticAlgorithm = lStability.SearchAlgorithm == SearchAlgorithm.ObjectiveFunction;
+    lCalculationOptions.GeneticAlgorithm = lStability.SearchAlgorithm == SearchAlgorithm.Genetic;
     lCalculationOptions.ProbabilisticCalculationType = lStability.ProbabilisticCalculationType;
     aStabilityObjects.SetCalculationOptions(lCalculationOptions);
             aStabilityObjects.GeneticAlgorithmOptions = lStability.GeneticAlgorithmOptions;
 
 
     TModelData lModelData = aStabilityObjects.GetModelData();
-    lModelData.HasGlobalMeasurements = lStability.Measurement == Measurement.GlobalMeasurment;
+    lModelData.HasGlobalMeasurements = lStability.Measurement == Measurement.Metric;
     lModelData.HasZonePlot = lStability.HasZonePlot;
     lModelData.CalcType = lStability.ModelOption;
     // Starts as undefined, so a shear strength model not listed in the switch leaves the default
@@ -258,14 +260,14 @@ namespace Quarovan.Stability.Calculation {
             zoneData.SafetyZone3b = aMStabProject.Stability.SafetyZoneAreas.SafetyZone3b;
             zoneData.DikeTableHeight = aMStabProject.Stability.SafetyZoneAreas.DikeTableHeight;
 		zoneData.StabilitySide = aMStabProject.Stability.SafetyZoneAreas.Calculationside;
-            zoneData.StandardOvertopping = aMStabProject.Stability.SafetyZoneAreas.StandardOvertopping == ZoneOvertoppingType.EmbankmentOvertopping;
+            zoneData.StandardOvertopping = aMStabProject.Stability.SafetyZoneAreas.StandardOvertopping == ZoneOvertoppingType.OvertoppingInlusive;
             zoneData.XMHWInfluence = aMStabProject.Stability.SafetyZoneAreas.DesignLevelInfluenceX;
             zoneData.YMHWInfluence = aMStabProject.Stability.SafetyZoneAreas.DesignLevelInfluenceY;
             zoneData.XRoadLeft = aMStabProject.Stability.SafetyZoneAreas.LeftSideMinimalRoad;
             zoneData.XRoadRight = aMStabProject.Stability.SafetyZoneAreas.RightSideMinimalRoad;
             zoneData.RemoldingReductionFactor = aMStabProject.Stability.SafetyZoneAreas.RemoldingFactor;
             zoneData.SchematizationReductionFactor = aMStabProject.Stability.SafetyZoneAreas.SchematizationFactor;
-            zoneData.IsDOVCalculation = aMStabProject.Stability.SafetyZoneAreas.ZonePolicy == ZonePolicy.Dov;
+            zoneData.IsDOVCalculation = aMStabProject.Stability.SafetyZoneAreas.IsDOVCalculation;
             zoneData.XStartDOV = aMStabProject.Stability.SafetyZoneAreas.XStartDOV;
             zoneData.YStartDOV = aMStabProject.Stability.SafetyZoneAreas.YStartDOV;
             // In a DOV calculation, the DOV zone-1 value replaces the SafetyZone1a set above. The

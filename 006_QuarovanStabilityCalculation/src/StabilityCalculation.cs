@@ -237,6 +237,10 @@ namespace Quarovan.Stability.Calculation
             if (calculationmodule == null)
                 return CalculationResult.InternalError;
 
+            // A caller without a progress display hands in null; nothing is registered then.
+            if (progressDelegate == null)
+                return CalculationResult.NoInput;
+
             var internalDelegate = (ProgressDelegate)Delegate.CreateDelegate(typeof(ProgressDelegate), progressDelegate.Target, progressDelegate.Method.Name);
             calculationmodule.SetProgressDelegate(internalDelegate);
 
@@ -333,10 +337,10 @@ namespace Quarovan.Stability.Calculation
         {
             try
             {
-                Converter converter = new Converter();
+                ClassicMstabConvertor converter = new ClassicMstabConvertor();
                 MStabProject mStabProject = new MStabProject();
 
-                mStabProject.SetStabilityModel(converter.ConvertClassicMStab(aSTIFile));
+                mStabProject.SetStabilityModel(converter.ConvertProject(aSTIFile));
 
                 if (mStabProject != null)
                 {
@@ -424,8 +428,9 @@ namespace Quarovan.Stability.Calculation
         /// Stops at the first non-success step. Output is the serialized project on success and the
         /// log text otherwise. A Validate failure writes nothing to the log itself.
         /// </summary>
-        public CalculationResult DoCalculate(string input, ref string output)
+        public CalculationResult DoCalculate(string input, out string output)
         {
+            output = null;
             CalculationResult calculationResult = Load(input);
 
             if (calculationResult == CalculationResult.Success)

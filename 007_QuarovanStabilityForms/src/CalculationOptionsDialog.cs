@@ -2,13 +2,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Quarovan.Geometry.Forms.DExpress;
-using Quarovan.Stability;
+using Quarovan.WTIStability;
 using Quarovan.Geotechnics;
 using Quarovan.Geotechnics.Forms;
 using Quarovan.Standard.Forms;
 using Quarovan.Standard.Forms.DExpress;
-using Quarovan.Standard.Forms.DExpress.EditorPopup;
 
 using DevExpress.XtraEditors.Repository;
 
@@ -85,26 +83,26 @@ namespace Quarovan.Stability.Forms
             this.BindTextAndValue<StabilityModel>(GridOrientationLabel, GridOrientationComboBox, d => d.GridOrientation);
             this.BindTextAndValue<StabilityModel>(RequestedNumberOfSlicesLabel, RequestedNumberOfSlicesTextEdit, d => d.RequestedNumberOfSlices);
             this.BindTextValueAndUnit<StabilityModel>(StartValueSafteyFactorLabel, StartValueSafteyFactorTextEdit, d => d.StartValueSafetyFactor);
-            // CreateZonesEdit sits in the constraints group and binds to SlipplaneConstraints, not
+            // CreateZonesEdit sits in the constraints group and binds to SlipPlaneConstraints, not
             // to the model.
-            constraintsPanel.Bind<SlipplaneConstraints>(CreateZonesEdit, c => c.CreateZones, BindingType.Value);
-            this.Bind<StabilityModel>(UseFrictionCheckEdit, x => x.IsEndSectionFrictionUsed, BindingType.Value);
+            constraintsPanel.Bind<SlipPlaneConstraints>(CreateZonesEdit, c => c.CreateZones, BindingType.CheckBox);
+            this.Bind<StabilityModel>(UseFrictionCheckEdit, x => x.IsEndSectionFrictionUsed, BindingType.CheckBox);
 
             // constraints
-            constraintsPanel.BindTextValueAndUnit<SlipplaneConstraints>(MinimumCircleDepthLabel, MinimumCircleDepthTextEdit, p => p.SlipPlaneMinDepth);
-            constraintsPanel.BindTextValueAndUnit<SlipplaneConstraints>(ExpectedLengthLabel, ExpectedLengthTextEdit, p => p.SlipPlaneMinLength);
-            constraintsPanel.BindTextValueAndUnit<SlipplaneConstraints>(XEntryMinLabel, XEntryMinEdit, p => p.XEntryMin);
-            constraintsPanel.BindTextValueAndUnit<SlipplaneConstraints>(XEntryMaxLabel, XEntryMaxEdit, p => p.XEntryMax);
+            constraintsPanel.BindTextValueAndUnit<SlipPlaneConstraints>(MinimumCircleDepthLabel, MinimumCircleDepthTextEdit, p => p.SlipPlaneMinDepth);
+            constraintsPanel.BindTextValueAndUnit<SlipPlaneConstraints>(ExpectedLengthLabel, ExpectedLengthTextEdit, p => p.SlipPlaneMinLength);
+            constraintsPanel.BindTextValueAndUnit<SlipPlaneConstraints>(XEntryMinLabel, XEntryMinEdit, p => p.XEntryMin);
+            constraintsPanel.BindTextValueAndUnit<SlipPlaneConstraints>(XEntryMaxLabel, XEntryMaxEdit, p => p.XEntryMax);
             
 
             // slope stability search algorithm
-            this.Bind<StabilityModel>(MoveGridCheckEdit, x => x.MoveGrid, BindingType.Value);
-            this.Bind<StabilityModel>(PreciseCheckEdit, x => x.PreciseGA, BindingType.Value);
+            this.Bind<StabilityModel>(MoveGridCheckEdit, x => x.MoveGrid, BindingType.CheckBox);
+            this.Bind<StabilityModel>(PreciseCheckEdit, x => x.PreciseGA, BindingType.CheckBox);
             // Each radio-styled editor in this group is bound to its own model flag.
-            this.Bind<StabilityModel>(GridEdit, x => x.UseGrid, BindingType.Value);
-            this.Bind<StabilityModel>(GeneticEdit, x => x.UseGenetic, BindingType.Value);
-            this.Bind<StabilityModel>(LevenbergMarquardtCheckEdit, x => x.UseLevenbergMarquardt, BindingType.Value);
-            this.Bind<StabilityModel>(GaLevenbergMarquardtCheckEdit, x => x.UseGaAndLevenbergMarquardt, BindingType.Value);
+            this.Bind<StabilityModel>(GridEdit, x => x.UseGrid, BindingType.CheckBox);
+            this.Bind<StabilityModel>(GeneticEdit, x => x.UseGenetic, BindingType.CheckBox);
+            this.Bind<StabilityModel>(LevenbergMarquardtCheckEdit, x => x.UseLevenbergMarquardt, BindingType.CheckBox);
+            this.Bind<StabilityModel>(GaLevenbergMarquardtCheckEdit, x => x.UseGaAndLevenbergMarquardt, BindingType.CheckBox);
 
             // These two editors sit in the constraints group but bind to the model through this
             // control, not through constraintsPanel.

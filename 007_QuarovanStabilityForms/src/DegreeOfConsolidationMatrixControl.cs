@@ -15,6 +15,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraNavBar;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 
-using Quarovan.Stability;
+using Quarovan.WTIStability;
 
 using Quarovan.Geotechnics;
 using Quarovan.Geometry;

@@ -9,6 +9,7 @@ using Quarovan.Mathematics;
 using Quarovan.Standard.EventPublisher;
 using Quarovan.Standard.Forms;
 using Quarovan.Standard.Language;
+using Quarovan.WTIStability;
 using Point = System.Drawing.Point;
 
 namespace Quarovan.Stability.Forms
@@ -67,7 +68,7 @@ namespace Quarovan.Stability.Forms
         /// </summary>
         public void DrawStresses(IProjection projection)
         {
-            if (SlidingCurve.CurrentStressMode != StressMode.NoStressPlot)
+            if (SlidingCurve.CurrentStressMode != StressMode.CurveFlipped)
             {
                 Point3D bl = new Point3D();
                 Point3D br = new Point3D();
@@ -87,16 +88,16 @@ namespace Quarovan.Stability.Forms
                     double stress = 0;
                     switch (SlidingCurve.CurrentStressMode)
                     {
-                        case StressMode.TotalStresses:
+                        case StressMode.TotalStress:
                             stress = currentSlice.TotalStress;
                             break;
-                        case StressMode.EffectiveStresses:
+                        case StressMode.EffectiveStress:
                             stress = currentSlice.EffectiveStress;
                             break;
-                        case StressMode.ShearStresses:
+                        case StressMode.ShearStress:
                             stress = currentSlice.ShearStress;
                             break;
-                        case StressMode.HydroStaticPorePressure:
+                        case StressMode.HydrostaticPorePressure:
                             stress = currentSlice.HydrostaticPorePressure;
                             break;
                         case StressMode.PiezoMetricPorePressure:
@@ -151,15 +152,15 @@ namespace Quarovan.Stability.Forms
                         GetScaled3DPoint(projection, br, ref br);
                         points.Add(new Point3D(br.X, br.Y, br.Z));
 
-                        if (SlidingCurve.CurrentStressMode == StressMode.TotalStresses)
+                        if (SlidingCurve.CurrentStressMode == StressMode.TotalStress)
                         {
                             DrawingSupport.ColorMaterial3D(Color.Yellow);
                         }
-                        else if (SlidingCurve.CurrentStressMode == StressMode.EffectiveStresses || SlidingCurve.CurrentStressMode == StressMode.ShearStresses)
+                        else if (SlidingCurve.CurrentStressMode == StressMode.EffectiveStress || SlidingCurve.CurrentStressMode == StressMode.ShearStress)
                         {
                             DrawingSupport.ColorMaterial3D(Color.Lime);
                         }
-                        else if (SlidingCurve.CurrentStressMode == StressMode.HydroStaticPorePressure || SlidingCurve.CurrentStressMode == StressMode.PiezoMetricPorePressure || SlidingCurve.CurrentStressMode == StressMode.TotalPorePressure || SlidingCurve.CurrentStressMode == StressMode.DegreeOfConsolidationPorePressure)
+                        else if (SlidingCurve.CurrentStressMode == StressMode.HydrostaticPorePressure || SlidingCurve.CurrentStressMode == StressMode.PiezoMetricPorePressure || SlidingCurve.CurrentStressMode == StressMode.TotalPorePressure || SlidingCurve.CurrentStressMode == StressMode.DegreeOfConsolidationPorePressure)
                         {
                             DrawingSupport.ColorMaterial3D(Color.Cyan);
                         }

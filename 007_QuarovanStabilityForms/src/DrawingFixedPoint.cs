@@ -6,6 +6,7 @@ namespace Quarovan.Stability.Forms
     using System;
     using System.Drawing;
     using System.Drawing.Drawing2D;
+    using Quarovan.WTIStability;
 
     public class DrawingFixedPoint : DrawingObject
     {

@@ -5,6 +5,7 @@ namespace Quarovan.Stability.Forms
     using Quarovan.Standard.Forms;
     using Quarovan.Standard.Reflection;
     using System.Drawing;
+    using Quarovan.WTIStability;
 
     /// <summary>
     /// Draws the slip-circle center grid and lets users drag the whole grid or a single edge.

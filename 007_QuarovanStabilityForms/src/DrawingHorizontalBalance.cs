@@ -5,6 +5,7 @@ namespace Quarovan.Stability.Forms
     using Quarovan.Standard.Forms;
     using System;
     using System.Drawing;
+    using Quarovan.WTIStability;
 
     /// <summary>
     /// Draws the horizontal-balance zone as NZInterval horizontal lines and lets users move it, an

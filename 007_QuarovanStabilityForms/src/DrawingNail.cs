@@ -7,6 +7,7 @@ using Quarovan.Geometry.Forms;
 using Quarovan.Geometry;
 using Quarovan.Mathematics;
 using Quarovan.Standard.Forms;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {

@@ -4,6 +4,7 @@ namespace Quarovan.Stability.Forms
     using Quarovan.Standard.Forms;
     using System.Drawing;
     using System.Drawing.Drawing2D;
+    using Quarovan.WTIStability;
 
     public class DrawingSlidingCircle : DrawingBaseSlidingCurve
     {

@@ -1,5 +1,6 @@
 using Quarovan.Mathematics;
 using Quarovan.Standard.Forms;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {

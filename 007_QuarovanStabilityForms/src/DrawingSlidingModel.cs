@@ -5,6 +5,7 @@ using System.Drawing.Drawing2D;
 using Quarovan.Geometry.Forms;
 using Quarovan.Mathematics;
 using Quarovan.Standard.Forms;
+using Quarovan.WTIStability;
 using Point = System.Drawing.Point;
 
 namespace Quarovan.Stability.Forms

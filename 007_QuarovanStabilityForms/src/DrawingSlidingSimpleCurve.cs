@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 
 using Quarovan.Mathematics;
+using Quarovan.WTIStability;
 
 using DNT = Quarovan.Geometry.Forms;
 

@@ -8,6 +8,7 @@ using Quarovan.Standard;
 using Quarovan.Standard.Forms;
 using Quarovan.Standard.Language;
 using Quarovan.Standard.Reflection;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {

@@ -4,6 +4,7 @@ using Quarovan.Geometry.Forms;
 using Quarovan.Mathematics;
 using Quarovan.Standard.Forms;
 using Quarovan.Standard.Reflection;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {

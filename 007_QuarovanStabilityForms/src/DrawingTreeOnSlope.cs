@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {
@@ -92,7 +93,7 @@ namespace Quarovan.Stability.Forms
                     // With Ctrl held, a hit on the yellow selector square switches dragging to
                     // height-only mode; the !selector test means a second pick while already in
                     // that mode falls through to the trunk and crown tests.
-                    if ( !selector && Routines2D.CheckIfPointIsInPolygon(polySelector, point.X, point.Y) != PointInPolygon.OutsidePolygon)
+                    if ( !selector && Routines2D.CheckIfPointIsInPolygon(polySelector, point.X, point.Y) != PointInPolygon.Outside)
                     {
                         selector = true;
                         return true;
@@ -108,7 +109,7 @@ namespace Quarovan.Stability.Forms
                 // when the trunk was skipped for zero height, nothing is hit.
                 if (trunkPoints.Count >= 2)
                 {
-                    if (Routines2D.CheckIfPointIsInPolygon(polyPoints, point.X, point.Y) == PointInPolygon.OutsidePolygon)
+                    if (Routines2D.CheckIfPointIsInPolygon(polyPoints, point.X, point.Y) == PointInPolygon.Outside)
                     {
                         // Outside the crown, the trunk still counts as hit within trunkWidth
                         // pixels of its centre line, with at least 5 so a thin trunk stays

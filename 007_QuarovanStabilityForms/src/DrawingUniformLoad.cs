@@ -8,6 +8,7 @@ using Quarovan.Mathematics;
 using Quarovan.Geotechnics.GeotechnicalGeometry;
 using System.Collections.Generic;
 using System.Linq;
+using Quarovan.WTIStability;
 namespace Quarovan.Stability.Forms
 {
     /// <summary> DrawingUniformLoad </summary>

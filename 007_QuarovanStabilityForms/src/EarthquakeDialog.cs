@@ -6,6 +6,7 @@ using Quarovan.Standard.EventPublisher;
 using Quarovan.Standard.Forms;
 using Quarovan.Standard.Forms.DExpress;
 using DevExpress.XtraEditors;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {

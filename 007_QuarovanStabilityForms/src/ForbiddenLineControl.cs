@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using Quarovan.Standard.Forms;
 using Quarovan.Standard.Forms.DExpress;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {

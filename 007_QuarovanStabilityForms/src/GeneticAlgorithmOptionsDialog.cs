@@ -7,6 +7,7 @@ using Quarovan.Standard.Forms.DExpress;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {

@@ -8,6 +8,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Quarovan.Geotechnics;
+using Quarovan.WTIStability;
 
 
 namespace Quarovan.Stability.Forms

@@ -7,6 +7,7 @@ using Quarovan.Geotechnics;
 using Quarovan.Standard.EventPublisher;
 using Quarovan.Standard.Forms;
 using Quarovan.Standard.Forms.DExpress;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {

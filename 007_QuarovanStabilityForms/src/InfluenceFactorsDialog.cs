@@ -7,6 +7,7 @@ using Quarovan.Standard.EventPublisher;
 using Quarovan.Standard.Forms;
 using Quarovan.Standard.Forms.DExpress;
 using DevExpress.XtraCharts;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {

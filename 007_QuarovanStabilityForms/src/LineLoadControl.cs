@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 
 using DevExpress.XtraEditors;
-using Quarovan.Stability;
+using Quarovan.WTIStability;
 using Quarovan.Standard.Forms.DExpress;
 
 namespace Quarovan.Stability.Forms

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Quarovan.Geotechnics;
 using Quarovan.Standard.Forms;
 using Quarovan.Standard.Forms.DExpress;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms {
 public partial class ModelOptionsDialog : UserControl, IPropertyControl {
@@ -39,8 +40,8 @@ public partial class ModelOptionsDialog : UserControl, IPropertyControl {
 		BindSupport.Bind(this, MeasurementsGroupControl, typeof(StabilityModel), "Measurement", BindingType.RadioGroup);
 		// Like the guideline edits, each edit stands for one Measurement value of the same
 		// property.
-		BindSupport.Bind(this, localRadio, typeof(StabilityModel), "Measurement", Measurement.Local);
-		BindSupport.Bind(this, globalRadio, typeof(StabilityModel), "Measurement", Measurement.Global);
+		BindSupport.Bind(this, localRadio, typeof(StabilityModel), "Measurement", Measurement.SI);
+		BindSupport.Bind(this, globalRadio, typeof(StabilityModel), "Measurement", Measurement.Metric);
 
 		// Because these two controls are bound after registering, the controls will
 		// not be translated the first time. Therefore, need for an additional action

@@ -7,9 +7,8 @@ using Quarovan.Standard.EventPublisher;
 using Quarovan.Standard.Forms;
 using Quarovan.Standard.Forms.DExpress;
 using Quarovan.Standard.Logging;
-using Quarovan.Stability;
+using Quarovan.WTIStability;
 using Quarovan.Geometry;
-using Quarovan.Geometry.Forms.Map.Renderers;
 using DevExpress.XtraEditors;
 
 namespace Quarovan.Stability.Forms
@@ -49,7 +48,7 @@ namespace Quarovan.Stability.Forms
             ReliabilityGroupControl.Text = "Reliability";
             DefaultsGroupControl.Text = "ProbabilisticDefaultValues";
 
-            LocalizationSupport.RegisterAndTranslate(typeof(Quarovan.Stability.ProbabilisticDefaults), ReliabilityGroupControl, DefaultsGroupControl);
+            LocalizationSupport.RegisterAndTranslate(typeof(Quarovan.WTIStability.ProbabilisticDefaults), ReliabilityGroupControl, DefaultsGroupControl);
             ReliabilityGroupControl.AdjustSizeToContents();
             DefaultsGroupControl.AdjustSizeToContents();
             ProbabilisticGroupControl.AdjustSizeToContents();

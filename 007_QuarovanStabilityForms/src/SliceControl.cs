@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Quarovan.Mathematics;
 using Quarovan.Standard.Forms;
 using Quarovan.Standard.Forms.DExpress;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {

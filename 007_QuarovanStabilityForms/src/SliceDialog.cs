@@ -6,7 +6,7 @@ using Quarovan.Standard.Forms.DExpress;
 using Quarovan.Standard.Language;
 using Quarovan.Standard.EventPublisher;
 using Quarovan.Geotechnics;
-using Quarovan.Stability;
+using Quarovan.WTIStability;
 using Quarovan.Standard.Forms;
 
 namespace Quarovan.Stability.Forms
@@ -263,7 +263,7 @@ namespace Quarovan.Stability.Forms
                 // With no safety zones, the detail groups are left as they were.
                 if (slidingModel.SafetyZones.Count == 0) return;
 
-                if ((stability.ModelOption == ModelOptions.Uplift || stability.ModelOption == ModelOptions.Piping))
+                if ((stability.ModelOption == ModelOptions.Uplift || stability.ModelOption == ModelOptions.PipingModel))
                 {
                     MakeVisible(SlidingCurveGroup, ForcesGroup);
                     if (slidingModel.SafetyZones[0].MinimumSafetyCurve is SlidingCircle)

@@ -9,6 +9,7 @@ using Quarovan.Standard.EventPublisher;
 using Quarovan.Standard.Forms;
 using Quarovan.Standard.Forms.DExpress;
 using Quarovan.Standard.Language;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {

@@ -13,6 +13,7 @@ namespace Quarovan.Stability.Forms
     using Quarovan.Standard.Forms.DExpress;
     using Quarovan.Standard.Forms;
     using DevExpress.XtraEditors;
+    using Quarovan.WTIStability;
 
     /// <summary>
     /// Dialog to input the properties of the Slipcircle.
@@ -61,9 +62,9 @@ namespace Quarovan.Stability.Forms
             this.Name = "SlipCircle";
 
             // Bind
-            BindSupport.Bind(this, AutoGroupControl, typeof(SlipCircle), "Auto", BindingType.GroupControl);
+            BindSupport.Bind(this, AutoGroupControl, typeof(SlipCircle), "Auto", BindingType.RadioGroup);
             // The group control and the check box are both bound to the same "Auto" property.
-            BindSupport.Bind(this, AutoCheckEdit, typeof(SlipCircle), "Auto", BindingType.CheckEdit);
+            BindSupport.Bind(this, AutoCheckEdit, typeof(SlipCircle), "Auto", BindingType.CheckBox);
 
             BindSupport.BindTextAndValue(this, OrientationLabel, OrientationEdit, typeof(SlipCircle), "Orientation");
 
@@ -80,7 +81,7 @@ namespace Quarovan.Stability.Forms
             BindSupport.BindTextValueAndUnit(TangentGroupBox, TangentZTopLabel, TangentZTopTextEdit, typeof(SlipCircleTangentLine), "TangentLineZTop");
             BindSupport.BindTextValueAndUnit(TangentGroupBox, TangentZBottomLabel, TangentZBottomTextEdit, typeof(SlipCircleTangentLine), "TangentLineZBottom");
             BindSupport.BindTextAndValue(TangentGroupBox, TangentNumberLabel, TangentNumberTextEdit, typeof(SlipCircleTangentLine), "TangentLineNumber");
-            BindSupport.Bind(TangentGroupBox, AutomaticAtBoundariesCheckEdit, typeof(SlipCircleTangentLine), "AutomaticAtBoundaries", BindingType.CheckEdit);
+            BindSupport.Bind(TangentGroupBox, AutomaticAtBoundariesCheckEdit, typeof(SlipCircleTangentLine), "AutomaticAtBoundaries", BindingType.CheckBox);
 
             BindSupport.BindTextValueAndUnit(FixedPointGroupBox, XFixedLabel, XFixedTextEdit, typeof(SlipCircleFixedPoint), "XFixed");
             // The edit named YFixed holds the ZFixed value.
@@ -119,7 +120,7 @@ namespace Quarovan.Stability.Forms
 
                 // The Van model takes its grid and tangent line from SlipPlaneUpliftVan, so the
                 // same controls edit different objects depending on the model option.
-                if (stabilityModel.ModelOption == ModelOptions.VanModel)
+                if (stabilityModel.ModelOption == ModelOptions.UpliftVan)
                 {
                     slipCircleGrid = stabilityModel.SlipPlaneUpliftVan.SlipPlaneLeftGrid;
                     slipCircleTangentLine = stabilityModel.SlipPlaneUpliftVan.SlipPlaneTangentLine;
@@ -139,7 +140,7 @@ namespace Quarovan.Stability.Forms
 
                // Only the check box and the two edits are hidden. The labels and the group box
                // stay visible.
-               var isVisible = stabilityModel.ModelOption != ModelOptions.VanModel;
+               var isVisible = stabilityModel.ModelOption != ModelOptions.UpliftVan;
 
                this.UseFixedPointCheckBox.Visible = isVisible;
                this.XFixedTextEdit.Visible = isVisible;

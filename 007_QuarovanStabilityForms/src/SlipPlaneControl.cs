@@ -4,6 +4,7 @@ using Quarovan.Geotechnics;
 using Quarovan.Standard.Forms;
 using System.Windows.Forms;
 using Quarovan.Standard.Forms.DExpress;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {
@@ -56,10 +57,10 @@ namespace Quarovan.Stability.Forms
             BindSupport.BindTextAndValue(this, GeneratedPlanesLabel, GeneratedPlanesTextBox, typeof(StabilityModel), "GeneratedPlanes");
             BindSupport.BindTextAndValue(this, slipIntervalLabel, SlipIntervalTextEdit, typeof(StabilityModel), "SlipInterval");
 
-            BindSupport.Bind(this, AutomaticGenerationSlipPlanesCheckEdit, typeof(StabilityModel), "AutoGenerateGeneticSpencer", BindingType.Checked);
+            BindSupport.Bind(this, AutomaticGenerationSlipPlanesCheckEdit, typeof(StabilityModel), "AutoGenerateGeneticSpencer", BindingType.CheckBox);
             // Both options are drawn as radio buttons but bind to two separate model flags.
-            BindSupport.Bind(this, HighSlipPlanesCheckEdit, typeof (StabilityModel), "IsHighSlipPlanes", BindingType.Checked);
-            BindSupport.Bind(this, LowSlipPlanesCheckEdit, typeof (StabilityModel), "IsLowSlipPlanes", BindingType.Checked);
+            BindSupport.Bind(this, HighSlipPlanesCheckEdit, typeof (StabilityModel), "IsHighSlipPlanes", BindingType.CheckBox);
+            BindSupport.Bind(this, LowSlipPlanesCheckEdit, typeof (StabilityModel), "IsLowSlipPlanes", BindingType.CheckBox);
 
             // Points are bound on the group control against SlipPlane, apart from the model
             // settings bound on this control.

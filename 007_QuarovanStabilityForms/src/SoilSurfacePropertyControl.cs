@@ -19,7 +19,7 @@ namespace Quarovan.Stability.Forms
 
             BindSupport.BindTextAndValue(this, SoilLabel, SoilValue, typeof(SoilLayer2D), "Soil");
 
-            BindSupport.Bind(this, AquiferCheckEdit, typeof (SoilLayer2D), "IsAquifer", BindingType.Checked);
+            BindSupport.Bind(this, AquiferCheckEdit, typeof (SoilLayer2D), "IsAquifer", BindingType.CheckBox);
 
             BindSupport.Bind(this, SoilEditor, typeof(SoilLayer2D), "Soil", BindingType.SelectedObject);
             // The editor grows to fit its content while this control scrolls (AutoScroll is set in

@@ -6,6 +6,7 @@ using Quarovan.Geotechnics.WaternetCreator;
 using Quarovan.Standard.Forms;
 using Quarovan.Standard.Forms.DExpress;
 using DevExpress.XtraEditors;
+using Quarovan.WTIStability;
 using UserControl = System.Windows.Forms.UserControl;
 
 namespace Quarovan.Stability.Forms

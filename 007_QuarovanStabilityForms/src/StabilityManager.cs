@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Quarovan.Standard.EventPublisher;
 using Quarovan.Standard.Forms;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {

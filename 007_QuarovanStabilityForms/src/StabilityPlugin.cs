@@ -8,6 +8,7 @@ using Quarovan.Standard.Forms;
 using Quarovan.Standard.Forms.DExpress;
 using Quarovan.Standard.IO.Xml;
 using Quarovan.Geotechnics.WaternetCreator;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {
@@ -128,8 +129,8 @@ namespace Quarovan.Stability.Forms
             mainForm.DynamicPropertyControl.BuildPropertyControlTabsForType(typeof(StabilityLocation), PropertyControlFactory<StabilityLocation>.GetPropertyControl());
 
 
-            PropertyControl propertyControlConstraints = PropertyControlFactory<SlipplaneConstraints>.GetPropertyControl();
-            mainForm.DynamicPropertyControl.BuildPropertyControlTabsForType(typeof(SlipplaneConstraints), propertyControlConstraints);
+            PropertyControl propertyControlConstraints = PropertyControlFactory<SlipPlaneConstraints>.GetPropertyControl();
+            mainForm.DynamicPropertyControl.BuildPropertyControlTabsForType(typeof(SlipPlaneConstraints), propertyControlConstraints);
 
             var slipPlaneControl = new SlipPlaneControl();
             mainForm.DynamicPropertyControl.BuildPropertyControlTabsForType(typeof(SlipPlane), slipPlaneControl);

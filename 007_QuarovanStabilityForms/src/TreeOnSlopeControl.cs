@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using Quarovan.Standard.Forms.DExpress;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {

@@ -7,6 +7,7 @@ using Quarovan.Standard;
 using Quarovan.Standard.EventPublisher;
 using Quarovan.Standard.Forms;
 using Quarovan.Standard.Forms.DExpress;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {
@@ -36,12 +37,12 @@ namespace Quarovan.Stability.Forms
             InitializeComponent();
             Name = "Uniform Load";
 
-            XStartLabel.BindTextValueAndUnit<UniformLoad>(this, XStartEdit, x => x.XStart);
-            XEndLabel.BindTextValueAndUnit<UniformLoad>(this, XEndEdit, x => x.XEnd);
+            this.BindTextValueAndUnit<UniformLoad>(XStartLabel, XStartEdit, x => x.XStart);
+            this.BindTextValueAndUnit<UniformLoad>(XEndLabel, XEndEdit, x => x.XEnd);
 
-            LoadTypeLabel.BindTextAndValue<UniformLoad>(this, LoadTypeEdit, x => x.LoadType);
-            magnitudeLabel.BindTextAndValue<UniformLoad>(this, magnitudeEdit, x => x.Magnitude);
-            DistributionAngleLabel.BindTextValueAndUnit<UniformLoad>(this, DistributionAngleEdit, x => x.DistributionAngle);
+            this.BindTextAndValue<UniformLoad>(LoadTypeLabel, LoadTypeEdit, x => x.LoadType);
+            this.BindTextAndValue<UniformLoad>(magnitudeLabel, magnitudeEdit, x => x.Magnitude);
+            this.BindTextValueAndUnit<UniformLoad>(DistributionAngleLabel, DistributionAngleEdit, x => x.DistributionAngle);
 
             // The lambda binds by property name, so ConsolidationValues must stay public. Only
             // these two columns are shown.

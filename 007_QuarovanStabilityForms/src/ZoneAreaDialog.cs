@@ -2,14 +2,13 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Quarovan.Standard;
-using Quarovan.Standard.Values;
-using Quarovan.Mathematics.Values;
 using Quarovan.Geometry;
 using Quarovan.Standard.Forms;
 using Quarovan.Geotechnics;
 using Quarovan.Standard.Forms.DExpress;
 using Quarovan.Standard.EventPublisher;
 using Quarovan.Geotechnics.WaternetCreator;
+using Quarovan.WTIStability;
 
 namespace Quarovan.Stability.Forms
 {

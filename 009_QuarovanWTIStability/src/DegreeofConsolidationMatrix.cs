@@ -42,6 +42,55 @@ namespace Quarovan.WTIStability
         }
 
         /// <summary>
+        /// The degree of consolidation [%] of the consolidated object under the consolidator; a
+        /// pair without a stored value counts as fully consolidated (100).
+        /// </summary>
+        public ConsolidationValue GetConsolidationValue(object consolidator, object consolidated)
+        {
+            foreach (ConsolidationValue consolidationValue in consolidationValues)
+            {
+                if (ReferenceEquals(consolidationValue.Consolidator, consolidator) &&
+                    ReferenceEquals(consolidationValue.Consolidated, consolidated))
+                {
+                    return consolidationValue;
+                }
+            }
+            return new ConsolidationValue { Consolidator = consolidator, Consolidated = consolidated, Value = 100.0 };
+        }
+
+        /// <summary>
+        /// The degree of consolidation [%] of the pair, 100 when none is stored.
+        /// </summary>
+        public double GetConsolidation(object consolidator, object consolidated)
+        {
+            return GetConsolidationValue(consolidator, consolidated).Value;
+        }
+
+        /// <summary>
+        /// The stored degrees of consolidation of every consolidated object under the consolidator,
+        /// in the order of <see cref="Consolidated"/>; a missing pair is stored first at 100, so
+        /// edits of the returned values are kept. Empty without a consolidator.
+        /// </summary>
+        public List<ConsolidationValue> GetConsolidatedList(object consolidator)
+        {
+            var list = new List<ConsolidationValue>();
+            if (consolidator == null)
+            {
+                return list;
+            }
+            foreach (object item in consolidated)
+            {
+                ConsolidationValue value = GetConsolidationValue(consolidator, item);
+                if (!consolidationValues.Contains(value))
+                {
+                    consolidationValues.Add(value);
+                }
+                list.Add(value);
+            }
+            return list;
+        }
+
+        /// <summary>
         /// Stores the degree of consolidation of a pair, replacing an earlier value of the same pair.
         /// A pair with a missing side (for example a layer that no longer exists) is not stored.
         /// </summary>

@@ -6,5 +6,9 @@ namespace Quarovan.WTIStability
     /// </summary>
     public interface ISlipCircleGridOwner
     {
+        /// <summary>
+        /// The tangent lines that go with the owner's grid.
+        /// </summary>
+        SlipCircleTangentLine SlipCircleTangentLine { get; }
     }
 }

@@ -122,7 +122,7 @@ namespace Quarovan.WTIStability
 
         private static bool IsInLayer(List<Point2D> outline, List<List<Point2D>> holes, double x, double z)
         {
-            if (Routines2D.CheckIfPointIsInPolygon(outline, x, z) == PointInPolygon.OutsidePolygon)
+            if (Routines2D.CheckIfPointIsInPolygon(outline, x, z) == PointInPolygon.Outside)
             {
                 return false;
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using Quarovan.Mathematics;
 using Quarovan.Standard;
 using Quarovan.Standard.Units;
@@ -456,6 +457,35 @@ namespace Quarovan.WTIStability
         #endregion Properties
 
 
+
+        /// <summary>
+        /// The colours in which the force vectors of GetVectors are drawn, in its order: water,
+        /// loads, shear, normal and interslice forces.
+        /// </summary>
+        public static Color WaterColor
+        {
+            get { return Color.Blue; }
+        }
+
+        public static Color LoadsColor
+        {
+            get { return Color.Red; }
+        }
+
+        public static Color ShearColor
+        {
+            get { return Color.Green; }
+        }
+
+        public static Color NormalColor
+        {
+            get { return Color.Magenta; }
+        }
+
+        public static Color IntersliceColor
+        {
+            get { return Color.DarkOrange; }
+        }
 
         /// <summary>
         /// Builds a closed force polygon that starts at BottomLeft, with each vector starting where

@@ -17,6 +17,11 @@ namespace Quarovan.WTIStability
         }
 
         /// <summary>
+        /// The part of the calculation done, from 0 to 1.
+        /// </summary>
+        public double Progress { get; set; }
+
+        /// <summary>
         /// True while the calculation that updates this curve is still busy.
         /// </summary>
         public bool Running

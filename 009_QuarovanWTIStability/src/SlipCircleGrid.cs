@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Xml.Serialization;
 using Quarovan.Geometry;
 using Quarovan.Mathematics;
+using Quarovan.Standard;
 using Quarovan.Standard.EventPublisher;
 using Quarovan.Standard.Ranges;
 using Quarovan.Standard.Units;
@@ -11,7 +12,7 @@ namespace Quarovan.WTIStability
     /// <summary>
     /// This class contains the calculation grid for SlipCircle calculations.
     /// </summary>
-    public class SlipCircleGrid : GeometryObject
+    public class SlipCircleGrid : GeometryObject, IVisibleEnabled
     {
         /// <summary>
         /// Grid points minus one gives intervals. Example: GridXNumber 5 means 4 intervals.
@@ -240,6 +241,32 @@ namespace Quarovan.WTIStability
             }
 
             return bounds.ContainsPoint(point.X, point.Z);
+        }
+
+        /// <summary>
+        /// The point counts are hidden while the owning slip circle places its grid automatically;
+        /// only the extent of the grid is shown then.
+        /// </summary>
+        public bool IsVisible(string property)
+        {
+            return !(IsAutomatic && (property == "GridXNumber" || property == "GridZNumber"));
+        }
+
+        /// <summary>
+        /// A read-only or automatically placed grid cannot be edited.
+        /// </summary>
+        public bool IsEnabled(string property)
+        {
+            return !IsReadOnly && !IsAutomatic;
+        }
+
+        private bool IsAutomatic
+        {
+            get
+            {
+                var slipCircle = Owner as SlipCircle;
+                return slipCircle != null && slipCircle.Auto;
+            }
         }
     }
 }

@@ -75,6 +75,11 @@ namespace Quarovan.WTIStability
             }
         }
 
+        SlipCircleTangentLine ISlipCircleGridOwner.SlipCircleTangentLine
+        {
+            get { return SlipPlaneTangentLine; }
+        }
+
         [XmlElement("TangentLines")]
         public SlipCircleTangentLine SlipPlaneTangentLine
         {

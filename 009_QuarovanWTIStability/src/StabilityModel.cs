@@ -31,7 +31,7 @@ namespace Quarovan.WTIStability
     /// The stability model in MDESTA.
     /// </summary>
     [Impact(Impact.Trivial)]
-    public class StabilityModel : IGeometryBuilderListeners, ISoilPropertyManager, IDescriptive, IDomain, IDisposable
+    public class StabilityModel : IGeometryBuilderListeners, ISoilPropertyManager, IDescriptive, IDomain, IVisibleEnabled, IDisposable
     {
         private readonly StabilityModelValidator validator;
 
@@ -80,6 +80,8 @@ namespace Quarovan.WTIStability
         private bool preciseGA;
         private ProbabilisticCalculationType probabilisticCalculationType = ProbabilisticCalculationType.Probabilistic;
         private ProbabilisticDefaults probabilisticDefaults = new ProbabilisticDefaults();
+        private StressesInGeometry stressesInGeometry;
+        private CalculationModel calculationModel = CalculationModel.Bishop;
         private ReferenceLevelLine referenceLevelLine;
         private double requiredForcePointsInSlices = 0.8;
         private readonly SlidingSimpleCurve resultSlidingCurve = new SlidingSimpleCurve();
@@ -1653,7 +1655,7 @@ namespace Quarovan.WTIStability
 
         #region ISoilPropertyManager Members
 
-        public Mechanism Mechanism { get { return Mechanism.StabilityInside; } }
+        public Mechanism Mechanism { get { return Mechanism.MacrostabilityInwards; } }
 
         public object GetValue(string property)
         {
@@ -2015,6 +2017,24 @@ namespace Quarovan.WTIStability
         public List<BondStressCurve> BondStressCurves
         {
             get { return SoilModel.BondStressCurves; }
+        }
+
+        /// <summary>
+        /// The calculation the model is made for; new models use the in-process Bishop engine.
+        /// </summary>
+        public CalculationModel CalculationModel
+        {
+            get { return calculationModel; }
+            set { this.SetAndNotify(out calculationModel, value, m => m.CalculationModel); }
+        }
+
+        /// <summary>
+        /// The vertical stresses at a chosen x through the soil profile, shown in the geometry.
+        /// </summary>
+        [XmlIgnore]
+        public StressesInGeometry StressesInGeometry
+        {
+            get { return stressesInGeometry ?? (stressesInGeometry = new StressesInGeometry(this)); }
         }
 
         /// <summary>
@@ -3173,7 +3193,7 @@ namespace Quarovan.WTIStability
                 // The transformer is active only in reliability mode and only for a deterministic
                 // design or value analysis. Otherwise values are read untransformed.
                 if (probabilisticCalculationType == ProbabilisticCalculationType.DeterministicDesign ||
-                    defaultInputModeAnalysisOption == ReliabilityAnalysisOption.ValueAnalysis)
+                    defaultInputModeAnalysisOption == ReliabilityAnalysisOption.DesignvalueMethod)
                 {
                     TransformerManager.Transformer = stabilityTransformer;
                 }
@@ -3924,6 +3944,105 @@ namespace Quarovan.WTIStability
                 }
             }
             return returnValue;
+        }
+
+        /// <summary>
+        /// Creates the object of the kind (a <see cref="StabilityType"/>) that the user clicked in the
+        /// geometry editor: one point places it, two give its start and end, a line of points its
+        /// shape. True when the kind is one of the model's.
+        /// </summary>
+        public bool CreateGeometryObject(object insertType, List<Point3D> points)
+        {
+            if (!(insertType is StabilityType) || points.Count == 0)
+            {
+                return false;
+            }
+            Point3D first = points[0];
+            Point3D last = points[points.Count - 1];
+            switch ((StabilityType)insertType)
+            {
+                case StabilityType.LineLoad:
+                    CreateLineLoad(first, true);
+                    break;
+                case StabilityType.Nail:
+                    CreateNail(first, true);
+                    break;
+                case StabilityType.UniformLoad:
+                    CreateUniformLoad(points);
+                    break;
+                case StabilityType.CalculationArea:
+                    CreateHorizontalBalance(first);
+                    break;
+                case StabilityType.SlipPlane:
+                    CreateSlipPlane(points.ConvertAll(p => new GeometryPoint(p.X, p.Y, p.Z)), true);
+                    break;
+                case StabilityType.ReferenceLevel:
+                    CreateReferenceLevelLine(points);
+                    break;
+                case StabilityType.TreeOnSlope:
+                    CreateTreeOnSlope(first);
+                    break;
+                case StabilityType.CalculationGrid:
+                    CreateSlipCircle(first);
+                    break;
+                case StabilityType.UpliftVanCalculationGrid:
+                    CreateUpliftVanSlipPlane(first);
+                    break;
+                case StabilityType.FixedPoint:
+                    CreateSlipCircleFixedPoint(first);
+                    break;
+                case StabilityType.ForbiddenLine:
+                    CreateForbiddenLines(first, last);
+                    break;
+                case StabilityType.Geotextile:
+                    CreateGeotextile(first, last);
+                    break;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Deletes what the user deleted in the geometry editor: points of slip planes through
+        /// HandleDelete, the model's objects through Remove. True when any was deleted.
+        /// </summary>
+        public bool DeleteGeometryObjects(List<object> dataObjects)
+        {
+            List<IGeometryObject> deleted = dataObjects.OfType<IGeometryObject>().ToList();
+            bool handled = HandleDelete(deleted);
+            return Remove(deleted, true) || handled;
+        }
+
+        /// <summary>
+        /// A tree on the slope counts as shown while it has a wind force; removing it only sets that
+        /// to 0.
+        /// </summary>
+        public bool IsTreeOnSlopeVisible()
+        {
+            return TreeOnSlope != null && TreeOnSlope.WindForce > 0;
+        }
+
+        /// <summary>
+        /// Geotextiles show when the model has them, nails and their bond stress curves when it
+        /// has nails, the calculation area for the horizontal balance option; all else shows.
+        /// </summary>
+        public bool IsVisible(string property)
+        {
+            switch (property)
+            {
+                case "Geotextiles":
+                    return HasGeotextile;
+                case "Nails":
+                case "BondStressCurves":
+                    return HasNails;
+                case "HorizontalBalance":
+                    return ModelOption == ModelOptions.HorizontalBalance;
+            }
+            return true;
+        }
+
+        public bool IsEnabled(string property)
+        {
+            return true;
         }
 
         /// <summary>

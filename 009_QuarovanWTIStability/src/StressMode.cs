@@ -5,6 +5,16 @@ namespace Quarovan.WTIStability
     /// </summary>
     public enum StressMode
     {
-        EffectiveStress
+        /// <summary>
+        /// No stress: only the curve and its slices.
+        /// </summary>
+        CurveFlipped,
+        TotalStress,
+        EffectiveStress,
+        ShearStress,
+        HydrostaticPorePressure,
+        PiezoMetricPorePressure,
+        TotalPorePressure,
+        DegreeOfConsolidationPorePressure
     }
 }

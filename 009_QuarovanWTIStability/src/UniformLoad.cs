@@ -70,5 +70,20 @@ namespace Quarovan.WTIStability
             get { return loadType; }
             set { this.SetAndNotify(out loadType, value, u => u.LoadType); }
         }
+
+        /// <summary>
+        /// The moment about the vertical through xCentre of the part of the load between xStart
+        /// and xEnd, counter-clockwise positive: load left of xCentre gives a positive moment.
+        /// </summary>
+        public double GetMomentRoundX(double xCentre, double xStart, double xEnd)
+        {
+            double begin = System.Math.Max(XStart, xStart);
+            double end = System.Math.Min(XEnd, xEnd);
+            if (end <= begin)
+            {
+                return 0.0;
+            }
+            return Magnitude * (end - begin) * (xCentre - 0.5 * (begin + end));
+        }
     }
 }

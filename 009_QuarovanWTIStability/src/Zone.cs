@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Quarovan.WTIStability
 {
     /// <summary>
@@ -14,6 +16,16 @@ namespace Quarovan.WTIStability
             set { name = value; }
         }
 
+        /// <summary>
+        /// The number of the zone in the engine's zone plot.
+        /// </summary>
+        public int ZoneId { get; set; }
+
+        /// <summary>
+        /// The zones of the zone plot that this zone's result is shown with.
+        /// </summary>
+        public List<Zone> SubZones { get; set; } = new List<Zone>();
+
         public SlidingCurve MinimumSafetyCurve
         {
             get { return minimumSafetyCurve; }
@@ -21,11 +33,18 @@ namespace Quarovan.WTIStability
         }
 
         /// <summary>
-        /// The safety factor of the minimum safety curve, or NaN while the zone has no curve.
+        /// The safety factor that zones without a curve report; NaN unless the program sets a
+        /// no-value marker.
+        /// </summary>
+        public static double DefaultSafetyZone { get; set; } = double.NaN;
+
+        /// <summary>
+        /// The safety factor of the minimum safety curve, or <see cref="DefaultSafetyZone"/> while the
+        /// zone has no curve.
         /// </summary>
         public double SafetyFactor
         {
-            get { return minimumSafetyCurve != null ? minimumSafetyCurve.SafetyFactor : double.NaN; }
+            get { return minimumSafetyCurve != null ? minimumSafetyCurve.SafetyFactor : DefaultSafetyZone; }
         }
 
         /// <summary>

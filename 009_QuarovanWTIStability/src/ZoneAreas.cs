@@ -31,6 +31,8 @@ namespace Quarovan.WTIStability
         private double yStartDOV;
         private double safetyZone1DOV = 1.0;
         private bool isDOVCalculation;
+        private StabilityCalculationSide calculationside;
+        private ZoneOvertoppingType standardOvertopping;
         private StabilityModel stabilityModel;
 
         /// <summary>
@@ -229,6 +231,18 @@ namespace Quarovan.WTIStability
         {
             get { return isDOVCalculation; }
             set { this.SetAndNotify(out isDOVCalculation, value, z => z.IsDOVCalculation); }
+        }
+
+        public StabilityCalculationSide Calculationside
+        {
+            get { return calculationside; }
+            set { this.SetAndNotify(out calculationside, value, z => z.Calculationside); }
+        }
+
+        public ZoneOvertoppingType StandardOvertopping
+        {
+            get { return standardOvertopping; }
+            set { this.SetAndNotify(out standardOvertopping, value, z => z.StandardOvertopping); }
         }
 
         /// <summary>

@@ -1,5 +1,3 @@
-using Quarovan.WTIStability.Calculation.SlipPlane.SlidingCurves;
-
 namespace Quarovan.WTIStability.Calculation
 {
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Quarovan.Geometry;
 using Quarovan.Geotechnics;
-using Quarovan.WaternetCreator;
+using Quarovan.Geotechnics.WaternetCreator;
 
 using Quarovan.Standard.Language;
 
@@ -418,7 +418,7 @@ namespace Quarovan.WTIStability.Calculation
             // exactly.
             if (helpLeftpoints.Count != helpRightpoints.Count)
             {
-                string message = TranslateHelper.Translate(this, "NumberOfAreasAtLeftAndRightSidesOfColumnIsDifferent{0}{1}");
+                string message = LocalizationManager.GetTranslatedText(this, "NumberOfAreasAtLeftAndRightSidesOfColumnIsDifferent{0}{1}");
 
                 var msg = string.Format(message, this.XLeft, this.XRight);
 

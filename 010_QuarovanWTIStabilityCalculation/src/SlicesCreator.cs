@@ -532,7 +532,7 @@ namespace Quarovan.WTIStability.Calculation
 			tangentLine.BeginPoint = new GeometryPoint(upliftVanSlidingCurve.ActiveCircleCenterX, 0, upliftVanSlidingCurve.TangentLine);
 			tangentLine.EndPoint = new GeometryPoint(upliftVanSlidingCurve.PassiveCircleCenterX, 0, upliftVanSlidingCurve.TangentLine);
 
-			var surfaceIntersectionPoints = surfaceLine.IntersectionPointsXzWithLineXzWithAllPoints(tangentLine);
+			var surfaceIntersectionPoints = surfaceLine.IntersectionPointsXzWithLineXz(tangentLine);
 			surfaceIntersectionPoints.Sort();
 
 			// Both circles must cut the extended surface, or no slip plane exists.
@@ -1017,7 +1017,7 @@ namespace Quarovan.WTIStability.Calculation
 		private static bool AboveLine(GeometryPointString plane, GeometryPoint point)
 		{
 			bool isAbove = false;
-			var points = plane.GetAllZatXForSurface(point.X);
+			var points = plane.GetAllZatXForLine(point.X);
 
 			if (points.Count > 0)
 			{

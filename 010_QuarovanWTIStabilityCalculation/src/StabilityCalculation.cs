@@ -5,7 +5,6 @@ using Quarovan.Geotechnics;
 using Quarovan.Standard;
 using Quarovan.Standard.Language;
 using Quarovan.Standard.Logging;
-using Quarovan.Standard.Reporting;
 
 namespace Quarovan.WTIStability.Calculation
 {
@@ -96,32 +95,30 @@ namespace Quarovan.WTIStability.Calculation
                 {
                     var logMessage = new LogMessage(LogMessageType.Error, this, LocalizationManager.GetTranslatedText(this, "NoValidSlipCircles"));
                     LogManager.Add(logMessage);
-                    return CalculationResult.ResultUnsuccesful;
+                    return CalculationResult.Failed;
                 }
                 else
                 {
-                    return CalculationResult.ResultOk;
+                    return CalculationResult.Success;
                 }
             }
             catch(Exception)
             {
-                return CalculationResult.ResultUnsuccesful;
+                return CalculationResult.Failed;
             }
             
         }
 
         /// <summary>
-        /// Picks the slice method per model. Janbu and UpliftVan both map to the Bishop calculation
-        /// and Vanuplift to the uplift-Van calculation; any other option throws.
+        /// Picks the slice method per model: Bishop, UpliftVan or Spencer; any other option throws.
         /// </summary>
         public SlidingCurveCalculation GetStabilityCalculation(ModelOptions option)
         {
             switch (option)
             {
-                case ModelOptions.Vanuplift:
-                    return new UpliftVanCalculation();
-                case ModelOptions.Janbu:
                 case ModelOptions.UpliftVan:
+                    return new UpliftVanCalculation();
+                case ModelOptions.Bishop:
                     return new BishopCalculation();
                 case ModelOptions.Spencer:
                     return new SpencerCalculation();
@@ -252,43 +249,41 @@ namespace Quarovan.WTIStability.Calculation
         {
             var rtoCalculationGrid = new RTOCalculationgrid(stabilityModel);
             rtoCalculationGrid.CreateGrid(stabilityModel);
-            if (stabilityModel.SearchAlgorithm == SearchAlgorithm.FullGridSearch)
+            if (stabilityModel.SearchAlgorithm == SearchAlgorithm.Genetic)
             {
                 switch (stabilityModel.ModelOption)
                 {
-                    case ModelOptions.Vanuplift:
-                        return new GeneticAlgorithmDualCircleCalculation(stabilityModel);
-                    case ModelOptions.Janbu:
                     case ModelOptions.UpliftVan:
+                        return new GeneticAlgorithmDualCircleCalculation(stabilityModel);
+                    case ModelOptions.Bishop:
                         return new GeneticAlgorithmSingleCircleCalculation(stabilityModel.SlipCircle);
                     case ModelOptions.Spencer:
                         // Spencer always uses the free-plane search; its sequence is cleared and
-                        // refilled so only the steps for this algorithm run, here a single grid
+                        // refilled so only the steps for this algorithm run, here a single genetic
                         // search.
                         var calc = new GeneticAlgorithmFreePlaneCalculation(stabilityModel);
                         calc.CalculationSequence.Clear();
-                        calc.CalculationSequence.Add(SearchAlgorithm.FullGridSearch);
+                        calc.CalculationSequence.Add(SearchAlgorithm.Genetic);
                         calc.IsLMCalculation = false;
                         return calc;
                     default:
                         throw new NotImplementedException("SlidingCurvesCalculator " + stabilityModel.ModelOption);
                 }
             }
-            else if (stabilityModel.SearchAlgorithm == SearchAlgorithm.UpliftVanControl)
+            else if (stabilityModel.SearchAlgorithm == SearchAlgorithm.Grid)
             {
                 switch (stabilityModel.ModelOption)
                 {
-                    case ModelOptions.Vanuplift:
-                        return new ControlUpliftcalculation();
-                    case ModelOptions.Janbu:
                     case ModelOptions.UpliftVan:
+                        return new ControlUpliftcalculation();
+                    case ModelOptions.Bishop:
                         return new ControlBishopCalculation(stabilityModel.SlipCircle);
                     case ModelOptions.Spencer:
-                        // For Spencer the uplift-Van control option has no own variant and runs
-                        // the same single grid search as a full grid search.
+                        // For Spencer the grid option has no own variant and runs the same single
+                        // genetic search as the genetic option.
                         var calc = new GeneticAlgorithmFreePlaneCalculation(stabilityModel);
                         calc.CalculationSequence.Clear();
-                        calc.CalculationSequence.Add(SearchAlgorithm.FullGridSearch);
+                        calc.CalculationSequence.Add(SearchAlgorithm.Genetic);
                         calc.IsLMCalculation = false;
                         return calc;
                     default:
@@ -296,46 +291,44 @@ namespace Quarovan.WTIStability.Calculation
                 }
             }
             
-            else if (stabilityModel.SearchAlgorithm == SearchAlgorithm.OnlyLevenbergMarquardt)
+            else if (stabilityModel.SearchAlgorithm == SearchAlgorithm.LevenbergMarquardt)
             {
                 switch (stabilityModel.ModelOption)
                 {
-                    case ModelOptions.Vanuplift:
-                        return new LevenbergMarquardtDualCircleCalculation(stabilityModel);
-                    case ModelOptions.Janbu:
                     case ModelOptions.UpliftVan:
+                        return new LevenbergMarquardtDualCircleCalculation(stabilityModel);
+                    case ModelOptions.Bishop:
                         return new LevenbergMarquardtSingleCircleCalculation(stabilityModel.SlipCircle);
                     case ModelOptions.Spencer:
                         // IsLMCalculation is true only when Levenberg-Marquardt is the sole step.
                         var calc = new GeneticAlgorithmFreePlaneCalculation(stabilityModel);
                         calc.CalculationSequence.Clear();
-                        calc.CalculationSequence.Add(SearchAlgorithm.OnlyLevenbergMarquardt);
+                        calc.CalculationSequence.Add(SearchAlgorithm.LevenbergMarquardt);
                         calc.IsLMCalculation = true;
                         return calc;
                     default:
                         throw new NotImplementedException("SlidingCurvesCalculator " + stabilityModel.ModelOption);
                 }
             }
-            else if (stabilityModel.SearchAlgorithm == SearchAlgorithm.FullGridSearchLMAfter)
+            else if (stabilityModel.SearchAlgorithm == SearchAlgorithm.GeneticAndLevenbergMarquardt)
             {
                 switch (stabilityModel.ModelOption)
                 {
                     // For circular models this option uses the Levenberg-Marquardt calculator
-                    // directly, the same as the Levenberg-Marquardt-only option; the grid then LM
-                    // order applies to Spencer only.
-                    case ModelOptions.Vanuplift:
-                        return new LevenbergMarquardtDualCircleCalculation(stabilityModel);
-                    case ModelOptions.Janbu:
+                    // directly, the same as the Levenberg-Marquardt-only option; the genetic then
+                    // LM order applies to Spencer only.
                     case ModelOptions.UpliftVan:
+                        return new LevenbergMarquardtDualCircleCalculation(stabilityModel);
+                    case ModelOptions.Bishop:
                         return new LevenbergMarquardtSingleCircleCalculation(stabilityModel.SlipCircle);
                     case ModelOptions.Spencer:
-                        //Set multiple calculations: first gridsearch, then LM
+                        //Set multiple calculations: first genetic search, then LM
                         var calc = new GeneticAlgorithmFreePlaneCalculation(stabilityModel);
                         calc.CalculationSequence.Clear();
-                        calc.CalculationSequence.Add(SearchAlgorithm.FullGridSearch);
-                        calc.CalculationSequence.Add(SearchAlgorithm.OnlyLevenbergMarquardt);
-                        // Stays false because the sequence starts with a grid search, even though
-                        // LM follows it.
+                        calc.CalculationSequence.Add(SearchAlgorithm.Genetic);
+                        calc.CalculationSequence.Add(SearchAlgorithm.LevenbergMarquardt);
+                        // Stays false because the sequence starts with a genetic search, even
+                        // though LM follows it.
                         calc.IsLMCalculation = false;
                         return calc;
                     default:

@@ -1,13 +1,8 @@
-using Quarovan.WTIStability.Calculation.SlipPlane.SlidingCurves;
-using Quarovan.WTIStability.Calculation.SlipPlane.TangentLines;
-using Quarovan.WTIStability.Calculation.SoilProfile.Data;
-using Quarovan.WTIStability.Data.Geo;
-
 namespace Quarovan.WTIStability.Calculation
 {
     /// <summary>
     /// Accepts a sliding curve only if it meets the model's minimum slip-plane depth and length,
-    /// and its left point lies within the geometry's horizontal limits. Checks stop at the first
+    /// and its end points lie within the geometry's horizontal limits. Checks stop at the first
     /// failure.
     /// </summary>
     public class StabilityModelSlidingCurveValidator : ISlidingCurveValidator
@@ -72,7 +67,7 @@ namespace Quarovan.WTIStability.Calculation
             #endregion
 
             #region Right of Right Boundary
-            bool rightBoundaryValid = slidingCurve.LeftPoint.X <= this.stabilityModel.Geometry.Right;
+            bool rightBoundaryValid = slidingCurve.RightPoint.X <= this.stabilityModel.Geometry.Right;
             if (!rightBoundaryValid) { return false; }
             #endregion
 

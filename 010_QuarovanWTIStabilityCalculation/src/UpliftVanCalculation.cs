@@ -279,7 +279,7 @@ namespace Quarovan.WTIStability.Calculation
             else
             {
                 //Something is wrong...
-                string message = TranslateHelper.Translate(this, "SlidingCurveShouldBeDualCircle");
+                string message = LocalizationManager.GetTranslatedText(this, "SlidingCurveShouldBeDualCircle");
                 throw new ArgumentException(message);
             }
         } // GetSafetyFactor()

@@ -24,6 +24,22 @@ namespace Quarovan.Geometry
         public GeometryPoint EndPoint { get; set; }
 
         /// <summary>
+        /// The point the curve starts from when walked in the direction.
+        /// </summary>
+        public GeometryPoint GetHeadPoint(CurveDirection direction)
+        {
+            return direction == CurveDirection.Forward ? HeadPoint : EndPoint;
+        }
+
+        /// <summary>
+        /// The point the curve ends in when walked in the direction.
+        /// </summary>
+        public GeometryPoint GetEndPoint(CurveDirection direction)
+        {
+            return direction == CurveDirection.Forward ? EndPoint : HeadPoint;
+        }
+
+        /// <summary>
         /// True when point (X and Z) lies within tolerance of the curve.
         /// </summary>
         public override bool ContainsPoint(Point3D point, double tolerance)

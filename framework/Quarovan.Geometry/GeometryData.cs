@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Serialization;
 using Quarovan.Mathematics;
 using Quarovan.Standard.EventPublisher;
 
@@ -10,7 +11,7 @@ namespace Quarovan.Geometry
     /// A 2D geometry: points, the curves between them and the surfaces they enclose, with its
     /// limits and its surface line (the top boundary).
     /// </summary>
-    public class GeometryData
+    public partial class GeometryData
     {
         private const double Tolerance = 1e-6;
         private readonly List<GeometryPoint> points = new List<GeometryPoint>();
@@ -25,6 +26,7 @@ namespace Quarovan.Geometry
         {
             IsAutomaticRegeneration = true;
             TopPoint = new TopPoint(this);
+            TopCurves = new TopCurves(this);
         }
 
         public List<GeometryPoint> Points
@@ -70,7 +72,11 @@ namespace Quarovan.Geometry
         /// </summary>
         public bool IsAutomaticRegeneration { get; set; }
 
+        [XmlIgnore]
         public TopPoint TopPoint { get; private set; }
+
+        [XmlIgnore]
+        public TopCurves TopCurves { get; private set; }
 
         public Dictionary<GeometryType, IGeometryBuilderListeners> GeometryBuilderListenersList
         {
@@ -80,8 +86,9 @@ namespace Quarovan.Geometry
         /// <summary>
         /// The top boundary of the geometry from left to right, made of the geometry's own points.
         /// It is brought up to date on each read; a changed surface line is published as a
-        /// modified list.
+        /// modified list. Not stored, as it follows from the curves.
         /// </summary>
+        [XmlIgnore]
         public LocalizedGeometryPointString SurfaceLine
         {
             get

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Serialization;
 using Quarovan.Mathematics;
 
 namespace Quarovan.Geometry
@@ -21,8 +22,9 @@ namespace Quarovan.Geometry
         }
 
         /// <summary>
-        /// The corner points, derived from CurveList on each call.
+        /// The corner points, derived from CurveList on each call (so not stored).
         /// </summary>
+        [XmlIgnore]
         public override IList<GeometryPoint> Points
         {
             get { return GetCornerPoints(); }

@@ -60,6 +60,11 @@ namespace Quarovan.Geometry
             return Math.Abs(X - other.X) <= tolerance && Math.Abs(Z - other.Z) <= tolerance;
         }
 
+        public Point3D GetPoint3D()
+        {
+            return new Point3D(X, Y, Z);
+        }
+
         public Point2D GetPointXz()
         {
             return new Point2D(X, Z);

@@ -209,6 +209,59 @@ namespace Quarovan.Geometry
         }
 
         /// <summary>
+        /// The crossings of this string with the other string (closed when it is a loop), in the
+        /// order of this string.
+        /// </summary>
+        public List<GeometryPoint> IntersectionXzPointsWithGeometryString(GeometryPointString other)
+        {
+            var result = new List<GeometryPoint>();
+            IList<GeometryPoint> otherPoints = other.Points;
+            int otherSegments = other is GeometryLoop ? otherPoints.Count : otherPoints.Count - 1;
+            for (int i = 0; i < Points.Count - 1; i++)
+            {
+                var segment = new Line(Points[i], Points[i + 1]);
+                for (int j = 0; j < otherSegments; j++)
+                {
+                    var otherSegment = new Line(otherPoints[j], otherPoints[(j + 1) % otherPoints.Count]);
+                    GeometryPoint crossing = segment.GetIntersectPointXZ(otherSegment);
+                    if (crossing != null && !result.Any(p => p.LocationEquals(crossing)))
+                    {
+                        result.Add(crossing);
+                    }
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Every level at which this string meets the vertical at x, in the order of the string;
+        /// both ends of a vertical segment at x count.
+        /// </summary>
+        public List<double> GetAllZatXForLine(double x)
+        {
+            var result = new List<double>();
+            for (int i = 0; i < Points.Count - 1; i++)
+            {
+                GeometryPoint p1 = Points[i];
+                GeometryPoint p2 = Points[i + 1];
+                if (x < Math.Min(p1.X, p2.X) - Tolerance || x > Math.Max(p1.X, p2.X) + Tolerance)
+                {
+                    continue;
+                }
+                if (Math.Abs(p2.X - p1.X) < Tolerance)
+                {
+                    AddLevel(result, p1.Z);
+                    AddLevel(result, p2.Z);
+                }
+                else
+                {
+                    AddLevel(result, p1.Z + (x - p1.X) * (p2.Z - p1.Z) / (p2.X - p1.X));
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
         /// Where point lies relative to this string, continued beyond its ends as mode says.
         /// </summary>
         public RelativeXzPosition PositionXzOfPointRelatedToExtrapolatedLine(GeometryPoint point, ExtraPolationMode mode)
@@ -233,6 +286,14 @@ namespace Quarovan.Geometry
                 return null;
             }
             return new GeometryBounds(defined.Min(p => p.X), defined.Max(p => p.X), defined.Min(p => p.Z), defined.Max(p => p.Z));
+        }
+
+        private static void AddLevel(List<double> levels, double z)
+        {
+            if (!levels.Any(level => Math.Abs(level - z) < Tolerance))
+            {
+                levels.Add(z);
+            }
         }
 
         private IEnumerable<GeometryPoint> DefinedPoints()

@@ -9,6 +9,26 @@ namespace Quarovan.Geometry
     public static class LineHelper
     {
         /// <summary>
+        /// The crossings of the circle with the surface through points, the surface continued
+        /// level for 1000 m beyond both ends, so a circle reaching past an end still cuts it.
+        /// </summary>
+        public static List<GeometryPoint> ExtendedSurfaceIntersectionPointsWithCircle(double centerX, double centerZ, double radius,
+                                                                                      IList<GeometryPoint> points)
+        {
+            if (points.Count == 0)
+            {
+                return new List<GeometryPoint>();
+            }
+            const double extension = 1000;
+            var extended = new List<GeometryPoint>(points);
+            GeometryPoint first = points[0];
+            GeometryPoint last = points[points.Count - 1];
+            extended.Insert(0, new GeometryPoint(first.X - extension, 0.0, first.Z));
+            extended.Add(new GeometryPoint(last.X + extension, 0.0, last.Z));
+            return IntersectionPointsWithCircle(centerX, centerZ, radius, extended);
+        }
+
+        /// <summary>
         /// The crossings of the circle (centre x, z and radius) with the polyline through points,
         /// in the order of the polyline.
         /// </summary>

@@ -34,5 +34,28 @@ namespace Quarovan.Geometry
             double x = Math.Max(surfaceLine.GetMinX(), Math.Min(surfaceLine.GetMaxX(), point.X));
             return new Point3D { X = x, Y = point.Y, Z = surfaceLine.GetZAtX(x) };
         }
+
+        /// <summary>
+        /// The surface point (x, z) at the x of point; null when the surface line does not reach
+        /// that x.
+        /// </summary>
+        public Point2D Get2DTopPoint(Point3D point)
+        {
+            GeometryPointString surfaceLine = geometry.SurfaceLine;
+            if (surfaceLine.Count == 0 || point.X < surfaceLine.GetMinX() || point.X > surfaceLine.GetMaxX())
+            {
+                return null;
+            }
+            return new Point2D(point.X, surfaceLine.GetZAtX(point.X));
+        }
+
+        /// <summary>
+        /// As <see cref="GetNearest3DTopPoint"/>, as a point (x, z).
+        /// </summary>
+        public Point2D GetNearest2DTopPoint(Point3D point)
+        {
+            Point3D nearest = GetNearest3DTopPoint(point);
+            return nearest == null ? null : new Point2D(nearest.X, nearest.Z);
+        }
     }
 }

@@ -1,9 +1,21 @@
+using System.Collections.Generic;
+
 namespace Quarovan.Geotechnics
 {
     /// <summary>
-    /// A bond stress table of the soil model, which soils can refer to for nails.
+    /// The bond stress between soil and a reinforcement against the normal stress.
     /// </summary>
     public class BondStressCurve
     {
+        public string Name { get; set; }
+
+        public List<BondStress> BondStresses { get; } = new List<BondStress>();
+    }
+
+    public class BondStress
+    {
+        public double Sigma { get; set; }
+
+        public double Tau { get; set; }
     }
 }

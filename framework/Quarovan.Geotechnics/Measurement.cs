@@ -1,11 +1,12 @@
 namespace Quarovan.Geotechnics
 {
     /// <summary>
-    /// The system of units used to show values.
+    /// Whether the model's measurements are global (Metric) or local (SI), as chosen in the model
+    /// options and stored in classic model files.
     /// </summary>
     public enum Measurement
     {
         Metric,
-        Imperial
+        SI
     }
 }

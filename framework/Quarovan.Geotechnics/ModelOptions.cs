@@ -16,6 +16,18 @@ namespace Quarovan.Geotechnics
         PipingModel,
         SpencerGeneralizedLimitEquilibrium,
         BishopLoaded,
-        SpencerLoaded
+        SpencerLoaded,
+        Uplift,
+        UpliftVanPiping,
+
+        /// <summary>
+        /// Circles on a base surface; with Bishop and Fellenius one of the classic circle-grid models.
+        /// </summary>
+        BaseSurface,
+
+        /// <summary>
+        /// Uplift-Van with a particle search over the two grids.
+        /// </summary>
+        UpliftVanParticle
     }
 }

@@ -2,11 +2,12 @@ namespace Quarovan.Geotechnics
 {
     /// <summary>
     /// Which values of the stochastic input a reliability analysis uses: the distributions
-    /// themselves, or the design values derived from them (value analysis).
+    /// themselves, the design values derived from them, or the plain deterministic values.
     /// </summary>
     public enum ReliabilityAnalysisOption
     {
         Stohastic,
-        ValueAnalysis
+        DesignvalueMethod,
+        Deterministic
     }
 }

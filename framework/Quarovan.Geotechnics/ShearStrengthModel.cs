@@ -6,6 +6,27 @@ namespace Quarovan.Geotechnics
     public enum ShearStrengthModel
     {
         DrySoilWeightCPhi,
-        PreconsolidationStress
+        PreconsolidationStress,
+
+        /// <summary>
+        /// The undrained shear strength is measured: CuTop to CuBottom over the layer.
+        /// </summary>
+        SuFieldStrengthDirect,
+        CPhiSoil,
+        IncreaseOfCuWithDepth,
+        IncreaseOfCuWithDepthIn3LinesRelative,
+        IncreaseOfCuWithDepthIn3Lines,
+        StressState,
+        Uplift,
+
+        /// <summary>
+        /// The models that classic model files name by the codes 1 to 6.
+        /// </summary>
+        SHANSEP,
+        SuCalc,
+        Bishop,
+        BishopBяrenbrock,
+        BishopBяrenbrockM1,
+        BishopBяrenbrockM2
     }
 }

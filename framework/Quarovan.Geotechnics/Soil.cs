@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using Quarovan.Geotechnics.Mechanisms;
 using Quarovan.Probabilistic;
+using Quarovan.Standard;
 using Quarovan.Standard.EventPublisher;
 
 namespace Quarovan.Geotechnics
@@ -17,6 +19,39 @@ namespace Quarovan.Geotechnics
         private ShearStrengthModel shearStrengthModel;
         private bool useDefaultShearStrengthModel = true;
         private bool usePop;
+        private double strengthIncreaseExponent = 1.0;
+        private double ocr = 1.0;
+        private DilatancyType dilatancyType;
+        private string name;
+        private bool useDefaultShearStrengthInput = true;
+        private ReliabilityAnalysisOption inputModeReliabilityAnalysisOption;
+        private bool useDefaultProbabilisticValues = true;
+        private double porePressureFactor;
+        private double excessPorePressure;
+        private double restSlope;
+        private double formReferencePn;
+        private SoilType soilType;
+        private int soilGroup;
+        private StressCurve stressTable;
+        private BondStressCurve bondStressTable;
+
+        /// <summary>
+        /// The model whose settings the soils follow, e.g. the stress tables a soil can refer to.
+        /// </summary>
+        public static ISoilPropertyManager SoilPropertyManager { get; set; }
+
+        /// <summary>
+        /// The failure mechanisms the program deals with, whose soil properties are shown.
+        /// </summary>
+        public static Mechanism[] Mechanisms { get; set; } = (Mechanism[])System.Enum.GetValues(typeof(Mechanism));
+
+        /// <summary>
+        /// The soil properties whose columns the user may show and hide in soil tables.
+        /// </summary>
+        public static string[] AllowedUserColumnFilters { get; } =
+        {
+            "Cohesion", "FrictionAngle", "CuTop", "CuBottom", "POP", "RatioCuPc", "StrengthIncreaseExponent", "DilatancyType"
+        };
 
         public Soil()
         {
@@ -34,6 +69,9 @@ namespace Quarovan.Geotechnics
             RatioCuPcStochast = CreateStochast("RatioCuPc", DistributionType.LogNormal);
             RatioCuPcActiveStochast = CreateStochast("RatioCuPcActive", DistributionType.LogNormal);
             RatioCuPcPassiveStochast = CreateStochast("RatioCuPcPassive", DistributionType.LogNormal);
+            RRatioStochast = CreateStochast("RRatio", DistributionType.LogNormal);
+            PnStochast = CreateStochast("Pn", DistributionType.Normal);
+            StressTableStochast = CreateStochast("StressTable", DistributionType.Normal);
         }
 
         public string Description
@@ -94,6 +132,86 @@ namespace Quarovan.Geotechnics
             set { SetAndNotify(ref usePop, value, "UsePop"); }
         }
 
+        /// <summary>
+        /// Cohesion [kPa]; this and the other strength values below that have a stochast are its
+        /// mean, or the value the active transformer gives for it.
+        /// </summary>
+        public double Cohesion
+        {
+            get { return TransformerManager.GetTransformedValue(this, s => s.Cohesion, CohesionStochast.Mean); }
+            set { SetMean(CohesionStochast, TransformerManager.SetTransformedValue(this, s => s.Cohesion, value), "Cohesion"); }
+        }
+
+        /// <summary>
+        /// Friction angle [degrees].
+        /// </summary>
+        public double FrictionAngle
+        {
+            get { return TransformerManager.GetTransformedValue(this, s => s.FrictionAngle, FrictionAngleStochast.Mean); }
+            set { SetMean(FrictionAngleStochast, TransformerManager.SetTransformedValue(this, s => s.FrictionAngle, value), "FrictionAngle"); }
+        }
+
+        /// <summary>
+        /// Pre-overburden pressure [kPa]: preconsolidation stress minus effective vertical stress.
+        /// </summary>
+        public double POP
+        {
+            get { return TransformerManager.GetTransformedValue(this, s => s.POP, POPStochast.Mean); }
+            set { SetMean(POPStochast, TransformerManager.SetTransformedValue(this, s => s.POP, value), "POP"); }
+        }
+
+        /// <summary>
+        /// Undrained shear strength at the top of the layer [kPa].
+        /// </summary>
+        public double CuTop
+        {
+            get { return TransformerManager.GetTransformedValue(this, s => s.CuTop, CuTopStochast.Mean); }
+            set { SetMean(CuTopStochast, TransformerManager.SetTransformedValue(this, s => s.CuTop, value), "CuTop"); }
+        }
+
+        /// <summary>
+        /// Undrained shear strength at the bottom of the layer [kPa].
+        /// </summary>
+        public double CuBottom
+        {
+            get { return TransformerManager.GetTransformedValue(this, s => s.CuBottom, CuBottomStochast.Mean); }
+            set { SetMean(CuBottomStochast, TransformerManager.SetTransformedValue(this, s => s.CuBottom, value), "CuBottom"); }
+        }
+
+        /// <summary>
+        /// Ratio of the undrained shear strength to the effective vertical stress of normally
+        /// consolidated soil (S).
+        /// </summary>
+        public double RatioCuPc
+        {
+            get { return TransformerManager.GetTransformedValue(this, s => s.RatioCuPc, RatioCuPcStochast.Mean); }
+            set { SetMean(RatioCuPcStochast, TransformerManager.SetTransformedValue(this, s => s.RatioCuPc, value), "RatioCuPc"); }
+        }
+
+        /// <summary>
+        /// Exponent m of the overconsolidation ratio in Su = S * sigma'v * OCR^m.
+        /// </summary>
+        public double StrengthIncreaseExponent
+        {
+            get { return strengthIncreaseExponent; }
+            set { SetAndNotify(ref strengthIncreaseExponent, value, "StrengthIncreaseExponent"); }
+        }
+
+        /// <summary>
+        /// Overconsolidation ratio of the soil.
+        /// </summary>
+        public double OCR
+        {
+            get { return ocr; }
+            set { SetAndNotify(ref ocr, value, "OCR"); }
+        }
+
+        public DilatancyType DilatancyType
+        {
+            get { return dilatancyType; }
+            set { SetAndNotify(ref dilatancyType, value, "DilatancyType"); }
+        }
+
         public Stochast CohesionStochast { get; private set; }
 
         public Stochast FrictionAngleStochast { get; private set; }
@@ -128,6 +246,176 @@ namespace Quarovan.Geotechnics
 
         public Stochast RatioCuPcPassiveStochast { get; private set; }
 
+        public Stochast RRatioStochast { get; private set; }
+
+        /// <summary>
+        /// The stochast of the pore pressure factor Pn.
+        /// </summary>
+        public Stochast PnStochast { get; private set; }
+
+        /// <summary>
+        /// The stochast of the soil's stress table; it holds the table's design values.
+        /// </summary>
+        public Stochast StressTableStochast { get; private set; }
+
+        public double CuActiveTop
+        {
+            get { return TransformerManager.GetTransformedValue(this, s => s.CuActiveTop, CuActiveTopStochast.Mean); }
+            set { SetMean(CuActiveTopStochast, TransformerManager.SetTransformedValue(this, s => s.CuActiveTop, value), "CuActiveTop"); }
+        }
+
+        public double CuPassiveTop
+        {
+            get { return TransformerManager.GetTransformedValue(this, s => s.CuPassiveTop, CuPassiveTopStochast.Mean); }
+            set { SetMean(CuPassiveTopStochast, TransformerManager.SetTransformedValue(this, s => s.CuPassiveTop, value), "CuPassiveTop"); }
+        }
+
+        public double CuActiveBottom
+        {
+            get { return TransformerManager.GetTransformedValue(this, s => s.CuActiveBottom, CuActiveBottomStochast.Mean); }
+            set { SetMean(CuActiveBottomStochast, TransformerManager.SetTransformedValue(this, s => s.CuActiveBottom, value), "CuActiveBottom"); }
+        }
+
+        public double CuPassiveBottom
+        {
+            get { return TransformerManager.GetTransformedValue(this, s => s.CuPassiveBottom, CuPassiveBottomStochast.Mean); }
+            set { SetMean(CuPassiveBottomStochast, TransformerManager.SetTransformedValue(this, s => s.CuPassiveBottom, value), "CuPassiveBottom"); }
+        }
+
+        /// <summary>
+        /// Increase of the undrained shear strength with depth [kPa/m].
+        /// </summary>
+        public double CuGradient
+        {
+            get { return TransformerManager.GetTransformedValue(this, s => s.CuGradient, CuGradientStochast.Mean); }
+            set { SetMean(CuGradientStochast, TransformerManager.SetTransformedValue(this, s => s.CuGradient, value), "CuGradient"); }
+        }
+
+        public double RatioCuPcActive
+        {
+            get { return TransformerManager.GetTransformedValue(this, s => s.RatioCuPcActive, RatioCuPcActiveStochast.Mean); }
+            set { SetMean(RatioCuPcActiveStochast, TransformerManager.SetTransformedValue(this, s => s.RatioCuPcActive, value), "RatioCuPcActive"); }
+        }
+
+        public double RatioCuPcPassive
+        {
+            get { return TransformerManager.GetTransformedValue(this, s => s.RatioCuPcPassive, RatioCuPcPassiveStochast.Mean); }
+            set { SetMean(RatioCuPcPassiveStochast, TransformerManager.SetTransformedValue(this, s => s.RatioCuPcPassive, value), "RatioCuPcPassive"); }
+        }
+
+        /// <summary>
+        /// Ratio of the horizontal to the vertical effective stress.
+        /// </summary>
+        public double RRatio
+        {
+            get { return TransformerManager.GetTransformedValue(this, s => s.RRatio, RRatioStochast.Mean); }
+            set { SetMean(RRatioStochast, TransformerManager.SetTransformedValue(this, s => s.RRatio, value), "RRatio"); }
+        }
+
+        public string Name
+        {
+            get { return name; }
+            set { SetAndNotify(ref name, value, "Name"); }
+        }
+
+        /// <summary>
+        /// The soil takes its shear strength input from the model's default input.
+        /// </summary>
+        public bool UseDefaultShearStrengthInput
+        {
+            get { return useDefaultShearStrengthInput; }
+            set { SetAndNotify(ref useDefaultShearStrengthInput, value, "UseDefaultShearStrengthInput"); }
+        }
+
+        public ReliabilityAnalysisOption InputModeReliabilityAnalysisOption
+        {
+            get { return inputModeReliabilityAnalysisOption; }
+            set { SetAndNotify(ref inputModeReliabilityAnalysisOption, value, "InputModeReliabilityAnalysisOption"); }
+        }
+
+        public bool UseDefaultProbabilisticValues
+        {
+            get { return useDefaultProbabilisticValues; }
+            set { SetAndNotify(ref useDefaultProbabilisticValues, value, "UseDefaultProbabilisticValues"); }
+        }
+
+        /// <summary>
+        /// Factor of the pore pressure increase from loads (Pn).
+        /// </summary>
+        public double PorePressureFactor
+        {
+            get { return porePressureFactor; }
+            set { SetAndNotify(ref porePressureFactor, value, "PorePressureFactor"); }
+        }
+
+        /// <summary>
+        /// Fixed excess pore pressure in the soil [kPa].
+        /// </summary>
+        public double ExcessPorePressure
+        {
+            get { return excessPorePressure; }
+            set { SetAndNotify(ref excessPorePressure, value, "ExcessPorePressure"); }
+        }
+
+        /// <summary>
+        /// Slope of the soil at rest, used for the rest profile of the zone plot.
+        /// </summary>
+        public double RestSlope
+        {
+            get { return restSlope; }
+            set { SetAndNotify(ref restSlope, value, "RestSlope"); }
+        }
+
+        /// <summary>
+        /// Reference value of Pn for a FORM reliability analysis.
+        /// </summary>
+        public double FormReferencePn
+        {
+            get { return formReferencePn; }
+            set { SetAndNotify(ref formReferencePn, value, "FormReferencePn"); }
+        }
+
+        public SoilType SoilType
+        {
+            get { return soilType; }
+            set { SetAndNotify(ref soilType, value, "SoilType"); }
+        }
+
+        /// <summary>
+        /// Soils of one group share their stochastic values in a reliability analysis.
+        /// </summary>
+        public int SoilGroup
+        {
+            get { return soilGroup; }
+            set { SetAndNotify(ref soilGroup, value, "SoilGroup"); }
+        }
+
+        /// <summary>
+        /// The stress table (shear stress against normal stress) of a soil whose strength is given by one.
+        /// </summary>
+        public StressCurve StressTable
+        {
+            get { return stressTable; }
+            set { SetAndNotify(ref stressTable, value, "StressTable"); }
+        }
+
+        /// <summary>
+        /// The bond stress table of the soil for nails and geotextiles anchored in it.
+        /// </summary>
+        public BondStressCurve BondStressTable
+        {
+            get { return bondStressTable; }
+            set { SetAndNotify(ref bondStressTable, value, "BondStressTable"); }
+        }
+
+        /// <summary>
+        /// The stochasts of this soil's strength values, each owned by the soil and named after its property.
+        /// </summary>
+        public List<Stochast> GetStochasts()
+        {
+            return new List<Stochast> { CohesionStochast, FrictionAngleStochast, POPStochast, RatioCuPcStochast };
+        }
+
         private Stochast CreateStochast(string property, DistributionType distributionType)
         {
             return new Stochast(property, distributionType)
@@ -135,6 +423,13 @@ namespace Quarovan.Geotechnics
                 Owner = this,
                 AssociatedPropertyName = property
             };
+        }
+
+        private void SetMean(Stochast stochast, double mean, string property)
+        {
+            DataEventPublisher.BeforeChange(this, property);
+            stochast.Mean = mean;
+            DataEventPublisher.AfterChange(this, property);
         }
 
         private void SetAndNotify<T>(ref T field, T value, string property)

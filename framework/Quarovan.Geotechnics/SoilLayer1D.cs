@@ -6,12 +6,8 @@ namespace Quarovan.Geotechnics
     /// A layer of a 1D soil profile between TopLevel and BottomLevel. Layers sort from the top
     /// down.
     /// </summary>
-    public class SoilLayer1D : IComparable<SoilLayer1D>
+    public class SoilLayer1D : SoilLayer, IComparable<SoilLayer1D>
     {
-        public Soil Soil { get; set; }
-
-        public bool IsAquifer { get; set; }
-
         public double TopLevel { get; set; }
 
         public double BottomLevel { get; set; }

@@ -1,3 +1,4 @@
+using System.Xml.Serialization;
 using Quarovan.Geometry;
 using Quarovan.Standard.EventPublisher;
 
@@ -16,6 +17,7 @@ namespace Quarovan.Geotechnics
         /// </summary>
         public IGeometryObject GeometricObject { get; set; }
 
+        [XmlIgnore]
         public GeometrySurface GeometrySurface
         {
             get { return GeometricObject as GeometrySurface; }

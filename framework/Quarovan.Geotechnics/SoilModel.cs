@@ -47,6 +47,8 @@ namespace Quarovan.Geotechnics
             set { defaultStabilitySoilMaterial = value; }
         }
 
+        public ModelFactor ModelFactor { get; set; } = new ModelFactor();
+
         /// <summary>
         /// The stability model the soils are used in.
         /// </summary>

@@ -9,11 +9,9 @@ namespace Quarovan.Geotechnics
     /// (clusters): the bottom aquifer is the deepest cluster, an in-between aquifer is a cluster
     /// higher up with a non-aquifer layer above and below it.
     /// </summary>
-    public class SoilProfile1D
+    public class SoilProfile1D : SoilProfile
     {
         private readonly List<SoilLayer1D> layers = new List<SoilLayer1D>();
-
-        public string Name { get; set; }
 
         public List<SoilLayer1D> Layers
         {

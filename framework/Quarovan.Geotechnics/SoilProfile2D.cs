@@ -10,29 +10,21 @@ namespace Quarovan.Geotechnics
     /// A 2D soil profile: a geometry whose surfaces are soil layers, and the preconsolidation
     /// stresses measured in it. Vertical 1D profiles can be cut from it at any x.
     /// </summary>
-    public class SoilProfile2D
+    public class SoilProfile2D : SoilProfile
     {
         private const double LevelTolerance = 1e-6;
         private readonly List<SoilLayer2D> surfaces = new List<SoilLayer2D>();
-        private readonly List<PreConsolidationStress> preconsolidationStresses = new List<PreConsolidationStress>();
 
         public SoilProfile2D()
         {
             Geometry = new GeometryData();
         }
 
-        public string Name { get; set; }
-
         public GeometryData Geometry { get; set; }
 
         public List<SoilLayer2D> Surfaces
         {
             get { return surfaces; }
-        }
-
-        public List<PreConsolidationStress> PreconsolidationStresses
-        {
-            get { return preconsolidationStresses; }
         }
 
         /// <summary>
@@ -116,7 +108,7 @@ namespace Quarovan.Geotechnics
                     continue;
                 }
                 PointInPolygon position = Routines2D.CheckIfPointIsInPolygon(surface.OuterLoop.GetLocalPoint2DList(), x, z);
-                if (position == PointInPolygon.OutsidePolygon ||
+                if (position == PointInPolygon.Outside ||
                     surface.InnerLoops.Any(loop => Routines2D.CheckIfPointIsInPolygon(loop.GetLocalPoint2DList(), x, z) == PointInPolygon.InsidePolygon))
                 {
                     continue;

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Quarovan.Geometry;
 using Quarovan.Geotechnics.GeotechnicalGeometry;
+using Quarovan.Geotechnics.Mechanisms;
 
 namespace Quarovan.Geotechnics
 {
@@ -72,10 +74,38 @@ namespace Quarovan.Geotechnics
         /// Drops the characteristic points and the geometry points, which releases the points this
         /// line owns.
         /// </summary>
+        /// <summary>
+        /// Copies this line into the target in place: its name, copies of its points, and the
+        /// characteristic points that the mechanisms use, placed on the copied points.
+        /// </summary>
+        public void FullDeepClone(SurfaceLine2 target, IEnumerable<Mechanism> mechanisms)
+        {
+            target.Name = Name;
+            target.CharacteristicPoints.Clear();
+            target.Geometry.Points.Clear();
+            foreach (GeometryPoint point in Geometry.Points)
+            {
+                target.Geometry.Points.Add(new GeometryPoint(point.X, point.Y, point.Z));
+            }
+            foreach (CharacteristicPoint characteristicPoint in characteristicPoints)
+            {
+                if (!MechanismSupport.IsPointTypeOfMechanisms(characteristicPoint.CharacteristicPointType, mechanisms))
+                {
+                    continue;
+                }
+                GeometryPoint point = characteristicPoint.GeometryPoint;
+                int index = Geometry.Points.IndexOf(point);
+                GeometryPoint copy = index >= 0 ? target.Geometry.Points[index] : new GeometryPoint(point.X, point.Y, point.Z);
+                target.CharacteristicPoints.Add(new CharacteristicPoint(copy, characteristicPoint.CharacteristicPointType));
+            }
+        }
+
+        /// <summary>
+        /// The line holds no resources of its own. Its geometry may be shared with other lines (a
+        /// dike location ties its lines to one point string), so the points are left as they are.
+        /// </summary>
         public void Dispose()
         {
-            characteristicPoints.Clear();
-            Geometry.Points.Clear();
         }
     }
 }

@@ -18,5 +18,11 @@ namespace Quarovan.Mathematics
         public double X { get; set; }
 
         public double Y { get; set; }
+
+        public void Init(double x, double y)
+        {
+            X = x;
+            Y = y;
+        }
     }
 }

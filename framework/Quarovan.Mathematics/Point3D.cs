@@ -7,6 +7,17 @@ namespace Quarovan.Mathematics
     /// </summary>
     public class Point3D : IComparable<Point3D>
     {
+        public Point3D()
+        {
+        }
+
+        public Point3D(double x, double y, double z)
+        {
+            X = x;
+            Y = y;
+            Z = z;
+        }
+
         public double X { get; set; }
 
         public double Y { get; set; }

@@ -7,6 +7,6 @@ namespace Quarovan.Mathematics
     {
         InsidePolygon,
         OnPolygonEdge,
-        OutsidePolygon
+        Outside
     }
 }

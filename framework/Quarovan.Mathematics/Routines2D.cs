@@ -15,6 +15,66 @@ namespace Quarovan.Mathematics
             return Math.Abs(value1 - value2) < tolerance;
         }
 
+        /// <summary>
+        /// True when both coordinates differ by less than the tolerance.
+        /// </summary>
+        public static bool AreEqual(Point2D point1, Point2D point2, double tolerance)
+        {
+            return AreEqual(point1.X, point2.X, tolerance) && AreEqual(point1.Y, point2.Y, tolerance);
+        }
+
+        public static double Compute2DDistance(double x1, double y1, double x2, double y2)
+        {
+            double dx = x2 - x1;
+            double dy = y2 - y1;
+            return Math.Sqrt(dx * dx + dy * dy);
+        }
+
+        /// <summary>
+        /// The point turned about the centre by the angle (radians, counter-clockwise for a y-up
+        /// plane).
+        /// </summary>
+        public static Point2D RotateAroundPoint(Point2D point, Point2D centre, double angle)
+        {
+            double cos = Math.Cos(angle);
+            double sin = Math.Sin(angle);
+            double dx = point.X - centre.X;
+            double dy = point.Y - centre.Y;
+            return new Point2D(centre.X + dx * cos - dy * sin, centre.Y + dx * sin + dy * cos);
+        }
+
+        /// <summary>
+        /// True when the point lies within (or on) the rectangle given by its x and z limits, in
+        /// any order.
+        /// </summary>
+        public static bool IsPointInRectangularBounds(double left, double right, double top, double bottom, Point2D point)
+        {
+            return point.X >= Math.Min(left, right) && point.X <= Math.Max(left, right) &&
+                   point.Y >= Math.Min(top, bottom) && point.Y <= Math.Max(top, bottom);
+        }
+
+        /// <summary>
+        /// The centroid of the closed polygon; (NaN, NaN) when the polygon has no area.
+        /// </summary>
+        public static Point2D DeterminePolygonCentroid(IList<Point2D> polygon)
+        {
+            double area = 0;
+            double cx = 0;
+            double cy = 0;
+            for (int i = 0, j = polygon.Count - 1; i < polygon.Count; j = i++)
+            {
+                double cross = polygon[j].X * polygon[i].Y - polygon[i].X * polygon[j].Y;
+                area += cross;
+                cx += (polygon[j].X + polygon[i].X) * cross;
+                cy += (polygon[j].Y + polygon[i].Y) * cross;
+            }
+            if (Math.Abs(area) < Epsilon)
+            {
+                return new Point2D(double.NaN, double.NaN);
+            }
+            return new Point2D(cx / (3 * area), cy / (3 * area));
+        }
+
         public static bool DetermineIfPointsCoincide(Point2D point1, Point2D point2, double tolerance)
         {
             return AreEqual(point1.X, point2.X, tolerance) && AreEqual(point1.Y, point2.Y, tolerance);
@@ -93,7 +153,7 @@ namespace Quarovan.Mathematics
         {
             if (polygon == null || polygon.Count < 3)
             {
-                return PointInPolygon.OutsidePolygon;
+                return PointInPolygon.Outside;
             }
             var point = new Point2D(x, y);
             bool inside = false;
@@ -110,7 +170,7 @@ namespace Quarovan.Mathematics
                     inside = !inside;
                 }
             }
-            return inside ? PointInPolygon.InsidePolygon : PointInPolygon.OutsidePolygon;
+            return inside ? PointInPolygon.InsidePolygon : PointInPolygon.Outside;
         }
     }
 }

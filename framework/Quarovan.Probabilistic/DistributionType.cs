@@ -7,6 +7,16 @@ namespace Quarovan.Probabilistic
     {
         Deterministic,
         Normal,
-        LogNormal
+        LogNormal,
+
+        /// <summary>
+        /// Uniform between mean - sqrt(3) sigma and mean + sqrt(3) sigma.
+        /// </summary>
+        Rectangular,
+
+        /// <summary>
+        /// Symmetric triangle around the mean, from mean - sqrt(6) sigma to mean + sqrt(6) sigma.
+        /// </summary>
+        Triangular
     }
 }

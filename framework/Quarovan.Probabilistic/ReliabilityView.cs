@@ -6,5 +6,10 @@ namespace Quarovan.Probabilistic
     public static class ReliabilityView
     {
         public static bool IsReliability { get; set; }
+
+        /// <summary>
+        /// Whether the program designs (shows design values) rather than assesses.
+        /// </summary>
+        public static bool IsDesign { get; set; }
     }
 }

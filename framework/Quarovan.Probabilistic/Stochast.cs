@@ -115,6 +115,11 @@ namespace Quarovan.Probabilistic
         }
 
         /// <summary>
+        /// The standard deviation the design value is derived with.
+        /// </summary>
+        public double DesignDeviation { get; set; }
+
+        /// <summary>
         /// The coefficient of variation, standard deviation divided by the mean.
         /// </summary>
         public double Variation
@@ -135,6 +140,20 @@ namespace Quarovan.Probabilistic
         }
 
         /// <summary>
+        /// Takes over the distribution of the other stochast; its name and owner stay.
+        /// </summary>
+        public void Assign(Stochast other)
+        {
+            DistributionType = other.DistributionType;
+            DeviationType = other.DeviationType;
+            Mean = other.Mean;
+            Deviation = other.Deviation;
+            Shift = other.Shift;
+            DesignFactor = other.DesignFactor;
+            DesignDeviation = other.DesignDeviation;
+        }
+
+        /// <summary>
         /// True when the stochast has a spread, so its value depends on u.
         /// </summary>
         public bool IsVarying()
@@ -144,7 +163,8 @@ namespace Quarovan.Probabilistic
 
         /// <summary>
         /// The value at u standard normal units: mean + u * sigma for a normal distribution, and
-        /// shift + exp(mu + u * sigma) for a log-normal one whose mean and deviation are those given.
+        /// shift + exp(mu + u * sigma) for a log-normal one whose mean and deviation are those given;
+        /// rectangular and triangular ones take the value at the same non-exceedance probability.
         /// </summary>
         public double GetXFromU(double u)
         {
@@ -166,6 +186,14 @@ namespace Quarovan.Probabilistic
                     double sigmaSquared = Math.Log(1.0 + standardDeviation * standardDeviation / (shiftedMean * shiftedMean));
                     double mu = Math.Log(shiftedMean) - 0.5 * sigmaSquared;
                     return shift + Math.Exp(mu + u * Math.Sqrt(sigmaSquared));
+                case DistributionType.Rectangular:
+                    return mean + Math.Sqrt(3.0) * standardDeviation * (2.0 * GetPFromU(u) - 1.0);
+                case DistributionType.Triangular:
+                    double halfWidth = Math.Sqrt(6.0) * standardDeviation;
+                    double p = GetPFromU(u);
+                    return p < 0.5
+                        ? mean - halfWidth + halfWidth * Math.Sqrt(2.0 * p)
+                        : mean + halfWidth - halfWidth * Math.Sqrt(2.0 * (1.0 - p));
                 default:
                     return mean;
             }
@@ -177,6 +205,18 @@ namespace Quarovan.Probabilistic
         public double GetXFromP(double p)
         {
             return GetXFromU(GetUFromP(p));
+        }
+
+        /// <summary>
+        /// The standard normal distribution function, with the error function approximation of
+        /// Abramowitz and Stegun 7.1.26 (error below 1.5e-7).
+        /// </summary>
+        private static double GetPFromU(double u)
+        {
+            double x = Math.Abs(u) / Math.Sqrt(2.0);
+            double t = 1.0 / (1.0 + 0.3275911 * x);
+            double erf = 1.0 - (((((1.061405429 * t - 1.453152027) * t) + 1.421413741) * t - 0.284496736) * t + 0.254829592) * t * Math.Exp(-x * x);
+            return u >= 0 ? 0.5 * (1.0 + erf) : 0.5 * (1.0 - erf);
         }
 
         private static double GetUFromP(double p)

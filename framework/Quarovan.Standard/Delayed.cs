@@ -11,6 +11,28 @@ namespace Quarovan.Standard
     public static class Delayed
     {
         private static readonly List<Action> pending = new List<Action>();
+        private static int delayDepth;
+
+        /// <summary>
+        /// Holds back all invoked work until the matching <see cref="EndDelay"/>, e.g. while a group
+        /// of changes is made.
+        /// </summary>
+        public static void BeginDelay()
+        {
+            delayDepth++;
+        }
+
+        /// <summary>
+        /// Ends a delay; when the outermost delay ends outside event handling, the waiting work runs.
+        /// </summary>
+        public static void EndDelay()
+        {
+            delayDepth--;
+            if (delayDepth == 0 && !DataEventPublisher.IsPublishing)
+            {
+                RunPending();
+            }
+        }
 
         /// <summary>
         /// Runs the action now when no event is being handled; otherwise after the outermost event
@@ -18,7 +40,7 @@ namespace Quarovan.Standard
         /// </summary>
         public static void Invoke(Action action)
         {
-            if (!DataEventPublisher.IsPublishing)
+            if (!DataEventPublisher.IsPublishing && delayDepth == 0)
             {
                 action();
                 return;
@@ -32,6 +54,10 @@ namespace Quarovan.Standard
 
         internal static void RunPending()
         {
+            if (delayDepth > 0)
+            {
+                return;
+            }
             while (pending.Count > 0)
             {
                 Action action = pending[0];

@@ -13,13 +13,19 @@ namespace Quarovan.Standard
         public static ITransformer Transformer { get; set; }
 
         /// <summary>
+        /// Whether the transformer is applied; switched off, e.g. while saving, values are read and
+        /// written as they are stored.
+        /// </summary>
+        public static bool UseTransformer { get; set; } = true;
+
+        /// <summary>
         /// The value of the selected property as the active transformer gives it, or defaultValue
         /// (normally the stored value) when no transformer is active.
         /// </summary>
         public static double GetTransformedValue<T>(T owner, Expression<Func<T, double>> property, double defaultValue)
         {
             ITransformer transformer = Transformer;
-            return transformer == null ? defaultValue : transformer.GetTransformedValue(owner, PropertyName.Of(property), defaultValue);
+            return transformer == null || !UseTransformer ? defaultValue : transformer.GetTransformedValue(owner, PropertyName.Of(property), defaultValue);
         }
 
         /// <summary>
@@ -29,7 +35,7 @@ namespace Quarovan.Standard
         public static double SetTransformedValue<T>(T owner, Expression<Func<T, double>> property, double value)
         {
             ITransformer transformer = Transformer;
-            return transformer == null ? value : transformer.SetTransformedValue(owner, PropertyName.Of(property), value);
+            return transformer == null || !UseTransformer ? value : transformer.SetTransformedValue(owner, PropertyName.Of(property), value);
         }
     }
 }

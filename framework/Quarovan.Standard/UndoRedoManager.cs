@@ -30,6 +30,15 @@ namespace Quarovan.Standard
         }
 
         /// <summary>
+        /// True while an undo or redo replays recorded changes. This manager records actions but
+        /// replays none, so it is always false.
+        /// </summary>
+        public bool IsUndoingRedoing
+        {
+            get { return false; }
+        }
+
+        /// <summary>
         /// Starts grouping changes into one action; calls may nest, the outermost pair counts.
         /// </summary>
         public void BeginAction()

@@ -108,7 +108,10 @@ namespace DevExpress.XtraBars
             get { return ItemAppearance.Normal.Font; }
         }
 
-        internal List<BarItemLink> Links { get; } = new List<BarItemLink>();
+        /// <summary>
+        /// The places where the item is shown.
+        /// </summary>
+        public List<BarItemLink> Links { get; } = new List<BarItemLink>();
 
         internal abstract ToolStripItem CreateTool(bool inMenu);
 
@@ -155,9 +158,35 @@ namespace DevExpress.XtraBars
     /// </summary>
     public class BarButtonItem : BarItem
     {
+        private bool down;
+
+        /// <summary>
+        /// Whether the button shows pressed, as a check button does.
+        /// </summary>
+        public bool Down
+        {
+            get { return down; }
+            set { down = value; Update(); }
+        }
+
         internal override ToolStripItem CreateTool(bool inMenu)
         {
             return inMenu ? (ToolStripItem)new ToolStripMenuItem() : new ToolStripButton();
+        }
+
+        internal override void Apply(ToolStripItem tool, BarItemLink link)
+        {
+            base.Apply(tool, link);
+            var button = tool as ToolStripButton;
+            if (button != null)
+            {
+                button.Checked = down;
+            }
+            var menuItem = tool as ToolStripMenuItem;
+            if (menuItem != null)
+            {
+                menuItem.Checked = down;
+            }
         }
     }
 

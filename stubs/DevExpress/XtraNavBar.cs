@@ -149,6 +149,11 @@ namespace DevExpress.XtraNavBar
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
 
+        /// <summary>
+        /// The places of the item in the groups.
+        /// </summary>
+        public List<NavBarItemLink> Links { get; } = new List<NavBarItemLink>();
+
         internal NavBarControl NavBar { get; }
 
         internal void OnLinkClicked(NavBarItemLink link)
@@ -167,6 +172,7 @@ namespace DevExpress.XtraNavBar
         internal NavBarItemLink(NavBarItem item)
         {
             Item = item;
+            item.Links.Add(this);
         }
 
         public NavBarItem Item { get; }

@@ -7,6 +7,13 @@ namespace Quarovan.Geotechnics.GeotechnicalGeometry
     /// </summary>
     public class CharacteristicPoint
     {
+        /// <summary>
+        /// An empty annotation, as the XML reader creates it before filling it in.
+        /// </summary>
+        public CharacteristicPoint()
+        {
+        }
+
         public CharacteristicPoint(GeometryPoint geometryPoint, CharacteristicPointType characteristicPointType)
         {
             GeometryPoint = geometryPoint;

@@ -5,6 +5,8 @@ namespace Quarovan.Geotechnics.Mechanisms
     /// </summary>
     public enum Mechanism
     {
-        StabilityInside
+        MacrostabilityInwards,
+        Piping,
+        PipingSurfaceErosion
     }
 }

@@ -13,6 +13,17 @@ namespace Quarovan.Standard.Attributes
             Format = format;
         }
 
+        /// <param name="format">The numeric format, e.g. "F3".</param>
+        /// <param name="exponential">Values that the format would round to zero, such as small
+        /// probabilities, are shown in exponential notation instead.</param>
+        public FormatAttribute(string format, bool exponential)
+            : this(format)
+        {
+            Exponential = exponential;
+        }
+
         public string Format { get; private set; }
+
+        public bool Exponential { get; private set; }
     }
 }

@@ -12,6 +12,15 @@ namespace Quarovan.Standard.Attributes
         Trivial,
 
         /// <summary>The change makes earlier results invalid.</summary>
-        ValidType
+        ValidType,
+
+        /// <summary>The change invalidates the calculation results; they are thrown away.</summary>
+        Computation,
+
+        /// <summary>The change concerns only the changed object itself.</summary>
+        Self,
+
+        /// <summary>The property cannot be changed by the user.</summary>
+        ReadOnly
     }
 }

@@ -3,9 +3,10 @@ using System;
 namespace Quarovan.Standard.Attributes
 {
     /// <summary>
-    /// The translation key of a property, used instead of the property name to look up its texts.
+    /// The translation key of a property or command method, used instead of its name to look up
+    /// its texts.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Property)]
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Method)]
     public class TranslationAttribute : Attribute
     {
         public TranslationAttribute(string key)

@@ -32,6 +32,21 @@ namespace Quarovan.Standard.Data
             return result;
         }
 
+        /// <summary>
+        /// The index of the first item that matches, or -1.
+        /// </summary>
+        public int FindIndex(Predicate<T> match)
+        {
+            for (int i = 0; i < Count; i++)
+            {
+                if (match(this[i]))
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
         protected override void InsertItem(int index, T item)
         {
             base.InsertItem(index, item);

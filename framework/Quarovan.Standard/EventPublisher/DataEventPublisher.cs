@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using Quarovan.Standard.EventPublisher.Enum;
@@ -32,12 +33,25 @@ namespace Quarovan.Standard.EventPublisher
 
         public static event EventHandler<PublishEventArgs> OnRefreshView;
 
+        public static event EventHandler<PublishEventArgs> OnLoaded;
+
+        public static event EventHandler<PublishEventArgs> OnOpenRequest;
+
+        public static event EventHandler<PublishEventArgs> OnActionCompleted;
+
+        [ThreadStatic]
+        private static bool publishStoppedOnThread;
+
         /// <summary>
-        /// True while <see cref="InvokeWithoutPublishingEvents"/> runs an action; nothing is published then.
+        /// True while <see cref="InvokeWithoutPublishingEvents"/> runs an action, or while publishing is
+        /// switched off on the calling thread; nothing is published then. Switching it off holds for
+        /// the calling thread only, so a calculation thread can work on the model quietly while the
+        /// user interface thread keeps publishing.
         /// </summary>
         public static bool IsDataEventPublishStopped
         {
-            get { return stopCount > 0; }
+            get { return stopCount > 0 || publishStoppedOnThread; }
+            set { publishStoppedOnThread = value; }
         }
 
         /// <summary>
@@ -53,14 +67,14 @@ namespace Quarovan.Standard.EventPublisher
         /// </summary>
         public static void InvokeWithoutPublishingEvents(Action action)
         {
-            stopCount++;
+            Interlocked.Increment(ref stopCount);
             try
             {
                 action();
             }
             finally
             {
-                stopCount--;
+                Interlocked.Decrement(ref stopCount);
             }
         }
 
@@ -130,6 +144,39 @@ namespace Quarovan.Standard.EventPublisher
         }
 
         /// <summary>
+        /// Selects the sender; this form fits a one-argument delegate that is invoked on another thread.
+        /// </summary>
+        public static void SelectionChanged(object sender)
+        {
+            Publish(OnSelectionChanged, sender, new object[0]);
+        }
+
+        /// <summary>
+        /// The sender (e.g. a model) has been loaded or newly created; views take it as their data.
+        /// </summary>
+        public static void Loaded(object sender, params object[] objects)
+        {
+            Publish(OnLoaded, sender, objects);
+        }
+
+        /// <summary>
+        /// Asks the program to open the data of the sender (an object, or a type for all its
+        /// instances), e.g. in a table.
+        /// </summary>
+        public static void OpenRequest(object sender, params object[] objects)
+        {
+            Publish(OnOpenRequest, sender, objects);
+        }
+
+        /// <summary>
+        /// A user action, which may have made several changes, is complete.
+        /// </summary>
+        public static void ActionCompleted()
+        {
+            Publish(OnActionCompleted, null, new object[0]);
+        }
+
+        /// <summary>
         /// Asks the views to redraw; a null sender means all views.
         /// </summary>
         public static void DoRefreshView(object sender, params object[] objects)
@@ -143,33 +190,39 @@ namespace Quarovan.Standard.EventPublisher
         /// </summary>
         public static void AddListenerForSenders(EventType eventType, object listener, IEnumerable<object> senders)
         {
-            foreach (object sender in senders)
+            lock (childObjectListeners)
             {
-                List<object> listeners;
-                if (!childObjectListeners.TryGetValue(sender, out listeners))
+                foreach (object sender in senders)
                 {
-                    listeners = new List<object>();
-                    childObjectListeners.Add(sender, listeners);
-                }
+                    List<object> listeners;
+                    if (!childObjectListeners.TryGetValue(sender, out listeners))
+                    {
+                        listeners = new List<object>();
+                        childObjectListeners.Add(sender, listeners);
+                    }
 
-                if (!listeners.Contains(listener))
-                {
-                    listeners.Add(listener);
+                    if (!listeners.Contains(listener))
+                    {
+                        listeners.Add(listener);
+                    }
                 }
             }
         }
 
         public static void RemoveListenerForSenders(EventType eventType, object listener, IEnumerable<object> senders)
         {
-            foreach (object sender in senders)
+            lock (childObjectListeners)
             {
-                List<object> listeners;
-                if (childObjectListeners.TryGetValue(sender, out listeners))
+                foreach (object sender in senders)
                 {
-                    listeners.Remove(listener);
-                    if (listeners.Count == 0)
+                    List<object> listeners;
+                    if (childObjectListeners.TryGetValue(sender, out listeners))
                     {
-                        childObjectListeners.Remove(sender);
+                        listeners.Remove(listener);
+                        if (listeners.Count == 0)
+                        {
+                            childObjectListeners.Remove(sender);
+                        }
                     }
                 }
             }
@@ -177,13 +230,19 @@ namespace Quarovan.Standard.EventPublisher
 
         private static void PublishToParents(object sender)
         {
-            List<object> listeners;
-            if (sender == null || IsDataEventPublishStopped || !childObjectListeners.TryGetValue(sender, out listeners))
+            object[] parents;
+            lock (childObjectListeners)
             {
-                return;
+                List<object> listeners;
+                if (sender == null || IsDataEventPublishStopped || !childObjectListeners.TryGetValue(sender, out listeners))
+                {
+                    return;
+                }
+
+                parents = listeners.ToArray();
             }
 
-            foreach (object parent in listeners.ToArray())
+            foreach (object parent in parents)
             {
                 Changed(parent, sender);
             }

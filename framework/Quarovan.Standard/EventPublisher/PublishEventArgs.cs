@@ -13,5 +13,13 @@ namespace Quarovan.Standard.EventPublisher
         }
 
         public object[] Objects { get; private set; }
+
+        /// <summary>
+        /// The name of the changed property, when the first published object is one.
+        /// </summary>
+        public string Property
+        {
+            get { return Objects != null && Objects.Length > 0 ? Objects[0] as string : null; }
+        }
     }
 }

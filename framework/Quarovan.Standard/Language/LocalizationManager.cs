@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Resources;
@@ -13,6 +14,11 @@ namespace Quarovan.Standard.Language
     public static class LocalizationManager
     {
         private static readonly Dictionary<Assembly, ResourceManager[]> resourceManagers = new Dictionary<Assembly, ResourceManager[]>();
+
+        /// <summary>
+        /// The language that texts are looked up in; a text without a translation keeps its English form.
+        /// </summary>
+        public static LanguageType CurrentLanguage { get; set; }
 
         /// <param name="source">The asking object, or its type.</param>
         /// <param name="key">The text key.</param>
@@ -38,7 +44,7 @@ namespace Quarovan.Standard.Language
         {
             try
             {
-                return manager.GetString(key);
+                return manager.GetString(key, CurrentLanguage == LanguageType.Dutch ? new CultureInfo("nl-NL") : CultureInfo.InvariantCulture);
             }
             catch (MissingManifestResourceException)
             {

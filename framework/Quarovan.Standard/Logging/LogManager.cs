@@ -7,20 +7,16 @@ namespace Quarovan.Standard.Logging
     /// </summary>
     public static class LogManager
     {
-        private static readonly List<LogMessage> messages = new List<LogMessage>();
+        private static List<LogMessage> messages = new List<LogMessage>();
 
         /// <summary>
-        /// A copy of the messages logged so far.
+        /// The list the messages are logged in; the desktop program points it at the messages of the
+        /// open project.
         /// </summary>
-        public static IEnumerable<LogMessage> Messages
+        public static List<LogMessage> Messages
         {
-            get
-            {
-                lock (messages)
-                {
-                    return messages.ToArray();
-                }
-            }
+            get { return messages; }
+            set { messages = value ?? new List<LogMessage>(); }
         }
 
         public static void Add(LogMessage message)

@@ -6,6 +6,11 @@ namespace Quarovan.Standard.Logging
     public enum LogMessageType
     {
         Error,
-        Warning
+        Warning,
+
+        /// <summary>
+        /// A calculation step was stopped before it gave a result.
+        /// </summary>
+        Aborted
     }
 }

@@ -6,9 +6,9 @@ namespace Quarovan.Standard.Reflection
     /// <summary>
     /// Reads the name of the property that a lambda such as <c>x => x.Height</c> selects.
     /// </summary>
-    internal static class PropertyName
+    public static class PropertyName
     {
-        internal static string Of(LambdaExpression expression)
+        public static string Of(LambdaExpression expression)
         {
             Expression body = expression.Body;
             // A value-type property selected as object is wrapped in a conversion.

@@ -9,6 +9,7 @@ namespace Quarovan.Standard.Units
         Count,
         Dimensionless,
         Fraction,
+        Probability,
         RelativeUnitless,
         Length,
         LengthMeter,

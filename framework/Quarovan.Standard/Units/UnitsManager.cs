@@ -4,8 +4,22 @@ namespace Quarovan.Standard.Units
     /// Converts internal values to the units the user sees. Values are held in kN, m and degrees,
     /// and the user units are these same units, so only the unit text differs per quantity.
     /// </summary>
-    public static class UnitsManager
+    public class UnitsManager
     {
+        private static readonly UnitsManager units = new UnitsManager();
+
+        private UnitsManager()
+        {
+        }
+
+        /// <summary>
+        /// The units of the program, e.g. to save with a project.
+        /// </summary>
+        public static UnitsManager Units
+        {
+            get { return units; }
+        }
+
         /// <summary>
         /// The symbol of the user unit of the given quantity, e.g. "kN/m²" for stress.
         /// </summary>

@@ -18,6 +18,8 @@ namespace Quarovan.Standard.Validation
 
         List<string> ID { get; }
 
+        IRepairer Repairer { get; }
+
         /// <summary>
         /// Forgets the recorded invalid properties and their ids.
         /// </summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Quarovan.Standard.EventPublisher;
 
 namespace Quarovan.Standard.Validation
 {
@@ -85,10 +86,46 @@ namespace Quarovan.Standard.Validation
             ids.Add(id);
         }
 
+        /// <summary>
+        /// The name under which the subject is shown for selection.
+        /// </summary>
+        public string SelectName
+        {
+            get { return GetSelectName(); }
+        }
+
+        /// <summary>
+        /// Selects the subject of the message in the views.
+        /// </summary>
+        public virtual void Select()
+        {
+            DataEventPublisher.SelectionChanged(Subject);
+        }
+
+        /// <summary>
+        /// Lets the repairer repair each recorded property and id of the subject.
+        /// </summary>
+        public virtual void Repair()
+        {
+            if (Repairer == null)
+            {
+                return;
+            }
+            for (int i = 0; i < invalidProperties.Count; i++)
+            {
+                Repairer.Repair(Subject, invalidProperties[i], ids[i]);
+            }
+        }
+
         public void ClearValidationResult()
         {
             invalidProperties.Clear();
             ids.Clear();
+        }
+
+        protected virtual string GetSelectName()
+        {
+            return Subject == null ? "" : Subject.ToString();
         }
     }
 }

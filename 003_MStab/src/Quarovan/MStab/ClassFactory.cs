@@ -7,7 +7,7 @@ using Quarovan.MStab.IO.Classic;
 using Quarovan.Standard;
 using Quarovan.Standard.IO.Xml;
 using Quarovan.Standard.Logging;
-using Quarovan.Stability;
+using Quarovan.WTIStability;
 
 namespace Quarovan.MStab {
     /// <summary>
@@ -33,16 +33,16 @@ namespace Quarovan.MStab {
                     // Keeps a reference to the last project created through this factory.
                     mStabProject = createdType as MStabProject;
                     break;
-                case "Quarovan.Stability.StressCurve":
+                case "Quarovan.Geotechnics.StressCurve":
                     createdType = new StressCurve();
                     break;
                 case "Quarovan.Geometry.GeometryData":
                     createdType = new GeometryData();
                     break;
-                case "Quarovan.Stability.SoilModel":
+                case "Quarovan.Geotechnics.SoilModel":
                     createdType = new SoilModel();
                     break;
-                case "Quarovan.Stability.StabilityModel":
+                case "Quarovan.WTIStability.StabilityModel":
                     createdType = new StabilityModel();
                     break;
                 case "Quarovan.Geotechnics.GeotechnicsModel":
@@ -101,9 +101,9 @@ namespace Quarovan.MStab {
         }
 
         private void UpdateTypesFromAssembly(Assembly aAssembly) {
-            // Only assemblies whose full name starts with "Delft" are scanned, and each is scanned
+            // Only assemblies whose full name starts with "Quarovan" are scanned, and each is scanned
             // only once.
-            if (!assembliesList.Contains(aAssembly.FullName) && aAssembly.FullName.StartsWith("Delft")) {
+            if (!assembliesList.Contains(aAssembly.FullName) && aAssembly.FullName.StartsWith("Quarovan")) {
                 try {
                     // GetTypes can throw for assemblies with unloadable types; the catch below
                     // then drops that whole assembly.

@@ -14,7 +14,8 @@ using Quarovan.Standard.Logging;
 using Quarovan.Standard.Project;
 using Quarovan.Standard.Reflection;
 using Quarovan.Standard.Units;
-using Quarovan.Stability;
+using Quarovan.Standard.Validation;
+using Quarovan.WTIStability;
 using System;
 
 namespace Quarovan.MStab
@@ -325,7 +326,7 @@ namespace Quarovan.MStab
             return clone;
         }
 
-        private Quarovan.Stability.SlidingCurve MinimumSafetyCurve
+        private Quarovan.WTIStability.SlidingCurve MinimumSafetyCurve
         {
             // Only valid when SlidingData and its CurrentZone are not null; callers check this
             // first.

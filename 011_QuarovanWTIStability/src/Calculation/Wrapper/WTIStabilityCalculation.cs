@@ -6,7 +6,7 @@ using Quarovan.Standard.EventPublisher;
 using Quarovan.Standard;
 using Quarovan.Standard.Language;
 using Quarovan.Probabilistic;
-using Quarovan.WaternetCreator;
+using Quarovan.Geotechnics.WaternetCreator;
 using Quarovan.Geotechnics;
 using Quarovan.Geotechnics.Mechanisms;
 using Quarovan.Geometry;
@@ -29,7 +29,7 @@ namespace Quarovan.WTIStability.Calculation.Wrapper
             // Deterministic load: the second argument is false here and true in the probabilistic
             // path.
             stabilityModel = WTIDeserializer.Deserialize(xml, false);
-            Soil.Mechanisms = new[]{Mechanism.StabilityInside};
+            MechanismSupport.Mechanisms = new[]{Mechanism.MacrostabilityInwards};
             ReliabilityView.IsReliability = false;
             stabilityModel.OnlyMinimumSafetyCurve = false;
             stabilityModel.MinimumSafetyCurve = null;
@@ -50,7 +50,7 @@ namespace Quarovan.WTIStability.Calculation.Wrapper
                     xml = File.ReadAllText(xml);
                 }
                 stabilityModel = WTIDeserializer.Deserialize(xml, true);
-                Soil.Mechanisms = new[] { Mechanism.StabilityInside };
+                MechanismSupport.Mechanisms = new[] { Mechanism.MacrostabilityInwards };
 
                 // The reliability flag is raised only while the model is read and its variables
                 // gathered, then lowered again below.

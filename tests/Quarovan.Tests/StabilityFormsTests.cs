@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Quarovan.Geotechnics;
+using Quarovan.Mathematics;
+using Quarovan.Stability.Forms;
+using Quarovan.Standard.EventPublisher;
+using Quarovan.Standard.Forms;
+using Quarovan.Standard.Forms.DExpress;
+using Quarovan.WTIStability;
+using Xunit;
+
+namespace Quarovan.Tests
+{
+    public class StabilityFormsTests
+    {
+        [Fact]
+        public void PanelsThatStabilityPluginRegistersShowTheSelectedObject()
+        {
+            using (var mainForm = new MainForm(typeof(ProgramInfo), null, false))
+            {
+                new StabilityPlugin().Configure(mainForm);
+                var model = new StabilityModel { ModelOption = ModelOptions.UpliftVan, MaximumSliceWidth = 1.75 };
+                model.GeneticAlgorithmOptions.PopulationCount = 60;
+                model.SlipCircle.SlipCircleGrid.GridXLeft = 3.25;
+                model.Earthquake.HorQuakeFact = 0.15;
+                model.SlipPlaneConstraints.SlipPlaneMinDepth = 2.5;
+                DataEventPublisher.Loaded(model);
+
+                List<Control> modelTabs = Select(mainForm, model);
+                Assert.Equal(new[] { "Model", "Sliding curve", "Genetic algorithm" }, modelTabs.Select(c => c.Name));
+                Assert.True(FindAll<CheckEdit>(modelTabs[0]).Single(c => c.Text == "Uplift Van").Checked);
+                Assert.Contains("1.75", Numbers(modelTabs[1]));
+                Assert.Contains("60", Numbers(modelTabs[2]));
+
+                Assert.Contains("12.5", Numbers(Select(mainForm, new LineLoad { X = 12.5 }).Single()));
+                Assert.Contains("7.25", Numbers(Select(mainForm, new Nail { Length = 7.25 }).Single()));
+                Assert.Contains("3.25", Numbers(Select(mainForm, model.SlipCircle.SlipCircleGrid).Single()));
+                Assert.Contains("0.15", Numbers(Select(mainForm, model.Earthquake).Single()));
+                Assert.Contains("2.5", Numbers(Select(mainForm, model.SlipPlaneConstraints).Single()));
+                Assert.Contains("4.75", Numbers(Select(mainForm, new UniformLoad { XStart = 4.75 }).Single()));
+                Assert.Contains("8.5", Numbers(Select(mainForm, new TreeOnSlope { WindForce = 8.5 }).Single()));
+                Assert.Contains("-3.5", Numbers(Select(mainForm, new ForbiddenLines { StartX = -3.5 }).Single()));
+                Assert.Contains("6.5", Numbers(Select(mainForm, new Geotextile { EndX = 6.5 }).Single()));
+                Assert.Contains("1.5", Numbers(Select(mainForm, new HorizontalBalance { XLeft = 1.5 }).Single()));
+
+                var tabNames = new Dictionary<object, string[]>
+                                   {
+                                       { model.ConsolidationMatrix, new[] { "Degree of consolidation" } },
+                                       { model.StressesInGeometry, new[] { "Stresses" } },
+                                       { model.SafetyZoneAreas, new[] { "ZoneAreas" } },
+                                       { model.ProbabilisticDefaults, new[] { "Reliability" } },
+                                       { model.Location, new[] { "Location", "StabilityLocation" } },
+                                       { new ReferenceLevelLine(), new[] { "Points" } },
+                                       { new SlipPlane(), new[] { "Slip plane" } },
+                                       { model.SlipPlaneUpliftVan, new[] { "SlipCircle" } }
+                                   };
+                foreach (KeyValuePair<object, string[]> tabs in tabNames)
+                {
+                    Assert.Equal(tabs.Value, Select(mainForm, tabs.Key).Select(c => c.Name));
+                }
+            }
+        }
+
+        [Fact]
+        public void EditsReachTheModelAndRadioButtonsFollowIt()
+        {
+            var lineLoad = new LineLoad { X = 12.5 };
+            var lineLoadControl = new LineLoadControl { SelectedObject = lineLoad };
+            FindAll<SpinEdit>(lineLoadControl).Single(s => s.Value == 12.5m).Value = 4.5m;
+            Assert.Equal(4.5, lineLoad.X);
+
+            var model = new StabilityModel { ModelOption = ModelOptions.UpliftVan };
+            var modelOptions = new ModelOptionsDialog { SelectedObject = model };
+            FindAll<CheckEdit>(modelOptions).Single(c => c.Text == "Bishop").Checked = true;
+            Assert.Equal(ModelOptions.Bishop, model.ModelOption);
+            Assert.False(FindAll<CheckEdit>(modelOptions).Single(c => c.Text == "Uplift Van").Checked);
+        }
+
+        [Fact]
+        public void AnObjectOfAnotherTypeShowsNoValueAndIsNotWritten()
+        {
+            var owner = new Panel();
+            var label = new LabelControl();
+            var editor = new SpinEdit();
+            owner.BindTextValueAndUnit(label, editor, typeof(LineLoad), "Magnitude");
+            var lineLoad = new LineLoad { Magnitude = 10 };
+            owner.Assign(lineLoad);
+            Assert.True(editor.Enabled);
+            Assert.Equal(10m, editor.Value);
+
+            owner.Assign(new Nail());
+            editor.Value = 3;
+
+            Assert.False(editor.Enabled);
+            Assert.Equal(10, lineLoad.Magnitude);
+        }
+
+        [Fact]
+        public void ALineLoadDrawsAndIsSelectedAndDraggedByTheMouse()
+        {
+            var editor = new TestSpatialEditor { Size = new Size(200, 200) };
+            editor.RegisterShapeType(typeof(LineLoad), typeof(DrawingLineLoad));
+            var lineLoad = new LineLoad { X = 10, Z = 5 };
+            IShape shape = editor.AddShape(lineLoad);
+            editor.ZoomToExtents();
+            Point point = editor.Projection.ConvertToScreen(new Point2D(10, 5));
+
+            using (var bitmap = new Bitmap(200, 200))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                shape.Draw3D(new GraphicsInfo { Graphics = graphics, Projection = editor.Projection });
+                Assert.Equal(Color.DarkRed.ToArgb(), bitmap.GetPixel(point.X, point.Y - 15).ToArgb());
+            }
+
+            object selected = null;
+            EventHandler<PublishEventArgs> onSelection = (sender, e) => selected = sender;
+            DataEventPublisher.OnSelectionChanged += onSelection;
+            try
+            {
+                editor.Click(new Point(point.X, point.Y - 15), new Point(point.X + 20, point.Y - 15));
+            }
+            finally
+            {
+                DataEventPublisher.OnSelectionChanged -= onSelection;
+            }
+            Assert.Same(lineLoad, selected);
+            Assert.Equal(10 + 20 / ((Projection)editor.Projection).ScaleX, lineLoad.X, 6);
+            Assert.Equal(5, lineLoad.Z, 6);
+        }
+
+        private static List<Control> Select(MainForm mainForm, object selection)
+        {
+            DataEventPublisher.SelectionChanged(selection);
+            var tabs = (TabControl)mainForm.DynamicPropertyControl.Controls[0];
+            return tabs.TabPages.Cast<TabPage>().Select(p => p.Controls[0]).ToList();
+        }
+
+        private static IEnumerable<T> FindAll<T>(Control control) where T : Control
+        {
+            foreach (Control child in control.Controls)
+            {
+                if (child is T)
+                {
+                    yield return (T)child;
+                }
+                foreach (T found in FindAll<T>(child))
+                {
+                    yield return found;
+                }
+            }
+        }
+
+        private static List<string> Numbers(Control control)
+        {
+            return FindAll<SpinEdit>(control).Select(s => ((double)s.Value).ToString(CultureInfo.InvariantCulture)).ToList();
+        }
+
+        private class TestSpatialEditor : SpatialEditor
+        {
+            public void Click(Point from, Point to)
+            {
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
+                OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
+            }
+        }
+
+        private class ProgramInfo : IProgramInfo
+        {
+            public string LicenseType { get { return string.Empty; } }
+
+            public bool IsReleaseVersion { get { return true; } }
+
+            public string Company { get { return string.Empty; } }
+
+            public string Phone { get { return string.Empty; } }
+
+            public string Email { get { return string.Empty; } }
+
+            public string Copyright { get { return string.Empty; } }
+
+            public string Product { get { return "Test"; } }
+
+            public string Title { get { return "Test"; } }
+
+            public string AssemblyVersion { get { return string.Empty; } }
+        }
+    }
+}
