@@ -141,7 +141,7 @@ namespace Quarovan.MStab.Forms
 
             Soil.Mechanisms = new[] { Mechanism.MacrostabilityInwards };
 
-            XmlHandler.RegisterObjectHandler(new SurfaceLineXmlHandler());
+            XmlHandler.RegisterHandler(new SurfaceLineXmlHandler());
             ClassInstanceFactory.Register(new SurfaceLineInstanceFactory());
         }
 

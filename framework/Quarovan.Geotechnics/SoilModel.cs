@@ -14,6 +14,12 @@ namespace Quarovan.Geotechnics
         private readonly List<StressCurve> stressCurves = new List<StressCurve>();
         private readonly List<BondStressCurve> bondStressCurves = new List<BondStressCurve>();
         private Soil defaultStabilitySoilMaterial;
+        private long soilCounter = 1;
+
+        public SoilModel()
+        {
+            soils.AddMethod = NameNewSoil;
+        }
 
         public DelegatedList<Soil> Soils
         {
@@ -33,7 +39,7 @@ namespace Quarovan.Geotechnics
         /// <summary>
         /// The soils that can be assigned to a layer: those of this model.
         /// </summary>
-        public ICollection ResourceSoils
+        public DelegatedList<Soil> ResourceSoils
         {
             get { return soils; }
         }
@@ -53,6 +59,37 @@ namespace Quarovan.Geotechnics
         /// The stability model the soils are used in.
         /// </summary>
         public ModelOptions ModelOption { get; set; }
+
+        /// <summary>
+        /// Fills an empty model with a clay, a peat and a sand; the clay becomes the default soil.
+        /// </summary>
+        public void CreateDefaultSoilLibrary()
+        {
+            if (soils.Count > 0)
+            {
+                return;
+            }
+            soils.Add(new Soil { Name = "Clay", AbovePhreaticLevel = 17, BelowPhreaticLevel = 17, Cohesion = 5, FrictionAngle = 25 });
+            soils.Add(new Soil { Name = "Peat", AbovePhreaticLevel = 11, BelowPhreaticLevel = 11, Cohesion = 2, FrictionAngle = 20 });
+            soils.Add(new Soil { Name = "Sand", AbovePhreaticLevel = 18, BelowPhreaticLevel = 20, Cohesion = 0, FrictionAngle = 30 });
+            defaultStabilitySoilMaterial = soils[0];
+        }
+
+        /// <summary>
+        /// Sets the number given to the next unnamed soil past the soils there are.
+        /// </summary>
+        public void UpdateCounters()
+        {
+            soilCounter = soils.Count + 1;
+        }
+
+        private void NameNewSoil(Soil soil)
+        {
+            if (string.IsNullOrEmpty(soil.Name))
+            {
+                soil.Name = "Soil " + soilCounter++;
+            }
+        }
 
         /// <summary>
         /// Detaches the soil list from the delegates of its owner and lets go of the default soil.

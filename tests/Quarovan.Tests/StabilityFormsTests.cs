@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using Quarovan.Geometry;
 using Quarovan.Geotechnics;
 using Quarovan.Mathematics;
 using Quarovan.Stability.Forms;
@@ -48,6 +49,8 @@ namespace Quarovan.Tests
                 Assert.Contains("6.5", Numbers(Select(mainForm, new Geotextile { EndX = 6.5 }).Single()));
                 Assert.Contains("1.5", Numbers(Select(mainForm, new HorizontalBalance { XLeft = 1.5 }).Single()));
 
+                var circle = new SlidingCircle();
+                circle.Slices.Add(new Slice { TopLeft = new Point2D(0, 5), TopRight = new Point2D(1, 5), BottomLeft = new Point2D(0, 0), BottomRight = new Point2D(1, 0), Weight = 80 });
                 var tabNames = new Dictionary<object, string[]>
                                    {
                                        { model.ConsolidationMatrix, new[] { "Degree of consolidation" } },
@@ -57,7 +60,10 @@ namespace Quarovan.Tests
                                        { model.Location, new[] { "Location", "StabilityLocation" } },
                                        { new ReferenceLevelLine(), new[] { "Points" } },
                                        { new SlipPlane(), new[] { "Slip plane" } },
-                                       { model.SlipPlaneUpliftVan, new[] { "SlipCircle" } }
+                                       { model.SlipPlaneUpliftVan, new[] { "SlipCircle" } },
+                                       { circle, new[] { "Stability" } },
+                                       { circle.Slices[0], new[] { "Slice", "Stability" } },
+                                       { new SoilLayer2D { GeometricObject = new GeometrySurface(), Soil = new Soil() }, new[] { "Material", "Points", "Stress curve" } }
                                    };
                 foreach (KeyValuePair<object, string[]> tabs in tabNames)
                 {

@@ -407,6 +407,10 @@ namespace Quarovan.Standard.Forms.DExpress
                 {
                     ((IPropertyControl)Control).SelectedObject = value;
                 }
+                if ((Type & (BindingType.Update | BindingType.ParentUpdate)) != 0)
+                {
+                    Control.Refresh();
+                }
                 if (isValue)
                 {
                     ShowValue(value, source, hasData);
@@ -456,6 +460,10 @@ namespace Quarovan.Standard.Forms.DExpress
                 else if (chart != null)
                 {
                     ShowSeries(chart, value as IList);
+                }
+                else if (Control is ListViewControl)
+                {
+                    ((ListViewControl)Control).SetItems(value as IList, Members.FirstOrDefault());
                 }
                 else
                 {

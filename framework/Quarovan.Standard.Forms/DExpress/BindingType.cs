@@ -44,6 +44,17 @@ namespace Quarovan.Standard.Forms.DExpress
         /// <summary>
         /// The control is a property control that edits the property value as its selected object.
         /// </summary>
-        SelectedObject = 32
+        SelectedObject = 32,
+
+        /// <summary>
+        /// The control is redrawn when the property changes.
+        /// </summary>
+        Update = 64,
+
+        /// <summary>
+        /// The control holding a bound control (e.g. the page of a table) is redrawn, with all it
+        /// holds, when the property changes, e.g. when its list is replaced.
+        /// </summary>
+        ParentUpdate = 128
     }
 }

@@ -12,6 +12,23 @@ namespace Quarovan.Standard.Forms.DExpress
         private const int Margin = 8;
 
         /// <summary>
+        /// Shows the control and brings forward every tab page that holds it, up to the window.
+        /// </summary>
+        public static void MakeTreeVisible(Control control)
+        {
+            for (Control current = control; current != null; current = current.Parent)
+            {
+                var page = current as TabPage;
+                var tabs = page != null ? page.Parent as TabControl : null;
+                if (tabs != null)
+                {
+                    tabs.SelectedTab = page;
+                }
+                current.Visible = true;
+            }
+        }
+
+        /// <summary>
         /// Pulls controls anchored to the right back inside their parent when (e.g. after font
         /// scaling) they stick out: a control anchored left and right is narrowed, one anchored
         /// right only is moved. Works through all nested controls.

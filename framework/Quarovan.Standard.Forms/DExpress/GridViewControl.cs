@@ -18,7 +18,7 @@ namespace Quarovan.Standard.Forms.DExpress
     /// </summary>
     public class GridViewControl : UserControl
     {
-        private readonly ToolStrip toolbar = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top };
+        private readonly DevExpress.XtraBars.Bar toolbar = new DevExpress.XtraBars.Bar { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top };
         private readonly ToolStripButton addButton = new ToolStripButton("Add");
         private readonly ToolStripButton insertButton = new ToolStripButton("Insert");
         private readonly ToolStripButton deleteButton = new ToolStripButton("Delete");
@@ -36,6 +36,7 @@ namespace Quarovan.Standard.Forms.DExpress
         private Type itemType;
         private string[] members = new string[0];
         private bool showToolbar = true;
+        private bool allowInserts = true;
         private bool adjustHeightToFit;
         private bool hideUnusedColumns;
         private string[] allowedUserColumnFilters;
@@ -58,6 +59,14 @@ namespace Quarovan.Standard.Forms.DExpress
             UpdateToolbar();
         }
 
+        /// <summary>
+        /// The tool bar above the table, to which more items can be added.
+        /// </summary>
+        public DevExpress.XtraBars.Bar Toolbar
+        {
+            get { return toolbar; }
+        }
+
         public bool ShowToolbar
         {
             get { return showToolbar; }
@@ -73,8 +82,12 @@ namespace Quarovan.Standard.Forms.DExpress
         /// </summary>
         public bool AllowInserts
         {
-            get { return insertButton.Visible; }
-            set { insertButton.Visible = value; }
+            get { return allowInserts; }
+            set
+            {
+                allowInserts = value;
+                insertButton.Visible = value;
+            }
         }
 
         /// <summary>
