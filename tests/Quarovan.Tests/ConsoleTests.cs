@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Xml.Linq;
+using Quarovan.Standard.EventPublisher;
 using Xunit;
 
 namespace Quarovan.Tests
@@ -25,6 +26,8 @@ namespace Quarovan.Tests
             }
             finally
             {
+                // The program stops the data events for its whole run; the other tests need them.
+                DataEventPublisher.IsDataEventPublishStopped = false;
                 Console.SetOut(console);
             }
 

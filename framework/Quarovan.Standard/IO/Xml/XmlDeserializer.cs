@@ -124,7 +124,7 @@ namespace Quarovan.Standard.IO.Xml
 
         private object Create(string typeName, Type type)
         {
-            object created = classFactory != null ? classFactory.Create(typeName) : null;
+            object created = (classFactory != null ? classFactory.Create(typeName) : null) ?? ClassInstanceFactory.Create(typeName);
             if (created != null)
             {
                 return created;
