@@ -150,7 +150,7 @@ namespace Quarovan.MStab.Forms
                 
                 // With automatic genetic Spencer generation, any point on any slip plane is locked
                 // for every member, not only Z.
-                if (model.ModelOption == ModelOptions.GeneticFullSpencerBishopJanbu && 
+                if (model.ModelOption == ModelOptions.Spencer && 
                     model.AutoGenerateGeneticSpencer)
                 {
                     if (source is GeometryPoint)

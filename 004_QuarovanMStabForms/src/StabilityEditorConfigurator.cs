@@ -98,8 +98,8 @@ namespace Quarovan.MStab.Forms
             BindSupport.Bind(panel, geometryEditor.CreateButton(Properties.Resources.CreatePointInLine), typeof(StabilityEditorConfigurator), "CreatePointInLine");
             BindSupport.Bind(panel, geometryEditor.CreateButton(Properties.Resources.CreateCalculationGrid), typeof(StabilityEditorConfigurator), "CreateCalculationGrid");
             // Uses the same icon as the calculation grid button. IsVisible keeps the two apart:
-            // this one shows for the Uplift options, the other for risk, macro stability and
-            // Bishop random field.
+            // this one shows for the Uplift options, the other for Fellenius, Bishop and Bishop
+            // random field.
             BindSupport.Bind(panel, geometryEditor.CreateButton(Properties.Resources.CreateCalculationGrid), typeof(StabilityEditorConfigurator), "CreateUpliftVanCalculationGrid");
             BindSupport.Bind(panel, geometryEditor.CreateButton(Properties.Resources.CreateFixedPoint), typeof(StabilityEditorConfigurator), "CreateFixedPoint");
             BindSupport.Bind(panel, geometryEditor.CreateButton(Properties.Resources.CreateCalculationArea), typeof(StabilityEditorConfigurator), "CreateCalculationArea");
@@ -989,42 +989,42 @@ namespace Quarovan.MStab.Forms
             switch (property)
             {
                 case "CreateSlipPlane":
-                    return StabilityModel.ModelOption == ModelOptions.OptionLocalStability;
+                    return StabilityModel.ModelOption == ModelOptions.Spencer;
                 case "CreateCalculationGrid":
-                    return StabilityModel.ModelOption == ModelOptions.OptionRisk ||
-                           StabilityModel.ModelOption == ModelOptions.OptionMacroStability ||
-                           StabilityModel.ModelOption == ModelOptions.OptionBishopRandomField;
+                    return StabilityModel.ModelOption == ModelOptions.Fellenius ||
+                           StabilityModel.ModelOption == ModelOptions.Bishop ||
+                           StabilityModel.ModelOption == ModelOptions.BishopProbabilityRandomField;
                 case "CreateFixedPoint":
-                    return StabilityModel.ModelOption == ModelOptions.OptionRisk ||
-                           StabilityModel.ModelOption == ModelOptions.OptionMacroStability ||
-                           StabilityModel.ModelOption == ModelOptions.OptionBishopRandomField;
+                    return StabilityModel.ModelOption == ModelOptions.Fellenius ||
+                           StabilityModel.ModelOption == ModelOptions.Bishop ||
+                           StabilityModel.ModelOption == ModelOptions.BishopProbabilityRandomField;
                 case "CreateCalculationArea":
-                    return StabilityModel.ModelOption == ModelOptions.OptionHorizontalBalance;
+                    return StabilityModel.ModelOption == ModelOptions.HorizontalBalance;
                 case "CreateGeotextile":
                     return StabilityModel.IsVisible("Geotextiles");
                 case "CreateLineLoad":
-                    return StabilityModel.ModelOption == ModelOptions.OptionRisk ||
-                           StabilityModel.ModelOption == ModelOptions.OptionMacroStability ||
-                           StabilityModel.ModelOption == ModelOptions.OptionUpliftVan;
+                    return StabilityModel.ModelOption == ModelOptions.Fellenius ||
+                           StabilityModel.ModelOption == ModelOptions.Bishop ||
+                           StabilityModel.ModelOption == ModelOptions.UpliftVan;
                 case "CreateNail":
                     return StabilityModel.IsVisible("Nails");
                 case "CreateUniformLoad":
-                    return StabilityModel.ModelOption == ModelOptions.OptionRisk ||
-                           StabilityModel.ModelOption == ModelOptions.OptionLocalStability ||
-                           StabilityModel.ModelOption == ModelOptions.OptionMacroStability ||
-                           StabilityModel.ModelOption == ModelOptions.OptionHorizontalBalance ||
-                           StabilityModel.ModelOption == ModelOptions.OptionUpliftSpencer ||
-                           StabilityModel.ModelOption == ModelOptions.OptionUpliftVan;
+                    return StabilityModel.ModelOption == ModelOptions.Fellenius ||
+                           StabilityModel.ModelOption == ModelOptions.Spencer ||
+                           StabilityModel.ModelOption == ModelOptions.Bishop ||
+                           StabilityModel.ModelOption == ModelOptions.HorizontalBalance ||
+                           StabilityModel.ModelOption == ModelOptions.UpliftSpencer ||
+                           StabilityModel.ModelOption == ModelOptions.UpliftVan;
                 case "CreateTreeOnSlope":
-                    return StabilityModel.ModelOption == ModelOptions.OptionRisk ||
-                           StabilityModel.ModelOption == ModelOptions.OptionMacroStability;
+                    return StabilityModel.ModelOption == ModelOptions.Fellenius ||
+                           StabilityModel.ModelOption == ModelOptions.Bishop;
                 case "CreateUpliftVanCalculationGrid":
-                    return StabilityModel.ModelOption == ModelOptions.OptionUpliftSpencer ||
-                           StabilityModel.ModelOption == ModelOptions.OptionUpliftVan;
+                    return StabilityModel.ModelOption == ModelOptions.UpliftSpencer ||
+                           StabilityModel.ModelOption == ModelOptions.UpliftVan;
                 case "ViewMinimumGrid":
-                    // The minimum grid is offered only for the risk option with MinimumZone
-                    // search, and only when a sliding model exists.
-                    return StabilityModel.SlidingModel != null && StabilityModel.ModelOption == ModelOptions.OptionRisk && StabilityModel.SearchAlgorithm == SearchAlgorithm.MinimumZone;
+                    // The minimum grid is offered only for the Fellenius option with a grid search,
+                    // and only when a sliding model exists.
+                    return StabilityModel.SlidingModel != null && StabilityModel.ModelOption == ModelOptions.Fellenius && StabilityModel.SearchAlgorithm == SearchAlgorithm.Grid;
                 case "ViewCriticalCircle":
                 case "ViewDegreeOfConsolidationPorePressure":
                 case "ViewEffectiveStress":
@@ -1097,14 +1097,14 @@ namespace Quarovan.MStab.Forms
                     // example, 5 surfaces with 2 non-material is enabled, while 2 surfaces with 2
                     // non-material is disabled.
                     return StabilityModel.Geometry.Surfaces.Count > StabilityModel.NonMaterialSurfaceCount;
-                // Zone areas can be selected except for local stability, Bishop random field and
+                // Zone areas can be selected except for Spencer, Bishop random field and
                 // horizontal balance.
                 case "SelectZoneAreas":
-                    return StabilityModel.ModelOption != ModelOptions.OptionLocalStability &&
-                           StabilityModel.ModelOption != ModelOptions.OptionBishopRandomField &&
-                           StabilityModel.ModelOption != ModelOptions.OptionHorizontalBalance;
+                    return StabilityModel.ModelOption != ModelOptions.Spencer &&
+                           StabilityModel.ModelOption != ModelOptions.BishopProbabilityRandomField &&
+                           StabilityModel.ModelOption != ModelOptions.HorizontalBalance;
                 case "SelectEarthquake":
-                    return StabilityModel.ModelOption != ModelOptions.OptionHorizontalBalance;
+                    return StabilityModel.ModelOption != ModelOptions.HorizontalBalance;
                 case "SelectResult":
                     // Enabled while a result curve is running, or when the sliding model has at
                     // least one safety zone.

@@ -178,6 +178,8 @@ namespace Quarovan.Standard.Forms.DExpress
             scope.Bindings.RemoveAll(b => b.Control == binding.Control);
             scope.Bindings.Add(binding);
             binding.Scope = scope;
+            // A disposed control, e.g. of a closed window, is no longer shown.
+            binding.Control.Disposed += (s, e) => scope.Bindings.Remove(binding);
             if ((binding.Type & BindingType.CheckBox) != 0)
             {
                 if (!editors.ContainsKey(binding.Control))

@@ -32,7 +32,8 @@ namespace Quarovan.Standard.Forms.DExpress
         public static Control InvokeControl { get; set; }
 
         /// <summary>
-        /// Makes every bound property read-only from now on; commands stay available.
+        /// Makes every bound property read-only until the main window closes; commands stay
+        /// available.
         /// </summary>
         public static void DisableAll()
         {
@@ -103,6 +104,18 @@ namespace Quarovan.Standard.Forms.DExpress
             }
             binding.Subscribe();
             binding.Show();
+        }
+
+        /// <summary>
+        /// Forgets the item bindings and the read-only state of a main window that closes.
+        /// </summary>
+        internal static void EndSession()
+        {
+            lock (itemBindings)
+            {
+                itemBindings.Clear();
+            }
+            allDisabled = false;
         }
 
         /// <summary>
@@ -235,12 +248,14 @@ namespace Quarovan.Standard.Forms.DExpress
                 var button = item as BarButtonItem;
                 if (button != null && property != null && property.PropertyType == typeof(bool))
                 {
-                    button.Down = source != null && (bool)property.GetValue(source);
+                    button.Down = source != null && visible && (bool)property.GetValue(source);
                 }
             }
 
             private void ShowEditor(object source, bool visible, bool enabled)
             {
+                // A hidden property is not read: its getter may need data that is not there.
+                source = visible ? source : null;
                 var comboBox = Editor.Edit as DevExpress.XtraEditors.Repository.RepositoryItemComboBox;
                 ICollection domain = source != null ? property.GetDomain(source) : null;
                 if (comboBox != null)

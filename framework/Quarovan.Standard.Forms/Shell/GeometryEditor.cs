@@ -28,7 +28,7 @@ namespace Quarovan.Standard.Forms.DExpress
     /// </summary>
     public class GeometryEditor : UserControl
     {
-        private readonly Bar toolBar = new Bar { Dock = DockStyle.Top, ImageList = new ImageList { ColorDepth = ColorDepth.Depth32Bit } };
+        private readonly Bar toolBar = new Bar { Dock = DockStyle.Top, LayoutStyle = ToolStripLayoutStyle.Flow, ImageList = new ImageList { ColorDepth = ColorDepth.Depth32Bit } };
         private readonly ToolStripStatusLabel statusLabel = new ToolStripStatusLabel();
         private readonly List<Point3D> insertPoints = new List<Point3D>();
         private object selection;

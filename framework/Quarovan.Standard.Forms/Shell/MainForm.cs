@@ -28,8 +28,8 @@ namespace Quarovan.Standard.Forms.DExpress
         private readonly List<FileHandler> saveFileHandlers = new List<FileHandler>();
         private readonly Panel commandPanel = new Panel();
         private readonly SplitContainer navigatorSplit = new SplitContainer { Dock = DockStyle.Fill, Panel1Collapsed = true };
-        private readonly SplitContainer workSplit = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal, Panel2Collapsed = true };
-        private readonly SplitContainer documentSplit = new SplitContainer { Dock = DockStyle.Fill, Panel2Collapsed = true };
+        private readonly SplitContainer workSplit = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal, Panel2Collapsed = true, FixedPanel = FixedPanel.Panel2 };
+        private readonly SplitContainer documentSplit = new SplitContainer { Dock = DockStyle.Fill, Panel2Collapsed = true, FixedPanel = FixedPanel.Panel2 };
         private readonly TabControl documentTabs = new TabControl { Dock = DockStyle.Fill };
         private readonly TabControl sideTabs = new TabControl { Dock = DockStyle.Fill };
         private readonly TabControl bottomTabs = new TabControl { Dock = DockStyle.Fill };
@@ -259,6 +259,8 @@ namespace Quarovan.Standard.Forms.DExpress
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            documentSplit.SplitterDistance = Math.Max(documentSplit.Width - 400, 100);
+            workSplit.SplitterDistance = Math.Max(workSplit.Height - 220, 100);
             if (!string.IsNullOrEmpty(FileName) && File.Exists(FileName))
             {
                 Open(FileName);
@@ -267,6 +269,16 @@ namespace Quarovan.Standard.Forms.DExpress
             {
                 NewProject();
             }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                CalculationManager.Instance.Finished -= OnCalculationFinished;
+                BindSupport.EndSession();
+            }
+            base.Dispose(disposing);
         }
 
         protected override void OnShown(EventArgs e)

@@ -18,15 +18,32 @@ namespace Quarovan.Standard.Reflection
     public class BindPropertyInfo
     {
         private readonly PropertyInfo property;
+        private readonly PropertyInfo[] ownerPath;
 
+        /// <summary>
+        /// The property may be a dotted path through nested objects, e.g. "SoilProfile.Surfaces";
+        /// the last step is the property, the steps before it lead to the object that holds it.
+        /// </summary>
         public BindPropertyInfo(Type type, string propertyName)
         {
             Type = type;
             PropertyName = propertyName;
-            property = type.GetProperty(propertyName, BindingFlags.Public | BindingFlags.Instance);
-            if (property == null)
+            string[] steps = propertyName.Split('.');
+            ownerPath = new PropertyInfo[steps.Length - 1];
+            Type owner = type;
+            for (int i = 0; i < steps.Length; i++)
             {
-                throw new ArgumentException(type.Name + " has no public property " + propertyName, "propertyName");
+                PropertyInfo step = owner.GetProperty(steps[i], BindingFlags.Public | BindingFlags.Instance);
+                if (step == null)
+                {
+                    throw new ArgumentException(type.Name + " has no public property " + propertyName, "propertyName");
+                }
+                if (i < ownerPath.Length)
+                {
+                    ownerPath[i] = step;
+                }
+                property = step;
+                owner = step.PropertyType;
             }
         }
 
@@ -96,7 +113,8 @@ namespace Quarovan.Standard.Reflection
 
         public object GetValue(object source)
         {
-            return property.GetValue(source, null);
+            object owner = GetOwner(source);
+            return owner == null ? null : property.GetValue(owner, null);
         }
 
         /// <summary>
@@ -115,10 +133,29 @@ namespace Quarovan.Standard.Reflection
         public void SetUserValue(object source, object value)
         {
             object converted = ConvertTo(value, PropertyType);
-            if (!Equals(converted, GetValue(source)))
+            object owner = GetOwner(source);
+            if (owner != null && !Equals(converted, GetValue(source)))
             {
-                property.SetValue(source, converted, null);
+                property.SetValue(owner, converted, null);
             }
+        }
+
+        /// <summary>
+        /// The object that holds the property: the source, or the end of the path through it; null
+        /// when a step on the way is null.
+        /// </summary>
+        private object GetOwner(object source)
+        {
+            object owner = source;
+            foreach (PropertyInfo step in ownerPath)
+            {
+                if (owner == null)
+                {
+                    return null;
+                }
+                owner = step.GetValue(owner, null);
+            }
+            return owner;
         }
 
         /// <summary>
