@@ -924,7 +924,7 @@ namespace Quarovan.Stability.Calculation {
                 asoil.StdRatioCuPc = soil.RatioCuPcStochast.Deviation;
                 asoil.StdRatioCuPcActive = soil.RatioCuPcActiveStochast.Deviation;
                 asoil.StdRatioCuPcPassive = soil.RatioCuPcPassiveStochast.Deviation;
-                asoil.StdRRatio = soil.RRatioStochast.Deviation;
+                asoil.StdRRatio = soil.RatioCuPcStochast.Deviation;
                 // Every distribution type is converted even when the calculation is not
                 // probabilistic. One unconvertible type on any soil throws from LoadSoil
                 // regardless of IsReliability.
@@ -938,26 +938,26 @@ namespace Quarovan.Stability.Calculation {
                 asoil.DistRatioCuPc = ConvertToDistributionType(soil.RatioCuPcStochast.DistributionType);
                 asoil.DistRatioCuPcActive = ConvertToDistributionType(soil.RatioCuPcActiveStochast.DistributionType);
                 asoil.DistRatioCuPcPassive = ConvertToDistributionType(soil.RatioCuPcPassiveStochast.DistributionType);
-                asoil.DistRRatio = ConvertToDistributionType(soil.RRatioStochast.DistributionType);
+                asoil.DistRRatio = ConvertToDistributionType(soil.RatioCuPcStochast.DistributionType);
                 asoil.DistStressTable = ConvertToDistributionType(soil.StressTableStochast.DistributionType);
                 asoil.FormReferencePn = soil.FormReferencePn;
 
                 asoil.SoilType = ConvertToSoilType(soil.SoilType);
-                asoil.RRatio = soil.RRatio;
+                asoil.RRatio = soil.RatioCuPc;
 
                 asoil.DesignStdPOP = soil.POPStochast.DesignDeviation;
                 asoil.DesignStdCohesion = soil.CohesionStochast.DesignDeviation;
                 asoil.DesignStdPhi = soil.FrictionAngleStochast.DesignDeviation;
                 asoil.DesignStdCu = soil.CuStochast.DesignDeviation;
                 asoil.DesignStdRatioCuPc = soil.RatioCuPcStochast.DesignDeviation;
-                asoil.DesignStdRRatio = soil.RRatioStochast.DesignDeviation;
+                asoil.DesignStdRRatio = soil.RatioCuPcStochast.DesignDeviation;
 
                 asoil.DesignPartialPOP = soil.POPStochast.DesignFactor;
                 asoil.DesignPartialCohesion = soil.CohesionStochast.DesignFactor;
                 asoil.DesignPartialPhi = soil.FrictionAngleStochast.DesignFactor;
                 asoil.DesignPartialCu = soil.CuStochast.DesignFactor;
                 asoil.DesignPartialRatioCuPc = soil.RatioCuPcStochast.DesignFactor;
-                asoil.DesignPartialRRatio = soil.RRatioStochast.DesignFactor;
+                asoil.DesignPartialRRatio = soil.RatioCuPcStochast.DesignFactor;
 
                 asoil.ExcessPorePressure = soil.ExcessPorePressure;
                 asoil.PorePressureFactor = soil.PorePressureFactor;

@@ -10,7 +10,8 @@ namespace Quarovan.WTIStability
     {
         private object consolidator;
         private object consolidated;
-        private double value;
+        // A pair counts as fully consolidated until a degree is set.
+        private double value = 100.0;
 
         /// <summary>
         /// The load, earthquake or soil layer that causes the excess pore pressure.

@@ -55,7 +55,7 @@ namespace Quarovan.WTIStability
                     return consolidationValue;
                 }
             }
-            return new ConsolidationValue { Consolidator = consolidator, Consolidated = consolidated, Value = 100.0 };
+            return new ConsolidationValue { Consolidator = consolidator, Consolidated = consolidated };
         }
 
         /// <summary>

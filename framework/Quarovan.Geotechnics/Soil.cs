@@ -69,7 +69,6 @@ namespace Quarovan.Geotechnics
             RatioCuPcStochast = CreateStochast("RatioCuPc", DistributionType.LogNormal);
             RatioCuPcActiveStochast = CreateStochast("RatioCuPcActive", DistributionType.LogNormal);
             RatioCuPcPassiveStochast = CreateStochast("RatioCuPcPassive", DistributionType.LogNormal);
-            RRatioStochast = CreateStochast("RRatio", DistributionType.LogNormal);
             PnStochast = CreateStochast("Pn", DistributionType.Normal);
             StressTableStochast = CreateStochast("StressTable", DistributionType.Normal);
         }
@@ -246,8 +245,6 @@ namespace Quarovan.Geotechnics
 
         public Stochast RatioCuPcPassiveStochast { get; private set; }
 
-        public Stochast RRatioStochast { get; private set; }
-
         /// <summary>
         /// The stochast of the pore pressure factor Pn.
         /// </summary>
@@ -301,15 +298,6 @@ namespace Quarovan.Geotechnics
         {
             get { return TransformerManager.GetTransformedValue(this, s => s.RatioCuPcPassive, RatioCuPcPassiveStochast.Mean); }
             set { SetMean(RatioCuPcPassiveStochast, TransformerManager.SetTransformedValue(this, s => s.RatioCuPcPassive, value), "RatioCuPcPassive"); }
-        }
-
-        /// <summary>
-        /// Ratio of the horizontal to the vertical effective stress.
-        /// </summary>
-        public double RRatio
-        {
-            get { return TransformerManager.GetTransformedValue(this, s => s.RRatio, RRatioStochast.Mean); }
-            set { SetMean(RRatioStochast, TransformerManager.SetTransformedValue(this, s => s.RRatio, value), "RRatio"); }
         }
 
         public string Name

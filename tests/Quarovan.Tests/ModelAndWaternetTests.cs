@@ -5,6 +5,8 @@ using Quarovan.Geotechnics.WaternetCreator;
 using Quarovan.Standard;
 using Quarovan.Standard.Validation;
 using Quarovan.WTIStability;
+using Quarovan.WTIStability.Calculation;
+using Quarovan.WTIStability.IO;
 using Xunit;
 
 namespace Quarovan.Tests
@@ -71,6 +73,32 @@ namespace Quarovan.Tests
             Assert.True(phreatic.GetZAtX(35) < 0);
             WaternetLine aquiferLine = waternet.WaternetLineList.Single(l => l.GetZAtX(30) == -4);
             Assert.Equal(4, aquiferLine.HeadLine.GetZAtX(0), 3);
+        }
+    
+        [Fact]
+        public void CalculationUsesTheWaternetThatTheLocationCreates()
+        {
+            string file = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "dike.wti");
+            StabilityModel model = WTIDeserializer.Deserialize(System.IO.File.ReadAllText(file), false);
+            StabilityLocation location = model.Location;
+            location.WaternetCreationMode = WaternetCreationMode.CreateWaternet;
+            location.DikeSoilScenario = DikeSoilScenario.ClayDikeOnSand;
+            location.PlLineCreationMethod = PlLineCreationMethod.ExpertKnowledgeRrd;
+            location.WaterLevelRiver = 5;
+            location.HeadInPLLine3 = double.NaN;
+            location.PiezometricHeads.HeadPl1 = -0.5;
+            location.PiezometricHeads.HeadPl2 = 0;
+            location.PiezometricHeads.HeadInPlLine2Inwards = 0;
+            location.PiezometricHeads.LeakageLengthInwardsPl3 = 100;
+            location.PiezometricHeads.LeakageLengthOutwardsPl3 = 100;
+
+            CalculationResult result = new StabilityCalculation().RunCalculation(model);
+
+            Assert.Equal(CalculationResult.Success, result);
+            GeometryPointString phreatic = model.GeotechnicsData.CurrentWaternet.PhreaticLine;
+            Assert.Equal(5, phreatic.GetZAtX(0), 3);
+            Assert.Equal(5 - 1.5, phreatic.GetZAtX(31), 3);
+            Assert.NotEmpty(model.GeotechnicsData.CurrentWaternet.WaternetLineList);
         }
     }
 }
