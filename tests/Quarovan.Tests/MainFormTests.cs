@@ -65,7 +65,7 @@ namespace Quarovan.Tests
         /// Runs the program's Main with the arguments on a thread of its own, checks its main window
         /// once it shows and closes it.
         /// </summary>
-        private static void RunProgram(string[] args, Action<MainForm> check)
+        internal static void RunProgram(string[] args, Action<MainForm> check)
         {
             Exception failure = null;
             var thread = new Thread(() =>
@@ -102,7 +102,7 @@ namespace Quarovan.Tests
             }
         }
 
-        private static IEnumerable<T> FindAll<T>(Control parent) where T : Control
+        internal static IEnumerable<T> FindAll<T>(Control parent) where T : Control
         {
             foreach (Control child in parent.Controls)
             {

@@ -19,7 +19,7 @@ namespace Quarovan.Geotechnics.IO
 
         public bool CanHandle(Type type)
         {
-            return typeof(SurfaceLine2).IsAssignableFrom(type);
+            return false;
         }
 
         public Type GetFormerPropertyType(Type type, string property)
@@ -33,27 +33,28 @@ namespace Quarovan.Geotechnics.IO
 
         public void HandleObject(object target, object value)
         {
-            var surfaceLine = value as SurfaceLine2;
-            if (surfaceLine == null || surfaceLine.Geometry == null)
-            {
-                return;
-            }
-            foreach (CharacteristicPoint characteristicPoint in surfaceLine.CharacteristicPoints.Where(c => c.GeometryPoint != null))
-            {
-                GeometryPoint onLine = surfaceLine.Geometry.Points.FirstOrDefault(p => p.LocationEquals(characteristicPoint.GeometryPoint));
-                if (onLine != null)
-                {
-                    characteristicPoint.GeometryPoint = onLine;
-                }
-            }
         }
 
         public void SetVersion(string version)
         {
         }
 
+        /// <summary>
+        /// Repairs the surface lines among the objects read, once reading has finished.
+        /// </summary>
         public void Upgrade(object[] target)
         {
+            foreach (SurfaceLine2 surfaceLine in target.OfType<SurfaceLine2>().Where(s => s.Geometry != null))
+            {
+                foreach (CharacteristicPoint characteristicPoint in surfaceLine.CharacteristicPoints.Where(c => c.GeometryPoint != null))
+                {
+                    GeometryPoint onLine = surfaceLine.Geometry.Points.FirstOrDefault(p => p.LocationEquals(characteristicPoint.GeometryPoint));
+                    if (onLine != null)
+                    {
+                        characteristicPoint.GeometryPoint = onLine;
+                    }
+                }
+            }
         }
     }
 }

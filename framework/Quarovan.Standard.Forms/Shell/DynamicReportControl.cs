@@ -37,6 +37,19 @@ namespace Quarovan.Standard.Forms.DExpress
         }
 
         /// <summary>
+        /// Builds the report of the target anew each time it is shown, so it holds the data as they
+        /// are then (e.g. the results of a later calculation).
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible)
+            {
+                UpdateReport();
+            }
+        }
+
+        /// <summary>
         /// Builds the report of the target anew.
         /// </summary>
         public void UpdateReport()

@@ -30,11 +30,10 @@ namespace Quarovan.Standard.Forms.DExpress
                     Validate();
                 }
             };
-            timer.Start();
         }
 
         /// <summary>
-        /// The validator; made on first use, which must be on the user interface thread.
+        /// The validator; made on first use.
         /// </summary>
         public static RealTimeBackgroundValidator Instance
         {
@@ -50,11 +49,14 @@ namespace Quarovan.Standard.Forms.DExpress
         }
 
         /// <summary>
-        /// Validates the target from now on, the first time at once.
+        /// Validates the target from now on, the first time at once. The timer is started anew on the
+        /// calling thread, the user interface thread whose messages make it tick.
         /// </summary>
         public void Register(object target)
         {
             this.target = target;
+            timer.Stop();
+            timer.Start();
             Validate();
         }
 

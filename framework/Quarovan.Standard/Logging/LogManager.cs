@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Quarovan.Standard.EventPublisher;
 
 namespace Quarovan.Standard.Logging
 {
@@ -11,12 +12,16 @@ namespace Quarovan.Standard.Logging
 
         /// <summary>
         /// The list the messages are logged in; the desktop program points it at the messages of the
-        /// open project.
+        /// open project, and the views of the log then show that list.
         /// </summary>
         public static List<LogMessage> Messages
         {
             get { return messages; }
-            set { messages = value ?? new List<LogMessage>(); }
+            set
+            {
+                messages = value ?? new List<LogMessage>();
+                DataEventPublisher.DataListModified(messages);
+            }
         }
 
         public static void Add(LogMessage message)

@@ -176,15 +176,18 @@ namespace Quarovan.MStab
                         {
                             throw new InvalidDataException("File not supported");
                         }
-                        // Any failure, including an unsupported extension, is swallowed. The
-                        // caller then gets whatever project is current, which may be partly
-                        // replaced.
                         ReloadModels();
                         UpdateModelObjects();
                     }
-                    catch
+                    catch (Exception exception)
                     {
-
+                        // Any failure, including an unsupported extension, leaves the caller
+                        // whatever project is current, which may be partly replaced; the reason
+                        // goes into that project's messages, which the program shows.
+                        if (MStabProjects != null)
+                        {
+                            MStabProjects.Messages.Add(new LogMessage(LogMessageType.Error, null, Path.GetFileName(aFileName) + ": " + exception.Message));
+                        }
                     }
 
             });
@@ -199,8 +202,10 @@ namespace Quarovan.MStab
         {
             var locInfo = new StabilityDikeLocationInfo();
             locInfo.StabilityModel = stabilityModel;
-            locInfo.SchematizedSurfaceLine = stabilityModel.SurfaceLine2;
+            // The surface line goes first: the schematized line is tied to the location's surface
+            // line, which then is the model's own.
             locInfo.SurfaceLine = stabilityModel.SurfaceLine2.Geometry;
+            locInfo.SchematizedSurfaceLine = stabilityModel.SurfaceLine2;
             locInfo.SoilProfile2D = stabilityModel.SoilProfile;
             locInfo.PiezometricHeads = stabilityModel.Location.PiezometricHeads;
             locInfo.Settings.CreateZones = stabilityModel.SlipPlaneConstraints.CreateZones;
