@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Threading;
 using System.Windows.Forms;
 
 using Quarovan.Geotechnics;
@@ -200,8 +201,18 @@ namespace Quarovan.MStab.Forms
                 process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 
                 process.Start();
-                // This blocks the calling thread until the console ends, with no timeout.
-                process.WaitForExit();
+                try
+                {
+                    // This blocks the calling thread until the console ends, with no timeout.
+                    process.WaitForExit();
+                }
+                catch (ThreadAbortException)
+                {
+                    // Abort stops the console as well; its file then holds no result.
+                    process.Kill();
+                    System.IO.File.Delete(tempFile);
+                    throw;
+                }
 
                 // If the result file no longer exists after the console exits, no result is
                 // processed at all.
@@ -213,7 +224,11 @@ namespace Quarovan.MStab.Forms
                     System.IO.File.Delete(tempFile);
 
                     application.MStabProjects.Stability.MinimumSafetyCurve = result.Curve;
-                    application.MStabProjects.Stability.MinimumSafetyCurve.SafetyFactor = result.FactorOfSafety;
+                    // A run that found no slip plane writes no curve.
+                    if (result.Curve != null)
+                    {
+                        application.MStabProjects.Stability.MinimumSafetyCurve.SafetyFactor = result.FactorOfSafety;
+                    }
 
                     // The old lines are cleared before the new ones are appended, so lines from a
                     // previous run do not remain.
@@ -356,6 +371,18 @@ namespace Quarovan.MStab.Forms
                 application.MStabProjects.Messages.Clear();
 
                 PerformCalculation(stabilityCalculation);                
+            }
+            catch (ThreadAbortException)
+            {
+                // Abort stops the calculation thread; the run ends as aborted.
+                ProcessResult(CalculationResult.Aborted, null);
+            }
+            catch (Exception)
+            {
+                // A run that throws ends as an internal error; the calculation manager reports
+                // the exception itself.
+                ProcessResult(CalculationResult.InternalError, null);
+                throw;
             }
             finally
             {

@@ -14,10 +14,11 @@ public partial class ModelOptionsDialog : UserControl, IPropertyControl {
 		BindSupport.Bind(this, CalculationGroupBox, typeof(StabilityModel), "CalculationModel", BindingType.RadioGroup);
 
 		// Each of these three edits is bound to the same CalculationModel property with its own
-		// value, so a checked edit stands for one guideline choice within the group bound above.
-		BindSupport.Bind<StabilityModel>(this, DSerieCheckEdit, p => p.CalculationModel, CalculationModel.D_Serie);
-		BindSupport.Bind<StabilityModel>(this, RTOCheckEdit, p => p.CalculationModel, CalculationModel.RTO_2015);
-		BindSupport.Bind<StabilityModel>(this, WBICheckEdit, p => p.CalculationModel, CalculationModel.Wbi_2017);
+		// value, so a checked edit stands for one engine: D-Serie the classic one, RTO 2015 Bishop, WBI 2017 the
+		// WTI console.
+		BindSupport.Bind<StabilityModel>(this, DSerieCheckEdit, p => p.CalculationModel, CalculationModel.Classic);
+		BindSupport.Bind<StabilityModel>(this, RTOCheckEdit, p => p.CalculationModel, CalculationModel.Bishop);
+		BindSupport.Bind<StabilityModel>(this, WBICheckEdit, p => p.CalculationModel, CalculationModel.Wti2014);
 
 		BindSupport.Bind(this, OnlyMinimumEdit, typeof(StabilityModel), "OnlyMinimumSafetyCurve", BindingType.CheckBox);
 

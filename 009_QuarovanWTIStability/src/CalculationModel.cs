@@ -1,8 +1,8 @@
 namespace Quarovan.WTIStability
 {
     /// <summary>
-    /// The calculation the model is made for: an engine (Classic, Bishop, Wti2014, ...) or the
-    /// guideline whose rules apply (D-Serie, RTO 2015, WBI 2017).
+    /// The calculation the model is made for; the program runs Classic (D-Serie), Bishop (RTO 2015)
+    /// and Wti2014 (WBI 2017).
     /// </summary>
     public enum CalculationModel
     {
@@ -12,9 +12,6 @@ namespace Quarovan.WTIStability
         Gpla,
         DirectCalculation,
         BishopAndJanbu,
-        UpliftVanRigid,
-        D_Serie,
-        RTO_2015,
-        Wbi_2017
+        UpliftVanRigid
     }
 }

@@ -18,13 +18,14 @@ namespace Quarovan.Standard.Forms.DExpress
     /// The bindings of menu, tool bar and navigator items: an item bound to a method runs it on the
     /// owner's object when clicked, an item bound to a boolean property toggles it, a bar editor
     /// edits its property. Caption, visible and enabled state follow the object (IDescriptive,
-    /// IVisibleEnabled, Label attributes) and are refreshed on every published data event.
+    /// IVisibleEnabled, Label attributes) and are refreshed after published data events.
     /// </summary>
     public static partial class BindSupport
     {
         private static readonly List<ItemBinding> itemBindings = new List<ItemBinding>();
         private static bool allDisabled;
         private static bool listening;
+        private static bool refreshPending;
 
         /// <summary>
         /// A control of the user interface thread, through which other threads reach it.
@@ -91,11 +92,11 @@ namespace Quarovan.Standard.Forms.DExpress
             if (!listening)
             {
                 listening = true;
-                DataEventPublisher.OnAfterChange += (s, e) => RefreshItems();
-                DataEventPublisher.OnChanged += (s, e) => RefreshItems();
-                DataEventPublisher.OnDataListModified += (s, e) => RefreshItems();
-                DataEventPublisher.OnSelectionChanged += (s, e) => RefreshItems();
-                DataEventPublisher.OnLoaded += (s, e) => RefreshItems();
+                DataEventPublisher.OnAfterChange += (s, e) => RequestRefresh();
+                DataEventPublisher.OnChanged += (s, e) => RequestRefresh();
+                DataEventPublisher.OnDataListModified += (s, e) => RequestRefresh();
+                DataEventPublisher.OnSelectionChanged += (s, e) => RequestRefresh();
+                DataEventPublisher.OnLoaded += (s, e) => RequestRefresh();
             }
             GetScope(owner);
             lock (itemBindings)
@@ -116,6 +117,29 @@ namespace Quarovan.Standard.Forms.DExpress
                 itemBindings.Clear();
             }
             allDisabled = false;
+            refreshPending = false;
+        }
+
+        /// <summary>
+        /// Data events come in bursts, between which the objects may not be whole yet (a result is
+        /// set before the sliding data that goes with it); once the window runs, the items are
+        /// therefore shown again after the burst, when the user interface thread is free.
+        /// </summary>
+        private static void RequestRefresh()
+        {
+            if (InvokeControl == null || !InvokeControl.IsHandleCreated)
+            {
+                RefreshItems();
+            }
+            else if (!refreshPending)
+            {
+                refreshPending = true;
+                InvokeControl.BeginInvoke((Action)(() =>
+                {
+                    refreshPending = false;
+                    RefreshItems();
+                }));
+            }
         }
 
         /// <summary>
