@@ -307,6 +307,14 @@ namespace Quarovan.Geotechnics
         }
 
         /// <summary>
+        /// The soil as it is shown: its name, else its description.
+        /// </summary>
+        public override string ToString()
+        {
+            return string.IsNullOrEmpty(Name) ? Description : Name;
+        }
+
+        /// <summary>
         /// The soil takes its shear strength input from the model's default input.
         /// </summary>
         public bool UseDefaultShearStrengthInput
