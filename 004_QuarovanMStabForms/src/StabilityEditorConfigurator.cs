@@ -77,6 +77,13 @@ namespace Quarovan.MStab.Forms
 
             geometryEditor.SpatialEditor.EditorModeChanged += SpatialEditor_EditorModeChanged;
             geometryEditor.AddPointContextItem.Click += AddPointContextItemClick;
+            // The last point pressed, the one where the context menu opens, is the point that
+            // "Add point" adds.
+            spatialEditor.MouseDown += (s, e) =>
+            {
+                Point2D point = spatialEditor.Projection.ConvertToWorld(e.Location);
+                CurrentContextPoint = new Point3D(point.X, 0, point.Y);
+            };
             spatialEditor.ShapeCreated += spatialEditor_ShapeCreated;
             spatialEditor.MarginLeft = 45;
             spatialEditor.MarginRight = 45;

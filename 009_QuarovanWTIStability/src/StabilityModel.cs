@@ -4182,9 +4182,11 @@ namespace Quarovan.WTIStability
         public void RenumberGeometryObjects()
         {
             // Renumbering restarts slip planes and forbidden lines at 1. Line loads, nails and
-            // uniform loads continue from their current counters.
+            // uniform loads continue from their current counters. The slip-plane counter holds the
+            // last number used, so it steps back from the next free one.
             curveDescriptionCounter = 1;
             GeometryData.RenumberGeometryItems(slipPlaneList.ConvertAll(item => (IGeometryObject)item), "Slip plane", ref curveDescriptionCounter, false);
+            curveDescriptionCounter--;
             forbiddenLineCounter = 1;
             GeometryData.RenumberGeometryItems(forbiddenLinesList.ConvertAll(item => (IGeometryObject)item), "Forbidden line", ref forbiddenLineCounter, false);
             GeometryData.RenumberGeometryItems(lineLoads.ConvertAll(item => (IGeometryObject)item), "Line load", ref lineLoadDescriptionCounter, false);

@@ -145,28 +145,12 @@ namespace Quarovan.Standard.Forms
         /// </summary>
         public void ZoomToExtents()
         {
-            Rectangle? all = null;
-            foreach (IShape shape in shapes.Where(IsShown))
+            Rectangle? all = GetExtents();
+            if (all.HasValue)
             {
-                Rectangle? extents = shape.GetExtents(projection);
-                if (extents.HasValue)
-                {
-                    all = all.HasValue ? Rectangle.Union(all.Value, extents.Value) : extents.Value;
-                }
+                Fit(all.Value, ClientSize.Width, ClientSize.Height);
+                Invalidate();
             }
-            if (!all.HasValue)
-            {
-                return;
-            }
-            Point2D topLeft = projection.ConvertToWorld(all.Value.Location);
-            Point2D bottomRight = projection.ConvertToWorld(new Point(all.Value.Right, all.Value.Bottom));
-            double width = Math.Max(bottomRight.X - topLeft.X, 1e-6);
-            double height = Math.Max(topLeft.Y - bottomRight.Y, 1e-6);
-            projection.ScaleX = Math.Max(ClientSize.Width - MarginLeft - MarginRight, 1) / width;
-            projection.ScaleZ = Math.Max(ClientSize.Height - ExtentMargin - MarginBottom, 1) / height;
-            projection.Left = topLeft.X - MarginLeft / projection.ScaleX;
-            projection.Top = topLeft.Y + ExtentMargin / projection.ScaleZ;
-            Invalidate();
         }
 
         /// <summary>

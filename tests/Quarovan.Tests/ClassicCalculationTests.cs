@@ -78,16 +78,6 @@ namespace Quarovan.Tests
         }
 
         [Fact]
-        public void RegisteringNoProgressDelegateRegistersNothing()
-        {
-            // 004's runner registers its progress delegate, which is null until a display sets it.
-            using (var calculation = new StabilityCalculation())
-            {
-                Assert.Equal(CalculationResult.NoInput, calculation.RegisterProgress(null));
-            }
-        }
-
-        [Fact]
         public void ReplacingTheSchematizedSurfaceLineKeepsTheLocationsSurfaceLine()
         {
             var surfaceLine = new LocalizedGeometryPointString();

@@ -155,14 +155,32 @@ namespace Quarovan.Standard.Forms
             return all;
         }
 
+        /// <summary>
+        /// Fits the pixel extents into the size; along an axis where they have no size (e.g. the
+        /// empty grids of a new project) the scale stays and the view is centred on them.
+        /// </summary>
         private void Fit(Rectangle extents, int width, int height)
         {
             Point2D topLeft = projection.ConvertToWorld(extents.Location);
             Point2D bottomRight = projection.ConvertToWorld(new Point(extents.Right, extents.Bottom));
-            projection.ScaleX = Math.Max(width - MarginLeft - MarginRight, 1) / Math.Max(bottomRight.X - topLeft.X, 1e-6);
-            projection.ScaleZ = Math.Max(height - ExtentMargin - MarginBottom, 1) / Math.Max(topLeft.Y - bottomRight.Y, 1e-6);
-            projection.Left = topLeft.X - MarginLeft / projection.ScaleX;
-            projection.Top = topLeft.Y + ExtentMargin / projection.ScaleZ;
+            if (extents.Width > 0)
+            {
+                projection.ScaleX = Math.Max(width - MarginLeft - MarginRight, 1) / (bottomRight.X - topLeft.X);
+                projection.Left = topLeft.X - MarginLeft / projection.ScaleX;
+            }
+            else
+            {
+                projection.Left = topLeft.X - width / 2.0 / projection.ScaleX;
+            }
+            if (extents.Height > 0)
+            {
+                projection.ScaleZ = Math.Max(height - ExtentMargin - MarginBottom, 1) / (topLeft.Y - bottomRight.Y);
+                projection.Top = topLeft.Y + ExtentMargin / projection.ScaleZ;
+            }
+            else
+            {
+                projection.Top = topLeft.Y + height / 2.0 / projection.ScaleZ;
+            }
         }
 
         private void CreateShape(object dataObject)
@@ -185,6 +203,10 @@ namespace Quarovan.Standard.Forms
                 followingData = true;
                 DataEventPublisher.OnAfterChange += (s, e) => SyncSources(x => ReferenceEquals(x.Owner, s) && (e.Property == null || e.Property == x.Property));
                 DataEventPublisher.OnDataListModified += (s, e) => SyncSources(x => ReferenceEquals(x.GetList(), s));
+                // An object that a model creates or deletes on its own (e.g. the reference level
+                // line or the tree on the slope) may be the value of any followed property.
+                DataEventPublisher.OnCreated += (s, e) => SyncSources(x => true);
+                DataEventPublisher.OnDeleted += (s, e) => SyncSources(x => true);
             }
             sources.Add(source);
             Sync(source);

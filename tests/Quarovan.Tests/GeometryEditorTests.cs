@@ -1,0 +1,119 @@
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Quarovan.Geotechnics;
+using Quarovan.Mathematics;
+using Quarovan.MStab.Forms;
+using Quarovan.Standard;
+using Quarovan.Standard.Forms;
+using Quarovan.Standard.Forms.DExpress;
+using Quarovan.WTIStability;
+using Xunit;
+
+namespace Quarovan.Tests
+{
+    public class GeometryEditorTests
+    {
+        [Fact]
+        public void TheLineLoadButtonAndAClickDrawALineLoadIntoTheModel()
+        {
+            MainFormTests.RunProgram(new string[0], mainForm =>
+            {
+                StabilityModel model = ((StabilityContext)Context.CurrentContext).Model;
+                SpatialEditor editor = mainForm.GeometryEditor.SpatialEditor;
+
+                EditorButton(mainForm, "Create line load").PerformClick();
+                Click(editor, new Point(200, 100));
+
+                // Without a geometry there is no top point to put the load on, so it lies at 0.
+                LineLoad lineLoad = Assert.Single(model.LineLoads);
+                Assert.Equal(editor.Projection.ConvertToWorld(new Point(200, 100)).X, lineLoad.X, 6);
+                Assert.Equal(0, lineLoad.Z);
+                Assert.Equal("Line load 1", lineLoad.Name);
+                Assert.NotNull(editor.GetShape(lineLoad));
+            });
+        }
+
+        [Fact]
+        public void ADrawnLineLoadIsSelectedAndDraggedWithTheMouse()
+        {
+            MainFormTests.RunProgram(new string[0], mainForm =>
+            {
+                StabilityModel model = ((StabilityContext)Context.CurrentContext).Model;
+                SpatialEditor editor = mainForm.GeometryEditor.SpatialEditor;
+                EditorButton(mainForm, "Create line load").PerformClick();
+                Click(editor, new Point(200, 100));
+                Key(editor, Keys.Escape);
+                LineLoad lineLoad = model.LineLoads.Single();
+                double x = lineLoad.X;
+
+                // The arrow of the load stands above its point.
+                Point grip = editor.Projection.ConvertToScreen(new Point2D(lineLoad.X, lineLoad.Z)) + new Size(0, -20);
+                Mouse(editor, "OnMouseDown", MouseButtons.Left, grip);
+                Mouse(editor, "OnMouseMove", MouseButtons.Left, grip + new Size(50, 0));
+                Mouse(editor, "OnMouseUp", MouseButtons.Left, grip + new Size(50, 0));
+
+                Assert.Equal(x + 50 / ((Projection)editor.Projection).ScaleX, lineLoad.X, 6);
+                Assert.Equal(0, lineLoad.Z, 6);
+            });
+        }
+
+        [Fact]
+        public void RenumberNamesTheSlipPlanesFromOneAndTheNextDrawnOneFollows()
+        {
+            MainFormTests.RunProgram(new string[0], mainForm =>
+            {
+                StabilityModel model = ((StabilityContext)Context.CurrentContext).Model;
+                model.ModelOption = ModelOptions.Spencer;
+                DrawSlipPlane(mainForm, 100);
+                model.SlipPlanes[0].Name = "Upper";
+
+                ToolStripItem tools = mainForm.MenuBar.Items.Cast<ToolStripItem>().Single(i => i.Text == "Tools");
+                ((ToolStripDropDownItem)tools).DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Renumber").PerformClick();
+                DrawSlipPlane(mainForm, 200);
+
+                Assert.Equal(new[] { "Slip plane 1", "Slip plane 2" }, model.SlipPlanes.Select(p => p.Name));
+            });
+        }
+
+        /// <summary>
+        /// Draws a slip plane of two points at the pixel height, ended by a double click.
+        /// </summary>
+        private static void DrawSlipPlane(MainForm mainForm, int y)
+        {
+            SpatialEditor editor = mainForm.GeometryEditor.SpatialEditor;
+            EditorButton(mainForm, "Create slip plane").PerformClick();
+            Click(editor, new Point(50, y));
+            Click(editor, new Point(150, y));
+            Invoke(editor, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 150, y, 0));
+        }
+
+        private static void Click(SpatialEditor editor, Point point)
+        {
+            Mouse(editor, "OnMouseDown", MouseButtons.Left, point);
+            Mouse(editor, "OnMouseUp", MouseButtons.Left, point);
+        }
+
+        private static void Mouse(Control control, string handler, MouseButtons button, Point point)
+        {
+            Invoke(control, handler, new MouseEventArgs(button, handler == "OnMouseMove" ? 0 : 1, point.X, point.Y, 0));
+        }
+
+        private static void Key(Control control, Keys key)
+        {
+            Invoke(control, "OnKeyDown", new KeyEventArgs(key));
+        }
+
+        private static void Invoke(Control control, string handler, object arguments)
+        {
+            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new[] { arguments });
+        }
+
+        private static ToolStripItem EditorButton(MainForm mainForm, string caption)
+        {
+            return MainFormTests.FindAll<Bar>(mainForm.GeometryEditor).Single().Items.Cast<ToolStripItem>().Single(i => i.Text == caption);
+        }
+    }
+}
