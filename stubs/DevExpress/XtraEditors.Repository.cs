@@ -168,33 +168,33 @@ namespace DevExpress.XtraEditors.Repository
     }
 
     /// <summary>
-    /// The choices of a combo box editor.
+    /// A list of an editor's settings that tells its editor of each change.
     /// </summary>
-    public class ComboBoxItemCollection : Collection<object>
+    public abstract class RepositoryItemCollection<T> : Collection<T>
     {
         private readonly RepositoryItem owner;
 
-        internal ComboBoxItemCollection(RepositoryItem owner)
+        internal RepositoryItemCollection(RepositoryItem owner)
         {
             this.owner = owner;
         }
 
-        public void AddRange(object[] items)
+        public void AddRange(T[] items)
         {
-            foreach (object item in items)
+            foreach (T item in items)
             {
                 Items.Add(item);
             }
             owner.OnChanged();
         }
 
-        protected override void InsertItem(int index, object item)
+        protected override void InsertItem(int index, T item)
         {
             base.InsertItem(index, item);
             owner.OnChanged();
         }
 
-        protected override void SetItem(int index, object item)
+        protected override void SetItem(int index, T item)
         {
             base.SetItem(index, item);
             owner.OnChanged();
@@ -210,6 +210,16 @@ namespace DevExpress.XtraEditors.Repository
         {
             base.ClearItems();
             owner.OnChanged();
+        }
+    }
+
+    /// <summary>
+    /// The choices of a combo box editor.
+    /// </summary>
+    public class ComboBoxItemCollection : RepositoryItemCollection<object>
+    {
+        internal ComboBoxItemCollection(RepositoryItem owner) : base(owner)
+        {
         }
     }
 
