@@ -62,42 +62,18 @@ namespace Quarovan.WTIStability.Calculation
                                                  ref double zIntersection1, ref double xIntersection2,
                                                  ref double zIntersection2)
         {
-            count = 0;
-            double dx = x2 - x1;
-            double dz = z2 - z1;
-            double a = dx * dx + dz * dz;
-            if (a < Epsilon)
+            List<GeometryPoint> crossings = LineHelper.IntersectionPointsWithCircle(xMid, zMid, radius,
+                new List<GeometryPoint> { new GeometryPoint(x1, 0.0, z1), new GeometryPoint(x2, 0.0, z2) });
+            count = crossings.Count;
+            if (count > 0)
             {
-                return;
+                xIntersection1 = crossings[0].X;
+                zIntersection1 = crossings[0].Z;
             }
-            double fx = x1 - xMid;
-            double fz = z1 - zMid;
-            double b = 2 * (fx * dx + fz * dz);
-            double c = fx * fx + fz * fz - radius * radius;
-            double discriminant = b * b - 4 * a * c;
-            if (discriminant < 0)
+            if (count > 1)
             {
-                return;
-            }
-            double root = Math.Sqrt(discriminant);
-            var parameters = discriminant < Epsilon ? new[] { -b / (2 * a) } : new[] { (-b - root) / (2 * a), (-b + root) / (2 * a) };
-            foreach (double t in parameters)
-            {
-                if (t < -Epsilon || t > 1 + Epsilon)
-                {
-                    continue;
-                }
-                if (count == 0)
-                {
-                    xIntersection1 = x1 + t * dx;
-                    zIntersection1 = z1 + t * dz;
-                }
-                else
-                {
-                    xIntersection2 = x1 + t * dx;
-                    zIntersection2 = z1 + t * dz;
-                }
-                count++;
+                xIntersection2 = crossings[1].X;
+                zIntersection2 = crossings[1].Z;
             }
         }
 
