@@ -6,14 +6,15 @@ using Quarovan.Standard;
 namespace Quarovan.WTIStability
 {
     /// <summary>
-    /// Gives each property the model's own value: the mean of the owner's stochast that stands for
-    /// the property, or the default value when the owner has none.
+    /// Gives each property the model's own value. A property reads itself with its own value as the
+    /// default, so that is returned as it is; without one (NaN) the value is the mean of the owner's
+    /// stochast that stands for the property.
     /// </summary>
     public class WtiStabilityTransformer : ITransformer
     {
         public double GetTransformedValue(object owner, string property, double defaultValue)
         {
-            if (owner == null)
+            if (!double.IsNaN(defaultValue) || owner == null)
             {
                 return defaultValue;
             }

@@ -44,7 +44,7 @@ namespace Quarovan.Standard.Language
         {
             try
             {
-                return manager.GetString(key, CurrentLanguage == LanguageType.Dutch ? new CultureInfo("nl-NL") : CultureInfo.InvariantCulture);
+                return manager.GetString(key, CurrentLanguage == LanguageType.Dutch ? CultureInfo.GetCultureInfo("nl-NL") : CultureInfo.InvariantCulture);
             }
             catch (MissingManifestResourceException)
             {
