@@ -141,11 +141,14 @@ namespace Quarovan.WTIStability.Calculation
 
         /// <summary>
         /// A dual circle of a left and a right centre on one tangent level; the model's active side
-        /// tells which circle is active. Null when a centre is not above the tangent level.
+        /// tells which circle is active. Null when a centre is not above the tangent level and the
+        /// surface, or the left centre is not left of the right one.
         /// </summary>
         protected SlidingDualCircle CreateSlidingDualCircle(double xLeft, double zLeft, double xRight, double zRight, double tangentZ)
         {
-            if (zLeft - tangentZ <= Constants.CGeoAccu || zRight - tangentZ <= Constants.CGeoAccu)
+            GeometryPointString surface = StabilityModel.SurfaceLine2.Geometry;
+            if (zLeft - tangentZ <= Constants.CGeoAccu || zRight - tangentZ <= Constants.CGeoAccu || xLeft >= xRight ||
+                zLeft <= surface.GetZAtX(xLeft) || zRight <= surface.GetZAtX(xRight))
             {
                 return null;
             }

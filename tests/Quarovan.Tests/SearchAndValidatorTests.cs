@@ -256,6 +256,37 @@ namespace Quarovan.Tests
             Assert.Equal(5 * 5 + 4 * 5, calculation.Values.Count);
         }
 
+        private static void SetGrid(SlipCircleGrid grid, double xLeft, double zBottom)
+        {
+            grid.GridXLeft = xLeft;
+            grid.GridXRight = xLeft + 8;
+            grid.XIntervalNumber = 4;
+            grid.GridZBottom = zBottom;
+            grid.GridZTop = zBottom + 4;
+            grid.ZIntervalNumber = 2;
+        }
+
+        [Fact]
+        public void UpliftVanGridSearchWithGridMovesKeepsTheLeftCentreLeftAndBothCentresAboveTheSurface()
+        {
+            string file = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dike.wti");
+            StabilityModel model = Quarovan.WTIStability.IO.WTIDeserializer.Deserialize(System.IO.File.ReadAllText(file), false);
+            model.ModelOption = ModelOptions.UpliftVan;
+            SetGrid(model.SlipPlaneUpliftVan.SlipPlaneLeftGrid, 24, 8);
+            SetGrid(model.SlipPlaneUpliftVan.SlipPlaneRightGrid, 40, 6);
+            model.SlipPlaneUpliftVan.SlipPlaneTangentLine.TangentLineZTop = -0.5;
+            model.SlipPlaneUpliftVan.SlipPlaneTangentLine.TangentLineZBottom = -3;
+            model.SlipPlaneUpliftVan.SlipPlaneTangentLine.TangentLineNumber = 4;
+
+            Assert.Equal(CalculationResult.Success, new StabilityCalculation().RunCalculation(model));
+
+            var plane = (SlidingDualCircle)model.MinimumSafetyCurve;
+            GeometryPointString surface = model.SurfaceLine2.Geometry;
+            Assert.InRange(plane.SafetyFactor, 0.5, 1.95);
+            Assert.True(plane.ActiveCircle.X < plane.PassiveCircle.X);
+            Assert.True(plane.ActiveCircle.Y > surface.GetZAtX(plane.ActiveCircle.X) && plane.PassiveCircle.Y > surface.GetZAtX(plane.PassiveCircle.X));
+        }
+
         [Fact]
         public void GeneticSearchReturnsTheLowestCircleItCalculated()
         {
