@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraNavBar;
 using Quarovan.MStab;
+using Quarovan.Standard.EventPublisher;
 using Quarovan.Standard.Forms.DExpress;
 using Quarovan.WTIStability;
 using Xunit;
@@ -46,6 +47,19 @@ namespace Quarovan.Tests
                 Assert.False(EditorButton(mainForm, "Create line load").Enabled);
                 Assert.True(mainForm.ExportMenu.ItemLinks.Single().Visible);
                 Assert.Equal("Quarovan MStab (BETA)", mainForm.Text);
+            });
+        }
+
+        [Fact]
+        public void PropertyPanelSwitchesFromAFocusedFieldToAnotherObject()
+        {
+            RunProgram(new string[0], mainForm =>
+            {
+                TextBox field = FindAll<TextBox>(mainForm.DynamicPropertyControl).First(t => t.Visible);
+                field.Focus();
+                Assert.True(field.Focused);
+                DataEventPublisher.SelectionChanged(new Nail());
+                Assert.Equal("Nail", FindAll<TabControl>(mainForm.DynamicPropertyControl).Single().SelectedTab.Text);
             });
         }
 

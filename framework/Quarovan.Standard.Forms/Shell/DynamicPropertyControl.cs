@@ -72,6 +72,12 @@ namespace Quarovan.Standard.Forms.DExpress
             }
             selected = selection;
             shown.Clear();
+            if (tabs.Contains(ActiveControl))
+            {
+                // The focus leaves the pages before they go: Mono's tab control fails when a
+                // removed page hands the focus on.
+                ActiveControl = tabs;
+            }
             tabs.TabPages.Clear();
             if (selection == null)
             {
