@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
@@ -75,6 +76,7 @@ namespace Quarovan.Standard.Forms.DExpress
             Controls.Add(navigatorSplit);
             CreateMenus();
             commandPanel.Assign(this);
+            System.Windows.Forms.Application.ThreadException += OnThreadException;
         }
 
         public SplashDialog SplashDialog { get; private set; }
@@ -276,6 +278,7 @@ namespace Quarovan.Standard.Forms.DExpress
             if (disposing)
             {
                 CalculationManager.Instance.Finished -= OnCalculationFinished;
+                System.Windows.Forms.Application.ThreadException -= OnThreadException;
                 BindSupport.EndSession();
             }
             base.Dispose(disposing);
@@ -495,6 +498,16 @@ namespace Quarovan.Standard.Forms.DExpress
                 DataEventPublisher.DataListModified(LogManager.Messages);
             }
             BindSupport.RefreshItems();
+        }
+
+        /// <summary>
+        /// Shows the exception of a command as an error message, as the Windows Forms host does by
+        /// default; the window and its project stay.
+        /// </summary>
+        private void OnThreadException(object sender, ThreadExceptionEventArgs e)
+        {
+            Exception exception = (e.Exception as TargetInvocationException)?.InnerException ?? e.Exception;
+            MessageBox.Show(this, exception.Message, programInfo.Product, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         private class FileHandler
