@@ -690,22 +690,26 @@ namespace Quarovan.MStab.Forms
                 // Publishing is paused so each soil added below raises no event of its own; one
                 // list-modified notice is sent once the loop ends.
                 DataEventPublisher.IsDataEventPublishStopped = true;
-
-                var soilModelDatabase = new SoilModelDatabase();
-                soilModelDatabase.Open(openFileDialog.FileName);
-
-                SoilList soilList = soilModelDatabase.ReadSoils();
-                foreach (Soil soil in soilList.Soils)
+                try
                 {
-                    // Soils are matched by name only: a database soil whose name already exists in
-                    // the resource list is skipped, and the existing one is kept unchanged.
-                    if (StabilityModel.SoilModel.ResourceSoils.All(s => s.Name != soil.Name))
+                    var soilModelDatabase = new SoilModelDatabase();
+                    soilModelDatabase.Open(openFileDialog.FileName);
+
+                    SoilList soilList = soilModelDatabase.ReadSoils();
+                    foreach (Soil soil in soilList.Soils)
                     {
-                        StabilityModel.SoilModel.ResourceSoils.Add(soil);
+                        // Soils are matched by name only: a database soil whose name already exists in
+                        // the resource list is skipped, and the existing one is kept unchanged.
+                        if (StabilityModel.SoilModel.ResourceSoils.All(s => s.Name != soil.Name))
+                        {
+                            StabilityModel.SoilModel.ResourceSoils.Add(soil);
+                        }
                     }
                 }
-
-                DataEventPublisher.IsDataEventPublishStopped = false;
+                finally
+                {
+                    DataEventPublisher.IsDataEventPublishStopped = false;
+                }
                 DataEventPublisher.DataListModified(StabilityModel.SoilModel.ResourceSoils);
 
                 Cursor.Current = Cursors.Default;
