@@ -235,7 +235,9 @@ namespace Quarovan.WTIStability.Calculation
 
         /// <summary>
         /// The stresses on the base and the interslice forces (their resultant Z along theta,
-        /// zero at both ends) in the real, unmirrored direction.
+        /// zero at both ends) in the real, unmirrored direction. A mass moving to +x, the way the
+        /// Spencer steps of Slice are written, takes its interslice forces and the heights where
+        /// they act (its line of thrust) from those steps, slice by slice from the left.
         /// </summary>
         private void StoreSliceForces(SlidingCurve slidingCurve, double factor, double theta, bool mirrored)
         {
@@ -258,6 +260,19 @@ namespace Quarovan.WTIStability.Calculation
                 slice.RightForce = interslice;
                 slice.LeftForceAngle = realTheta;
                 slice.RightForceAngle = realTheta;
+                if (mirrored)
+                {
+                    slice.ExternalLoad = force.Weight - slice.Weight;
+                    slice.TmpSafety = factor;
+                    slice.DetermineResultantNorm();
+                    slice.DetermineResultantMoment();
+                    slice.ResultantAngle = theta;
+                    slice.DetermineResultantForce();
+                    slice.LeftForce = i > 0 ? slidingCurve.Slices[i - 1].RightForce : 0.0;
+                    slice.LeftForceY = i > 0 ? slidingCurve.Slices[i - 1].RightForceY : slice.BottomLeft.Y;
+                    slice.LeftForceAngle = theta;
+                    slice.DetermineInterSliceForces();
+                }
             }
         }
 

@@ -230,5 +230,26 @@ namespace Quarovan.Tests
             Assert.True(factors[0] > 0.5 && factors[0] < 10);
             Assert.Equal(factors[0], factors[1], factors[0] * 0.001);
         }
+
+        /// <summary>
+        /// Spencer's line of thrust, from the slices' own steps, stays within the slices of a deep
+        /// plane; under the long shallow exit of the other plane it runs above the flat toe, and
+        /// the force-point rule rejects that plane.
+        /// </summary>
+        [Fact]
+        public void ForcePointRuleRejectsASpencerPlaneWhoseLineOfThrustLeavesTheSlices()
+        {
+            var valid = new List<bool>();
+            foreach (double[] z in new[] { new double[] { 3, 2, 5 }, new double[] { 4, 4.5, 5 } })
+            {
+                StabilityModel model = CreateModel(CreateSoil(18, 5, 30), new[] { P(0, 10), P(20, 5), P(40, 5) }, P(0, 6), P(40, 3));
+                var plane = new SlidingPlane();
+                plane.SpencerSlipPlane.AddRange(new[] { new Point2D(2, 9.5), new Point2D(10, z[0]), new Point2D(18, z[1]), new Point2D(30, z[2]) });
+                Calculate(model, ModelOptions.Spencer, plane);
+                valid.Add(new SmoothSlidingPlaneValidator(60, 0.8).IsValid(plane));
+            }
+
+            Assert.Equal(new[] { true, false }, valid);
+        }
     }
 }

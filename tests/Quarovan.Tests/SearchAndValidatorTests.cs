@@ -128,7 +128,8 @@ namespace Quarovan.Tests
         /// <summary>
         /// A clay dike (crest x = 15 to 20 at z = 5) on clay down to z = -10, the phreatic line at
         /// z = -2, with a slip circle grid, Uplift-Van grids on both sides of the crest and two
-        /// Spencer planes below the inner slope; quick genetic settings.
+        /// Spencer planes below the inner slope, whose line of thrust runs above the flat toe for
+        /// a third of their slices; quick genetic settings.
         /// </summary>
         private static StabilityModel CreateDikeModel(ModelOptions modelOption, SearchAlgorithm searchAlgorithm)
         {
@@ -194,6 +195,7 @@ namespace Quarovan.Tests
             model.ModelOption = modelOption;
             model.SearchAlgorithm = searchAlgorithm;
             model.MoveGrid = false;
+            model.RequiredForcePointsInSlices = 0.5;
             model.GeneticAlgorithmOptions.PopulationCount = 6;
             model.GeneticAlgorithmOptions.GenerationCount = 3;
             model.LevenbergMarquardtOptions.IterationCount = 3;
