@@ -128,8 +128,8 @@ namespace Quarovan.Tests
         /// <summary>
         /// A clay dike (crest x = 15 to 20 at z = 5) on clay down to z = -10, the phreatic line at
         /// z = -2, with a slip circle grid, Uplift-Van grids on both sides of the crest and two
-        /// Spencer planes below the inner slope, whose line of thrust runs above the flat toe for
-        /// a third of their slices; quick genetic settings.
+        /// Spencer planes below the inner slope (the line of thrust of the first runs above the
+        /// flat toe in over a third of its slices); quick genetic settings.
         /// </summary>
         private static StabilityModel CreateDikeModel(ModelOptions modelOption, SearchAlgorithm searchAlgorithm)
         {
