@@ -159,6 +159,7 @@ namespace Quarovan.WTIStability
 
             //On a new StabilityModel, this is the default setting
             surfaceLineAttacher.SurfaceLineProvider = GeometryData;
+            soilProfile.AddGeometryListener(GeometryType.DefaultGeometry, this);
 
             waterData.Geometry = Geometry;
 

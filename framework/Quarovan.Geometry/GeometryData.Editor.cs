@@ -43,8 +43,8 @@ namespace Quarovan.Geometry
 
         /// <summary>
         /// Adds the clicked points (a <see cref="GeotechnicalGeometry.BasicGeometryType.Point"/>
-        /// each), or a polyline of curves through them. The surfaces are not regenerated. True when
-        /// anything was added.
+        /// each), or a polyline of curves through them, within the left and right limit; then the
+        /// surfaces are regenerated. True when anything was added.
         /// </summary>
         public bool CreateGeometryObject(object insertType, List<Point3D> clickedPoints)
         {
@@ -52,13 +52,14 @@ namespace Quarovan.Geometry
             {
                 return false;
             }
-            List<GeometryPoint> added = clickedPoints.Select(AddNewPoint).ToList();
+            List<GeometryPoint> added = clickedPoints.Select(p => AddNewPoint(Right > Left ? new Point3D(System.Math.Min(Right, System.Math.Max(Left, p.X)), p.Y, p.Z) : p)).ToList();
             if ((GeotechnicalGeometry.BasicGeometryType)insertType == GeotechnicalGeometry.BasicGeometryType.GeometryCurve)
             {
                 for (int i = 1; i < added.Count; i++)
                 {
                     curves.Add(new GeometryCurve(added[i - 1], added[i]) { Name = "Curve " + curveCounter++ });
                 }
+                RegenerateGeometry();
                 DataEventPublisher.DataListModified(curves);
             }
             DataEventPublisher.DataListModified(points);
@@ -67,8 +68,8 @@ namespace Quarovan.Geometry
         }
 
         /// <summary>
-        /// Splits the curve at the point: the curve ends there and a new one runs on to its old end.
-        /// True when the target is one of the curves.
+        /// Splits the curve at the point: the curve ends there and a new one runs on to its old end;
+        /// then the surfaces are regenerated. True when the target is one of the curves.
         /// </summary>
         public bool AddPoint(Point3D point, object target)
         {
@@ -77,22 +78,135 @@ namespace Quarovan.Geometry
             {
                 return false;
             }
-            GeometryPoint middle = AddNewPoint(point);
-            var rest = new GeometryCurve(middle, curve.EndPoint) { Name = "Curve " + curveCounter++ };
-            DataEventPublisher.BeforeChange(curve, "EndPoint");
-            curve.EndPoint = middle;
-            DataEventPublisher.AfterChange(curve, "EndPoint");
-            curves.Insert(curves.IndexOf(curve) + 1, rest);
+            SplitCurve(curve, AddNewPoint(point));
+            RegenerateGeometry();
             DataEventPublisher.DataListModified(points);
             DataEventPublisher.DataListModified(curves);
             return true;
         }
 
-        private GeometryPoint AddNewPoint(Point3D point)
+        /// <summary>
+        /// Works out the surfaces anew from the curves, when the geometry regenerates automatically:
+        /// crossing curves are split, and each closed ring of curves bounds a surface. A surface
+        /// whose ring is unchanged stays. The listeners are told which new surface lies in which
+        /// former one, which new surfaces lie in none, and which surfaces are gone.
+        /// </summary>
+        public void RegenerateGeometry()
+        {
+            if (!IsAutomaticRegeneration)
+            {
+                return;
+            }
+            var regenerator = new GeometryRegenerator(this);
+            regenerator.SplitCrossingCurves();
+            List<List<GeometryCurve>> rings = regenerator.DetermineRings();
+            List<GeometrySurface> gone = surfaces.Where(s => !rings.Any(r => IsRingOf(r, s))).ToList();
+            var created = new List<GeometrySurface>();
+            foreach (List<GeometryCurve> ring in rings.Where(r => !surfaces.Any(s => IsRingOf(r, s))))
+            {
+                var surface = new GeometrySurface();
+                surface.OuterLoop.CurveList.AddRange(ring);
+                created.Add(surface);
+            }
+            if (gone.Count == 0 && created.Count == 0)
+            {
+                return;
+            }
+            surfaces.RemoveAll(gone.Contains);
+            surfaces.AddRange(created);
+            DataEventPublisher.DataListModified(surfaces);
+            foreach (IGeometryBuilderListeners listener in geometryBuilderListenersList.Values.ToList())
+            {
+                var placed = new List<IGeometryObject>();
+                foreach (GeometrySurface surface in created)
+                {
+                    Point2D inside = InnerPoint(surface);
+                    GeometrySurface former = gone.FirstOrDefault(s => Routines2D.CheckIfPointIsInPolygon(s.OuterLoop.GetLocalPoint2DList(), inside.X, inside.Y) == PointInPolygon.InsidePolygon);
+                    if (former != null)
+                    {
+                        listener.ReassignModelObjects(former, surface);
+                        placed.Add(surface);
+                    }
+                }
+                if (placed.Count < created.Count)
+                {
+                    listener.CreateGeometryObject(created.Except(placed).ToList(), null);
+                }
+                if (gone.Count > 0)
+                {
+                    listener.DeleteGeometryListenerObjects(gone.Cast<IGeometryObject>().ToList());
+                }
+            }
+        }
+
+        internal GeometryPoint AddNewPoint(Point3D point)
         {
             var geometryPoint = new GeometryPoint(point.X, point.Y, point.Z) { Name = "Point " + pointCounter++ };
             points.Add(geometryPoint);
             return geometryPoint;
+        }
+
+        /// <summary>
+        /// Lets the curve end at the point and a new curve run on from there to its old end; the new
+        /// curve joins each loop of the curve, on the side of its old end.
+        /// </summary>
+        internal void SplitCurve(GeometryCurve curve, GeometryPoint point)
+        {
+            var rest = new GeometryCurve(point, curve.EndPoint) { Name = "Curve " + curveCounter++ };
+            foreach (GeometryLoop loop in surfaces.SelectMany(s => new[] { s.OuterLoop }.Concat(s.InnerLoops)).Concat(Loops))
+            {
+                int index = loop.CurveList.IndexOf(curve);
+                if (index >= 0)
+                {
+                    GeometryCurve previous = loop.CurveList[(index + loop.CurveList.Count - 1) % loop.CurveList.Count];
+                    bool walkedForward = previous.HeadPoint == curve.HeadPoint || previous.EndPoint == curve.HeadPoint;
+                    loop.CurveList.Insert(walkedForward ? index + 1 : index, rest);
+                }
+            }
+            DataEventPublisher.BeforeChange(curve, "EndPoint");
+            curve.EndPoint = point;
+            DataEventPublisher.AfterChange(curve, "EndPoint");
+            curves.Insert(curves.IndexOf(curve) + 1, rest);
+        }
+
+        /// <summary>
+        /// A moved point of the geometry regenerates it, and the listeners are told of the point.
+        /// </summary>
+        private void OnAfterChange(object sender, PublishEventArgs e)
+        {
+            var point = sender as GeometryPoint;
+            if (point == null || !points.Contains(point))
+            {
+                return;
+            }
+            RegenerateGeometry();
+            foreach (IGeometryBuilderListeners listener in geometryBuilderListenersList.Values.ToList())
+            {
+                listener.UpdateGeometryObject(point);
+            }
+        }
+
+        private static bool IsRingOf(List<GeometryCurve> ring, GeometrySurface surface)
+        {
+            return ring.Count == surface.OuterLoop.CurveList.Count && !ring.Except(surface.OuterLoop.CurveList).Any();
+        }
+
+        /// <summary>
+        /// A point just inside the surface: beside the middle of its longest side, on the inner side
+        /// of its counter-clockwise outer loop.
+        /// </summary>
+        private static Point2D InnerPoint(GeometrySurface surface)
+        {
+            IList<GeometryPoint> ring = surface.OuterLoop.Points;
+            int longest = Enumerable.Range(0, ring.Count).OrderByDescending(i => Distance(ring[i], ring[(i + 1) % ring.Count])).First();
+            GeometryPoint start = ring[longest];
+            GeometryPoint end = ring[(longest + 1) % ring.Count];
+            return new Point2D((start.X + end.X) / 2 - (end.Z - start.Z) * 1e-3, (start.Z + end.Z) / 2 + (end.X - start.X) * 1e-3);
+        }
+
+        private static double Distance(GeometryPoint point1, GeometryPoint point2)
+        {
+            return Routines2D.Compute2DDistance(point1.X, point1.Z, point2.X, point2.Z);
         }
 
         private static long NextNumber(IEnumerable<IGeometryObject> items, int count)

@@ -27,6 +27,7 @@ namespace Quarovan.Geometry
             IsAutomaticRegeneration = true;
             TopPoint = new TopPoint(this);
             TopCurves = new TopCurves(this);
+            DataEventPublisher.OnAfterChange += OnAfterChange;
         }
 
         public List<GeometryPoint> Points

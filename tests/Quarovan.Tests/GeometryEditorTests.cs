@@ -3,6 +3,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using System.Collections.Generic;
+using Quarovan.Geometry;
 using Quarovan.Geotechnics;
 using Quarovan.Mathematics;
 using Quarovan.MStab.Forms;
@@ -10,6 +12,7 @@ using Quarovan.Standard;
 using Quarovan.Standard.Forms;
 using Quarovan.Standard.Forms.DExpress;
 using Quarovan.WTIStability;
+using Quarovan.WTIStability.IO;
 using Xunit;
 
 namespace Quarovan.Tests
@@ -76,6 +79,24 @@ namespace Quarovan.Tests
 
                 Assert.Equal(new[] { "Slip plane 1", "Slip plane 2" }, model.SlipPlanes.Select(p => p.Name));
             });
+        }
+
+        [Fact]
+        public void APolylineAcrossTheClaySplitsItIntoTwoLayersOfClay()
+        {
+            StabilityModel model = WTIDeserializer.Deserialize(System.IO.File.ReadAllText("dike.wti"), false);
+            GeometrySurface clay = model.GeometryData.Surfaces[0];
+            Soil claySoil = model.SoilProfile.Surfaces[0].Soil;
+
+            // Clicked a little beyond the limits, the line runs from the left to the right boundary.
+            model.GeometryData.CreateGeometryObject(GeotechnicalGeometry.BasicGeometryType.GeometryCurve,
+                                                    new List<Point3D> { new Point3D(-1, 0, -2), new Point3D(61, 0, -2) });
+
+            Assert.Equal(3, model.GeometryData.Surfaces.Count);
+            Assert.DoesNotContain(clay, model.GeometryData.Surfaces);
+            Assert.Equal(3, model.SoilProfile.Surfaces.Count);
+            Assert.Equal(2, model.SoilProfile.Surfaces.Count(l => l.Soil == claySoil));
+            Assert.Equal(-2, model.GeometryData.GetZBottomFromLayer(model.GeometryData.DetermineSurfaceFromPoint(30, 3), 30), 6);
         }
 
         /// <summary>
