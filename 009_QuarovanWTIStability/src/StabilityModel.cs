@@ -2003,6 +2003,15 @@ namespace Quarovan.WTIStability
         }
 
         /// <summary>
+        /// Gets the soil layers of the profile.
+        /// </summary> 
+        [XmlIgnore]
+        public List<SoilLayer2D> SoilSurfaces
+        {
+            get { return SoilProfile.Surfaces; }
+        }
+
+        /// <summary>
         /// Gets the stress curve data.
         /// </summary> 
         [XmlIgnore]

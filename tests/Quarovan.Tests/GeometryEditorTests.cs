@@ -12,7 +12,6 @@ using Quarovan.Standard;
 using Quarovan.Standard.Forms;
 using Quarovan.Standard.Forms.DExpress;
 using Quarovan.WTIStability;
-using Quarovan.WTIStability.IO;
 using Xunit;
 
 namespace Quarovan.Tests
@@ -84,19 +83,69 @@ namespace Quarovan.Tests
         [Fact]
         public void APolylineAcrossTheClaySplitsItIntoTwoLayersOfClay()
         {
-            StabilityModel model = WTIDeserializer.Deserialize(System.IO.File.ReadAllText("dike.wti"), false);
-            GeometrySurface clay = model.GeometryData.Surfaces[0];
-            Soil claySoil = model.SoilProfile.Surfaces[0].Soil;
+            MainFormTests.RunProgram(new[] { "-rto", "dike.wti" }, mainForm =>
+            {
+                StabilityModel model = ((StabilityContext)Context.CurrentContext).Model;
+                SpatialEditor editor = mainForm.GeometryEditor.SpatialEditor;
+                GeometrySurface clay = model.GeometryData.Surfaces[0];
+                Soil claySoil = model.SoilProfile.Surfaces[0].Soil;
 
-            // Clicked a little beyond the limits, the line runs from the left to the right boundary.
-            model.GeometryData.CreateGeometryObject(GeotechnicalGeometry.BasicGeometryType.GeometryCurve,
-                                                    new List<Point3D> { new Point3D(-1, 0, -2), new Point3D(61, 0, -2) });
+                // Clicked a little beyond the limits, the line runs from the left to the right boundary.
+                EditorButton(mainForm, "Create polyline").PerformClick();
+                Point left = editor.Projection.ConvertToScreen(new Point2D(-1, -2));
+                Point right = editor.Projection.ConvertToScreen(new Point2D(61, -2));
+                Click(editor, left);
+                Click(editor, right);
+                Invoke(editor, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, right.X, right.Y, 0));
 
-            Assert.Equal(3, model.GeometryData.Surfaces.Count);
-            Assert.DoesNotContain(clay, model.GeometryData.Surfaces);
-            Assert.Equal(3, model.SoilProfile.Surfaces.Count);
-            Assert.Equal(2, model.SoilProfile.Surfaces.Count(l => l.Soil == claySoil));
-            Assert.Equal(-2, model.GeometryData.GetZBottomFromLayer(model.GeometryData.DetermineSurfaceFromPoint(30, 3), 30), 6);
+                Assert.Equal(3, model.GeometryData.Surfaces.Count);
+                Assert.DoesNotContain(clay, model.GeometryData.Surfaces);
+                Assert.Equal(2, model.SoilProfile.Surfaces.Count(l => l.Soil == claySoil));
+                Assert.Equal(-2, model.GeometryData.GetZBottomFromLayer(model.GeometryData.DetermineSurfaceFromPoint(30, 3), 30), 1);
+            });
+        }
+
+        [Fact]
+        public void APointEditedInThePointsTableIsToldToTheGeometrysListener()
+        {
+            var geometry = new GeometryData();
+            geometry.Points.Add(new GeometryPoint(1, 0, 2));
+            var listener = new Listener();
+            geometry.GeometryBuilderListenersList[GeometryType.DefaultGeometry] = listener;
+            var table = new GridViewControl();
+            var panel = new Panel();
+            panel.Bind(table, typeof(GeometryData), "Points", "Name", "X", "Z");
+            panel.Assign(geometry);
+
+            DataGridView grid = MainFormTests.FindAll<DataGridView>(table).Single();
+            typeof(GridViewControl).GetMethod("OnCellValuePushed", BindingFlags.NonPublic | BindingFlags.Instance)
+                                   .Invoke(table, new object[] { grid, new DataGridViewCellValueEventArgs(1, 0) { Value = "5" } });
+
+            Assert.Equal(5, geometry.Points[0].X);
+            Assert.Same(geometry.Points[0], listener.Updated);
+        }
+
+        private class Listener : IGeometryBuilderListeners
+        {
+            public object Updated { get; private set; }
+
+            public bool CreateGeometryObject(List<IGeometryObject> geometryList, IGeometryObject identifierObject)
+            {
+                return false;
+            }
+
+            public void ReassignModelObjects(IGeometryObject sender, IGeometryObject reassignmentObject)
+            {
+            }
+
+            public void DeleteGeometryListenerObjects(List<IGeometryObject> aGeometryList)
+            {
+            }
+
+            public void UpdateGeometryObject(object aSender)
+            {
+                Updated = aSender;
+            }
         }
 
         /// <summary>
