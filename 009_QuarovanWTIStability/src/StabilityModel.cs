@@ -4013,12 +4013,14 @@ namespace Quarovan.WTIStability
 
         /// <summary>
         /// Deletes what the user deleted in the geometry editor: points of slip planes through
-        /// HandleDelete, the model's objects through Remove. True when any was deleted.
+        /// HandleDelete, points and curves of the geometry through the geometry, the model's objects
+        /// through Remove. True when any was deleted.
         /// </summary>
         public bool DeleteGeometryObjects(List<object> dataObjects)
         {
             List<IGeometryObject> deleted = dataObjects.OfType<IGeometryObject>().ToList();
             bool handled = HandleDelete(deleted);
+            handled = GeometryData.DeleteGeometryObjects(dataObjects) || handled;
             return Remove(deleted, true) || handled;
         }
 

@@ -86,6 +86,26 @@ namespace Quarovan.Geometry
         }
 
         /// <summary>
+        /// Deletes the points and curves among the objects, a point with the curves that end in it;
+        /// then the surfaces are regenerated. True when any was deleted.
+        /// </summary>
+        public bool DeleteGeometryObjects(List<object> dataObjects)
+        {
+            List<object> deleted = points.Where(dataObjects.Contains).Cast<object>()
+                                         .Concat(curves.Where(c => dataObjects.Contains(c) || dataObjects.Contains(c.HeadPoint) || dataObjects.Contains(c.EndPoint))).ToList();
+            if (deleted.Count == 0)
+            {
+                return false;
+            }
+            points.RemoveAll(deleted.Contains);
+            curves.RemoveAll(deleted.Contains);
+            RegenerateGeometry();
+            DataEventPublisher.DataListModified(points);
+            DataEventPublisher.DataListModified(curves);
+            return true;
+        }
+
+        /// <summary>
         /// Works out the surfaces anew from the curves, when the geometry regenerates automatically:
         /// crossing curves are split, and each closed ring of curves bounds a surface. A surface
         /// whose ring is unchanged stays. The listeners are told which new surface lies in which

@@ -208,6 +208,8 @@ namespace Quarovan.Standard.Forms
             {
                 panPoint = e.Location;
             }
+            // The keys (Delete, Escape) go to the view that was clicked.
+            Focus();
         }
 
         protected override void OnMouseMove(MouseEventArgs e)

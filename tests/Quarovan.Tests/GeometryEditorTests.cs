@@ -102,6 +102,12 @@ namespace Quarovan.Tests
                 Assert.DoesNotContain(clay, model.GeometryData.Surfaces);
                 Assert.Equal(2, model.SoilProfile.Surfaces.Count(l => l.Soil == claySoil));
                 Assert.Equal(-2, model.GeometryData.GetZBottomFromLayer(model.GeometryData.DetermineSurfaceFromPoint(30, 3), 30), 1);
+
+                // Deleted, the line leaves one layer of clay again.
+                Click(editor, editor.Projection.ConvertToScreen(new Point2D(10, -2)));
+                Key(editor, Keys.Delete);
+                Assert.Equal(2, model.GeometryData.Surfaces.Count);
+                Assert.Equal(claySoil, Assert.Single(model.SoilProfile.Surfaces, l => l.Soil == claySoil).Soil);
             });
         }
 
