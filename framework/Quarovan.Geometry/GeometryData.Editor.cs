@@ -42,9 +42,10 @@ namespace Quarovan.Geometry
         }
 
         /// <summary>
-        /// Adds the clicked points (a <see cref="GeotechnicalGeometry.BasicGeometryType.Point"/>
-        /// each), or a polyline of curves through them, within the left and right limit; then the
-        /// surfaces are regenerated. True when anything was added.
+        /// Adds the clicked points, within the left and right limit: a polyline of curves through
+        /// them, or (<see cref="GeotechnicalGeometry.BasicGeometryType.Point"/>) each point put in
+        /// the nearest curve, which it splits. Then the surfaces are regenerated. True when anything
+        /// was added.
         /// </summary>
         public bool CreateGeometryObject(object insertType, List<Point3D> clickedPoints)
         {
@@ -59,9 +60,24 @@ namespace Quarovan.Geometry
                 {
                     curves.Add(new GeometryCurve(added[i - 1], added[i]) { Name = "Curve " + curveCounter++ });
                 }
-                RegenerateGeometry();
-                DataEventPublisher.DataListModified(curves);
             }
+            else
+            {
+                foreach (GeometryPoint point in added)
+                {
+                    GeometryCurve nearest = curves.Where(c => c.HeadPoint != null && c.EndPoint != null)
+                                                  .OrderBy(c => Distance(point, ClosestPoint(c, point))).FirstOrDefault();
+                    GeometryPoint onCurve = nearest == null ? null : ClosestPoint(nearest, point);
+                    if (onCurve != null && !onCurve.LocationEquals(nearest.HeadPoint) && !onCurve.LocationEquals(nearest.EndPoint))
+                    {
+                        point.X = onCurve.X;
+                        point.Z = onCurve.Z;
+                        SplitCurve(nearest, point);
+                    }
+                }
+            }
+            RegenerateGeometry();
+            DataEventPublisher.DataListModified(curves);
             DataEventPublisher.DataListModified(points);
             UpdateMinMax();
             return true;
@@ -222,6 +238,14 @@ namespace Quarovan.Geometry
             GeometryPoint start = ring[longest];
             GeometryPoint end = ring[(longest + 1) % ring.Count];
             return new Point2D((start.X + end.X) / 2 - (end.Z - start.Z) * 1e-3, (start.Z + end.Z) / 2 + (end.X - start.X) * 1e-3);
+        }
+
+        private static GeometryPoint ClosestPoint(GeometryCurve curve, GeometryPoint point)
+        {
+            double x;
+            double z;
+            Routines2D.GetPointOnLineClosestTo(point.X, point.Z, curve.HeadPoint.X, curve.HeadPoint.Z, curve.EndPoint.X, curve.EndPoint.Z, out x, out z);
+            return GeometryPoint.CreateNewXZPoint(x, z);
         }
 
         private static double Distance(GeometryPoint point1, GeometryPoint point2)
