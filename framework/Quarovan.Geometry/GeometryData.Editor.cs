@@ -85,14 +85,16 @@ namespace Quarovan.Geometry
 
         /// <summary>
         /// Splits the curve at the point: the curve ends there and a new one runs on to its old end;
-        /// then the surfaces are regenerated. True when the target is one of the curves.
+        /// then the surfaces are regenerated. Another target is handed to the listeners, one of
+        /// whose objects it may be. True when the point was added.
         /// </summary>
         public bool AddPoint(Point3D point, object target)
         {
             var curve = target as GeometryCurve;
             if (point == null || curve == null || !curves.Contains(curve))
             {
-                return false;
+                return point != null && geometryBuilderListenersList.Values.ToList()
+                                                                    .Any(l => l.AddPoint(new GeometryPoint(point.X, point.Y, point.Z), target as IGeometryObject));
             }
             SplitCurve(curve, AddNewPoint(point));
             RegenerateGeometry();

@@ -24,6 +24,12 @@ namespace Quarovan.Geometry
         void DeleteGeometryListenerObjects(List<IGeometryObject> aGeometryList);
 
         /// <summary>
+        /// Adds the point to the listener's own object that the user picked, such as a slip plane;
+        /// true when it is one.
+        /// </summary>
+        bool AddPoint(GeometryPoint addedPoint, IGeometryObject hilightedObject);
+
+        /// <summary>
         /// An object of the geometry, such as a point, has changed.
         /// </summary>
         void UpdateGeometryObject(object aSender);

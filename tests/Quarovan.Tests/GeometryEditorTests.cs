@@ -148,6 +148,11 @@ namespace Quarovan.Tests
             {
             }
 
+            public bool AddPoint(GeometryPoint addedPoint, IGeometryObject hilightedObject)
+            {
+                return false;
+            }
+
             public void UpdateGeometryObject(object aSender)
             {
                 Updated = aSender;
