@@ -107,7 +107,7 @@ namespace Quarovan.Tests
                 Click(editor, editor.Projection.ConvertToScreen(new Point2D(10, -2)));
                 Key(editor, Keys.Delete);
                 Assert.Equal(2, model.GeometryData.Surfaces.Count);
-                Assert.Equal(claySoil, Assert.Single(model.SoilProfile.Surfaces, l => l.Soil == claySoil).Soil);
+                Assert.Single(model.SoilProfile.Surfaces, l => l.Soil == claySoil);
             });
         }
 
