@@ -159,6 +159,7 @@ namespace Quarovan.WTIStability
 
             //On a new StabilityModel, this is the default setting
             surfaceLineAttacher.SurfaceLineProvider = GeometryData;
+            soilProfile.AddGeometryListener(GeometryType.DefaultGeometry, this);
 
             waterData.Geometry = Geometry;
 
@@ -1999,6 +2000,15 @@ namespace Quarovan.WTIStability
         public IList<Quarovan.Geotechnics.Soil> Soils
         {
             get { return SoilModel.Soils; }
+        }
+
+        /// <summary>
+        /// Gets the soil layers of the profile.
+        /// </summary> 
+        [XmlIgnore]
+        public List<SoilLayer2D> SoilSurfaces
+        {
+            get { return SoilProfile.Surfaces; }
         }
 
         /// <summary>
@@ -4003,12 +4013,14 @@ namespace Quarovan.WTIStability
 
         /// <summary>
         /// Deletes what the user deleted in the geometry editor: points of slip planes through
-        /// HandleDelete, the model's objects through Remove. True when any was deleted.
+        /// HandleDelete, points and curves of the geometry through the geometry, the model's objects
+        /// through Remove. True when any was deleted.
         /// </summary>
         public bool DeleteGeometryObjects(List<object> dataObjects)
         {
             List<IGeometryObject> deleted = dataObjects.OfType<IGeometryObject>().ToList();
             bool handled = HandleDelete(deleted);
+            handled = GeometryData.DeleteGeometryObjects(dataObjects) || handled;
             return Remove(deleted, true) || handled;
         }
 

@@ -3,6 +3,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using System.Collections.Generic;
+using Quarovan.Geometry;
 using Quarovan.Geotechnics;
 using Quarovan.Mathematics;
 using Quarovan.MStab.Forms;
@@ -76,6 +78,85 @@ namespace Quarovan.Tests
 
                 Assert.Equal(new[] { "Slip plane 1", "Slip plane 2" }, model.SlipPlanes.Select(p => p.Name));
             });
+        }
+
+        [Fact]
+        public void APolylineAcrossTheClaySplitsItIntoTwoLayersOfClay()
+        {
+            MainFormTests.RunProgram(new[] { "-rto", "dike.wti" }, mainForm =>
+            {
+                StabilityModel model = ((StabilityContext)Context.CurrentContext).Model;
+                SpatialEditor editor = mainForm.GeometryEditor.SpatialEditor;
+                GeometrySurface clay = model.GeometryData.Surfaces[0];
+                Soil claySoil = model.SoilProfile.Surfaces[0].Soil;
+
+                // Clicked a little beyond the limits, the line runs from the left to the right boundary.
+                EditorButton(mainForm, "Create polyline").PerformClick();
+                Point left = editor.Projection.ConvertToScreen(new Point2D(-1, -2));
+                Point right = editor.Projection.ConvertToScreen(new Point2D(61, -2));
+                Click(editor, left);
+                Click(editor, right);
+                Invoke(editor, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, right.X, right.Y, 0));
+
+                Assert.Equal(3, model.GeometryData.Surfaces.Count);
+                Assert.DoesNotContain(clay, model.GeometryData.Surfaces);
+                Assert.Equal(2, model.SoilProfile.Surfaces.Count(l => l.Soil == claySoil));
+                Assert.Equal(-2, model.GeometryData.GetZBottomFromLayer(model.GeometryData.DetermineSurfaceFromPoint(30, 3), 30), 1);
+
+                // Deleted, the line leaves one layer of clay again.
+                Click(editor, editor.Projection.ConvertToScreen(new Point2D(10, -2)));
+                Key(editor, Keys.Delete);
+                Assert.Equal(2, model.GeometryData.Surfaces.Count);
+                Assert.Single(model.SoilProfile.Surfaces, l => l.Soil == claySoil);
+            });
+        }
+
+        [Fact]
+        public void APointEditedInThePointsTableIsToldToTheGeometrysListener()
+        {
+            var geometry = new GeometryData();
+            geometry.Points.Add(new GeometryPoint(1, 0, 2));
+            var listener = new Listener();
+            geometry.GeometryBuilderListenersList[GeometryType.DefaultGeometry] = listener;
+            var table = new GridViewControl();
+            var panel = new Panel();
+            panel.Bind(table, typeof(GeometryData), "Points", "Name", "X", "Z");
+            panel.Assign(geometry);
+
+            DataGridView grid = MainFormTests.FindAll<DataGridView>(table).Single();
+            typeof(GridViewControl).GetMethod("OnCellValuePushed", BindingFlags.NonPublic | BindingFlags.Instance)
+                                   .Invoke(table, new object[] { grid, new DataGridViewCellValueEventArgs(1, 0) { Value = "5" } });
+
+            Assert.Equal(5, geometry.Points[0].X);
+            Assert.Same(geometry.Points[0], listener.Updated);
+        }
+
+        private class Listener : IGeometryBuilderListeners
+        {
+            public object Updated { get; private set; }
+
+            public bool CreateGeometryObject(List<IGeometryObject> geometryList, IGeometryObject identifierObject)
+            {
+                return false;
+            }
+
+            public void ReassignModelObjects(IGeometryObject sender, IGeometryObject reassignmentObject)
+            {
+            }
+
+            public void DeleteGeometryListenerObjects(List<IGeometryObject> aGeometryList)
+            {
+            }
+
+            public bool AddPoint(GeometryPoint addedPoint, IGeometryObject hilightedObject)
+            {
+                return false;
+            }
+
+            public void UpdateGeometryObject(object aSender)
+            {
+                Updated = aSender;
+            }
         }
 
         /// <summary>
