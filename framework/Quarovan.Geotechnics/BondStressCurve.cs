@@ -9,6 +9,11 @@ namespace Quarovan.Geotechnics
     {
         public string Name { get; set; }
 
+        public override string ToString()
+        {
+            return Name;
+        }
+
         public List<BondStress> BondStresses { get; } = new List<BondStress>();
     }
 

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using Quarovan.Geotechnics.Mechanisms;
 using Quarovan.Probabilistic;
@@ -10,7 +11,7 @@ namespace Quarovan.Geotechnics
     /// A soil material: unit weights, shear strength model and the stochasts of its strength
     /// parameters. Every stochast is owned by the soil and named after the property it describes.
     /// </summary>
-    public class Soil
+    public class Soil : IDomain
     {
         private string description;
         private double abovePhreaticLevel;
@@ -304,6 +305,14 @@ namespace Quarovan.Geotechnics
         {
             get { return name; }
             set { SetAndNotify(ref name, value, "Name"); }
+        }
+
+        /// <summary>
+        /// The choices of a property, e.g. the stress tables, as the soil property manager gives them.
+        /// </summary>
+        public ICollection GetDomain(string property)
+        {
+            return SoilPropertyManager != null ? SoilPropertyManager.GetDomain(property) : null;
         }
 
         /// <summary>

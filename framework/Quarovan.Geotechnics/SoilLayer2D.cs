@@ -1,13 +1,16 @@
+using System.Collections;
 using System.Xml.Serialization;
 using Quarovan.Geometry;
+using Quarovan.Standard;
 using Quarovan.Standard.EventPublisher;
 
 namespace Quarovan.Geotechnics
 {
     /// <summary>
-    /// A layer of a 2D soil profile: a geometry surface filled with one soil.
+    /// A layer of a 2D soil profile: a geometry surface filled with one soil, chosen from the
+    /// soils of <see cref="SoilLayer.DomainProvider"/>.
     /// </summary>
-    public class SoilLayer2D : GeometryObject
+    public class SoilLayer2D : GeometryObject, IDomain
     {
         private Soil soil;
         private bool isAquifer;
@@ -43,6 +46,11 @@ namespace Quarovan.Geotechnics
                 isAquifer = value;
                 DataEventPublisher.AfterChange(this, "IsAquifer");
             }
+        }
+
+        public ICollection GetDomain(string property)
+        {
+            return SoilLayer.DomainProvider != null ? SoilLayer.DomainProvider.GetDomain(property) : null;
         }
     }
 }

@@ -11,8 +11,8 @@ namespace Quarovan.Standard.Forms
     /// <summary>
     /// A property panel generated from the public properties of a type: one group per category,
     /// in each a row with the label and an editor per property of a simple type (a check box for a
-    /// flag, a combo box for a choice, a spin edit for a number, a text edit for text), bound
-    /// through <see cref="BindSupport"/>.
+    /// flag, a combo box for a choice, a spin edit for a number, a text edit for text) or of an
+    /// object that an <see cref="IDomain"/> type offers a choice of, bound through <see cref="BindSupport"/>.
     /// </summary>
     public class PropertyControl : UserControl, IPropertyControl
     {
@@ -61,7 +61,8 @@ namespace Quarovan.Standard.Forms
             Type type = property.PropertyType;
             var browsable = (BrowsableAttribute)Attribute.GetCustomAttribute(property, typeof(BrowsableAttribute));
             return property.GetIndexParameters().Length == 0 && (browsable == null || browsable.Browsable) &&
-                   (type == typeof(bool) || type.IsEnum || type == typeof(double) || type == typeof(int) || type == typeof(string));
+                   (type == typeof(bool) || type.IsEnum || type == typeof(double) || type == typeof(int) || type == typeof(string) ||
+                    (type.IsClass && property.GetSetMethod() != null && typeof(IDomain).IsAssignableFrom(property.DeclaringType)));
         }
 
         private static string GetCategory(PropertyInfo property)
@@ -76,13 +77,13 @@ namespace Quarovan.Standard.Forms
             {
                 return new CheckEdit();
             }
-            if (type.IsEnum)
-            {
-                return new ComboBoxEdit();
-            }
             if (type == typeof(string))
             {
                 return new TextEdit();
+            }
+            if (type.IsEnum || type.IsClass)
+            {
+                return new ComboBoxEdit();
             }
             var spin = new SpinEdit();
             spin.Properties.IsFloatValue = type == typeof(double);

@@ -139,6 +139,27 @@ namespace Quarovan.Tests
             Assert.Equal(5, lineLoad.Z, 6);
         }
 
+        [Fact]
+        public void ALayersSoilAndASoilsStressTableAreChosenFromTheModel()
+        {
+            var model = new StabilityModel();
+            Soil clay = new Soil(), sand = new Soil();
+            model.SoilModel.Soils.Add(clay);
+            model.SoilModel.Soils.Add(sand);
+            var curve = new StressCurve();
+            model.StressCurves.Add(curve);
+            SoilLayer.DomainProvider = model;
+            Soil.SoilPropertyManager = model;
+            var layer = new SoilLayer2D { Soil = clay };
+            var control = new SoilSurfacePropertyControl { SelectedObject = layer };
+
+            FindAll<ComboBoxEdit>(control).First(c => c.Items.Contains(sand)).SelectedItem = sand;
+            FindAll<ComboBoxEdit>(control).Single(c => c.Items.Contains(curve)).SelectedItem = curve;
+
+            Assert.Same(sand, layer.Soil);
+            Assert.Same(curve, sand.StressTable);
+        }
+
         private static List<Control> Select(MainForm mainForm, object selection)
         {
             DataEventPublisher.SelectionChanged(selection);
