@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using DevExpress.XtraEditors;
 using Quarovan.Standard.Forms.DExpress;
 
@@ -12,7 +13,8 @@ namespace Quarovan.Standard.Forms
     /// A property panel generated from the public properties of a type: one group per category,
     /// in each a row with the label and an editor per property of a simple type (a check box for a
     /// flag, a combo box for a choice, a spin edit for a number, a text edit for text) or of an
-    /// object that an <see cref="IDomain"/> type offers a choice of, bound through <see cref="BindSupport"/>.
+    /// object that an <see cref="IDomain"/> type offers a choice of (a stored one, not a link that is
+    /// not serialized), bound through <see cref="BindSupport"/>.
     /// </summary>
     public class PropertyControl : UserControl, IPropertyControl
     {
@@ -62,7 +64,8 @@ namespace Quarovan.Standard.Forms
             var browsable = (BrowsableAttribute)Attribute.GetCustomAttribute(property, typeof(BrowsableAttribute));
             return property.GetIndexParameters().Length == 0 && (browsable == null || browsable.Browsable) &&
                    (type == typeof(bool) || type.IsEnum || type == typeof(double) || type == typeof(int) || type == typeof(string) ||
-                    (type.IsClass && property.GetSetMethod() != null && typeof(IDomain).IsAssignableFrom(property.DeclaringType)));
+                    (type.IsClass && property.GetSetMethod() != null && typeof(IDomain).IsAssignableFrom(property.DeclaringType) &&
+                     !Attribute.IsDefined(property, typeof(XmlIgnoreAttribute))));
         }
 
         private static string GetCategory(PropertyInfo property)
