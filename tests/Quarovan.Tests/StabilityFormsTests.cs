@@ -160,6 +160,16 @@ namespace Quarovan.Tests
             Assert.Same(curve, sand.StressTable);
         }
 
+        [Fact]
+        public void TheReadOnlyProgramTakesNoEditInItsTables()
+        {
+            MainFormTests.RunProgram(new[] { "-v", "-rto", "dike.wti" }, mainForm =>
+            {
+                Assert.All(FindAll<DataGridView>(mainForm), table => Assert.True(table.ReadOnly));
+                Assert.All(FindAll<GridViewControl>(mainForm).SelectMany(g => g.Toolbar.Items.Cast<ToolStripItem>().Take(3)), button => Assert.False(button.Enabled));
+            });
+        }
+
         private static List<Control> Select(MainForm mainForm, object selection)
         {
             DataEventPublisher.SelectionChanged(selection);

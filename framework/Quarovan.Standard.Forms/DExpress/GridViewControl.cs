@@ -235,10 +235,10 @@ namespace Quarovan.Standard.Forms.DExpress
 
         private void UpdateToolbar()
         {
-            bool canAdd = list != null && !list.IsFixedSize && !list.IsReadOnly && itemType != null && itemType.GetConstructor(Type.EmptyTypes) != null;
+            bool canAdd = !BindSupport.AllDisabled && list != null && !list.IsFixedSize && !list.IsReadOnly && itemType != null && itemType.GetConstructor(Type.EmptyTypes) != null;
             addButton.Enabled = canAdd;
             insertButton.Enabled = canAdd;
-            deleteButton.Enabled = list != null && !list.IsFixedSize && !list.IsReadOnly && list.Count > 0;
+            deleteButton.Enabled = !BindSupport.AllDisabled && list != null && !list.IsFixedSize && !list.IsReadOnly && list.Count > 0;
         }
 
         private void InsertItem(int index)
@@ -296,7 +296,7 @@ namespace Quarovan.Standard.Forms.DExpress
 
         private void OnCellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
-            e.Cancel = list == null || e.RowIndex >= list.Count || !columns[e.ColumnIndex].IsEnabled(list[e.RowIndex]);
+            e.Cancel = BindSupport.AllDisabled || list == null || e.RowIndex >= list.Count || !columns[e.ColumnIndex].IsEnabled(list[e.RowIndex]);
         }
 
         private void OnSelectionChanged(object sender, EventArgs e)

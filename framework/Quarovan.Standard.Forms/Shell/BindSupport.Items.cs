@@ -33,8 +33,16 @@ namespace Quarovan.Standard.Forms.DExpress
         public static Control InvokeControl { get; set; }
 
         /// <summary>
-        /// Makes every bound property read-only until the main window closes; commands stay
-        /// available.
+        /// Whether <see cref="DisableAll"/> made the bound properties and tables read-only.
+        /// </summary>
+        internal static bool AllDisabled
+        {
+            get { return allDisabled; }
+        }
+
+        /// <summary>
+        /// Makes every bound property, and the tables of bound controls, read-only until the main
+        /// window closes; commands stay available.
         /// </summary>
         public static void DisableAll()
         {
@@ -45,7 +53,21 @@ namespace Quarovan.Standard.Forms.DExpress
                 all = scopes.Values.ToList();
             }
             all.ForEach(Show);
+            all.SelectMany(s => s.Bindings).ToList().ForEach(b => MakeTablesReadOnly(b.Control));
             RefreshItems();
+        }
+
+        private static void MakeTablesReadOnly(Control control)
+        {
+            var table = control as DataGridView;
+            if (table != null)
+            {
+                table.ReadOnly = true;
+            }
+            foreach (Control child in control.Controls)
+            {
+                MakeTablesReadOnly(child);
+            }
         }
 
         /// <summary>
