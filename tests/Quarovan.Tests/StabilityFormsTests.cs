@@ -170,6 +170,29 @@ namespace Quarovan.Tests
             });
         }
 
+        [Fact]
+        public void ARowDeletedWhileEditedLeavesNoEditorBehind()
+        {
+            var model = new StabilityModel();
+            model.StressCurves.AddRange(new[] { new StressCurve(), new StressCurve() });
+            using (var form = new Form())
+            {
+                var table = new GridViewControl { Dock = DockStyle.Fill };
+                form.Controls.Add(table);
+                form.Bind(table, typeof(StabilityModel), "StressCurves");
+                form.Assign(model);
+                form.Show();
+                DataGridView grid = FindAll<DataGridView>(table).Single();
+                grid.CurrentCell = grid[2, 0];
+                grid.BeginEdit(false);
+
+                table.Toolbar.Items[2].PerformClick();
+
+                Assert.Single(model.StressCurves);
+                Assert.Null(grid.EditingControl);
+            }
+        }
+
         private static List<Control> Select(MainForm mainForm, object selection)
         {
             DataEventPublisher.SelectionChanged(selection);

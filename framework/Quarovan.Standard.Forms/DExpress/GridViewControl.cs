@@ -250,6 +250,9 @@ namespace Quarovan.Standard.Forms.DExpress
 
         private void DeleteItem()
         {
+            // An edit of a row to delete is dropped, so its editor does not stay behind.
+            grid.CancelEdit();
+            grid.EndEdit();
             List<object> items = grid.SelectedCells.Cast<DataGridViewCell>().Select(c => c.RowIndex).Distinct()
                                      .Where(i => i < list.Count).Select(i => list[i]).ToList();
             if (items.Count == 0 && grid.CurrentCell != null && grid.CurrentCell.RowIndex < list.Count)
