@@ -100,15 +100,21 @@ namespace Quarovan.Standard.Forms
         {
             public LabelEditControl(Control editor)
             {
+                Editor = editor;
                 Dock = DockStyle.Top;
                 Height = RowHeight;
                 Label = new LabelControl { Location = new System.Drawing.Point(8, 5) };
-                Editor = editor;
-                Editor.Location = new System.Drawing.Point(Width / 2, 2);
-                Editor.Width = Width / 2 - 8;
-                Editor.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-                Controls.Add(Label);
                 Controls.Add(Editor);
+                Controls.Add(Label);
+            }
+
+            /// <summary>
+            /// The editor keeps to the right half of the row's width as the row is docked and resized.
+            /// </summary>
+            protected override void OnResize(EventArgs e)
+            {
+                base.OnResize(e);
+                Editor.SetBounds(Width / 2, 2, Width / 2 - 8, Editor.Height);
             }
 
             public LabelControl Label { get; private set; }

@@ -193,6 +193,15 @@ namespace Quarovan.Tests
             }
         }
 
+        [Fact]
+        public void PanelsShowZerosBesideTheirLabels()
+        {
+            var control = new PropertyControl(typeof(LineLoad)) { Width = 400 };
+            control.SelectedObject = new LineLoad();
+
+            Assert.All(FindAll<SpinEdit>(control), spin => Assert.True(spin.Left == spin.Parent.Width / 2 && decimal.Parse(spin.Text) == 0));
+        }
+
         private static List<Control> Select(MainForm mainForm, object selection)
         {
             DataEventPublisher.SelectionChanged(selection);
