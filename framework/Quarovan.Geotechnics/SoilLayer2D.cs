@@ -26,6 +26,15 @@ namespace Quarovan.Geotechnics
             get { return GeometricObject as GeometrySurface; }
         }
 
+        /// <summary>
+        /// The name of the layer; a layer that was given none goes by its soil.
+        /// </summary>
+        public override string Name
+        {
+            get { return base.Name ?? (soil != null ? soil.ToString() : null); }
+            set { base.Name = value; }
+        }
+
         public Soil Soil
         {
             get { return soil; }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using Quarovan.Standard.EventPublisher;
 
@@ -118,6 +119,14 @@ namespace Quarovan.Probabilistic
         /// The standard deviation the design value is derived with.
         /// </summary>
         public double DesignDeviation { get; set; }
+
+        /// <summary>
+        /// The stochast as it is shown, e.g. in a report: its distribution, mean and deviation.
+        /// </summary>
+        public override string ToString()
+        {
+            return string.Format(CultureInfo.CurrentCulture, "{0} {1:F3} ({2:F3})", DistributionType, Mean, Deviation);
+        }
 
         /// <summary>
         /// The coefficient of variation, standard deviation divided by the mean.

@@ -202,6 +202,19 @@ namespace Quarovan.Tests
             Assert.All(FindAll<SpinEdit>(control), spin => Assert.True(spin.Left == spin.Parent.Width / 2 && decimal.Parse(spin.Text) == 0));
         }
 
+        [Fact]
+        public void TheConsolidationTableNamesALayerByItsSoil()
+        {
+            var layer = new SoilLayer2D { Soil = new Soil { Name = "Clay" } };
+            var matrix = new DegreeofConsolidationMatrix();
+            matrix.Consolidators.Add(layer);
+            matrix.Consolidated.Add(layer);
+            var control = new DegreeOfConsolidationMatrixControl();
+            control.SetDataSource(matrix, false, -1);
+
+            Assert.Equal(new[] { "Soil surface", "Clay" }, FindAll<DataGridView>(control).Single().Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+        }
+
         private static List<Control> Select(MainForm mainForm, object selection)
         {
             DataEventPublisher.SelectionChanged(selection);
