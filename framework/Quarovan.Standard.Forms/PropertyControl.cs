@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using DevExpress.XtraEditors;
 using Quarovan.Standard.Forms.DExpress;
 
@@ -11,8 +12,9 @@ namespace Quarovan.Standard.Forms
     /// <summary>
     /// A property panel generated from the public properties of a type: one group per category,
     /// in each a row with the label and an editor per property of a simple type (a check box for a
-    /// flag, a combo box for a choice, a spin edit for a number, a text edit for text), bound
-    /// through <see cref="BindSupport"/>.
+    /// flag, a combo box for a choice, a spin edit for a number, a text edit for text) or of an
+    /// object that an <see cref="IDomain"/> type offers a choice of (a stored one, not a link that is
+    /// not serialized), bound through <see cref="BindSupport"/>.
     /// </summary>
     public class PropertyControl : UserControl, IPropertyControl
     {
@@ -61,7 +63,9 @@ namespace Quarovan.Standard.Forms
             Type type = property.PropertyType;
             var browsable = (BrowsableAttribute)Attribute.GetCustomAttribute(property, typeof(BrowsableAttribute));
             return property.GetIndexParameters().Length == 0 && (browsable == null || browsable.Browsable) &&
-                   (type == typeof(bool) || type.IsEnum || type == typeof(double) || type == typeof(int) || type == typeof(string));
+                   (type == typeof(bool) || type.IsEnum || type == typeof(double) || type == typeof(int) || type == typeof(string) ||
+                    (type.IsClass && property.GetSetMethod() != null && typeof(IDomain).IsAssignableFrom(property.DeclaringType) &&
+                     !Attribute.IsDefined(property, typeof(XmlIgnoreAttribute))));
         }
 
         private static string GetCategory(PropertyInfo property)
@@ -76,13 +80,13 @@ namespace Quarovan.Standard.Forms
             {
                 return new CheckEdit();
             }
-            if (type.IsEnum)
-            {
-                return new ComboBoxEdit();
-            }
             if (type == typeof(string))
             {
                 return new TextEdit();
+            }
+            if (type.IsEnum || type.IsClass)
+            {
+                return new ComboBoxEdit();
             }
             var spin = new SpinEdit();
             spin.Properties.IsFloatValue = type == typeof(double);
@@ -96,15 +100,21 @@ namespace Quarovan.Standard.Forms
         {
             public LabelEditControl(Control editor)
             {
+                Editor = editor;
                 Dock = DockStyle.Top;
                 Height = RowHeight;
                 Label = new LabelControl { Location = new System.Drawing.Point(8, 5) };
-                Editor = editor;
-                Editor.Location = new System.Drawing.Point(Width / 2, 2);
-                Editor.Width = Width / 2 - 8;
-                Editor.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-                Controls.Add(Label);
                 Controls.Add(Editor);
+                Controls.Add(Label);
+            }
+
+            /// <summary>
+            /// The editor keeps to the right half of the row's width as the row is docked and resized.
+            /// </summary>
+            protected override void OnResize(EventArgs e)
+            {
+                base.OnResize(e);
+                Editor.SetBounds(Width / 2, 2, Width / 2 - 8, Editor.Height);
             }
 
             public LabelControl Label { get; private set; }

@@ -139,6 +139,82 @@ namespace Quarovan.Tests
             Assert.Equal(5, lineLoad.Z, 6);
         }
 
+        [Fact]
+        public void ALayersSoilAndASoilsStressTableAreChosenFromTheModel()
+        {
+            var model = new StabilityModel();
+            Soil clay = new Soil(), sand = new Soil();
+            model.SoilModel.Soils.Add(clay);
+            model.SoilModel.Soils.Add(sand);
+            var curve = new StressCurve();
+            model.StressCurves.Add(curve);
+            SoilLayer.DomainProvider = model;
+            Soil.SoilPropertyManager = model;
+            var layer = new SoilLayer2D { Soil = clay };
+            var control = new SoilSurfacePropertyControl { SelectedObject = layer };
+
+            FindAll<ComboBoxEdit>(control).First(c => c.Items.Contains(sand)).SelectedItem = sand;
+            FindAll<ComboBoxEdit>(control).Single(c => c.Items.Contains(curve)).SelectedItem = curve;
+
+            Assert.Same(sand, layer.Soil);
+            Assert.Same(curve, sand.StressTable);
+        }
+
+        [Fact]
+        public void TheReadOnlyProgramTakesNoEditInItsTables()
+        {
+            MainFormTests.RunProgram(new[] { "-v", "-rto", "dike.wti" }, mainForm =>
+            {
+                Assert.All(FindAll<DataGridView>(mainForm), table => Assert.True(table.ReadOnly));
+                Assert.All(FindAll<GridViewControl>(mainForm).SelectMany(g => g.Toolbar.Items.Cast<ToolStripItem>().Take(3)), button => Assert.False(button.Enabled));
+            });
+        }
+
+        [Fact]
+        public void ARowDeletedWhileEditedLeavesNoEditorBehind()
+        {
+            var model = new StabilityModel();
+            model.StressCurves.AddRange(new[] { new StressCurve(), new StressCurve() });
+            using (var form = new Form())
+            {
+                var table = new GridViewControl { Dock = DockStyle.Fill };
+                form.Controls.Add(table);
+                form.Bind(table, typeof(StabilityModel), "StressCurves");
+                form.Assign(model);
+                form.Show();
+                DataGridView grid = FindAll<DataGridView>(table).Single();
+                grid.CurrentCell = grid[2, 0];
+                grid.BeginEdit(false);
+
+                table.Toolbar.Items[2].PerformClick();
+
+                Assert.Single(model.StressCurves);
+                Assert.Null(grid.EditingControl);
+            }
+        }
+
+        [Fact]
+        public void PanelsShowZerosBesideTheirLabels()
+        {
+            var control = new PropertyControl(typeof(LineLoad)) { Width = 400 };
+            control.SelectedObject = new LineLoad();
+
+            Assert.All(FindAll<SpinEdit>(control), spin => Assert.True(spin.Left == spin.Parent.Width / 2 && decimal.Parse(spin.Text) == 0));
+        }
+
+        [Fact]
+        public void TheConsolidationTableNamesALayerByItsSoil()
+        {
+            var layer = new SoilLayer2D { Soil = new Soil { Name = "Clay" } };
+            var matrix = new DegreeofConsolidationMatrix();
+            matrix.Consolidators.Add(layer);
+            matrix.Consolidated.Add(layer);
+            var control = new DegreeOfConsolidationMatrixControl();
+            control.SetDataSource(matrix, false, -1);
+
+            Assert.Equal(new[] { "Soil surface", "Clay" }, FindAll<DataGridView>(control).Single().Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+        }
+
         private static List<Control> Select(MainForm mainForm, object selection)
         {
             DataEventPublisher.SelectionChanged(selection);
