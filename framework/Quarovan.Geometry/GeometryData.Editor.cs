@@ -224,6 +224,18 @@ namespace Quarovan.Geometry
             }
         }
 
+        /// <summary>
+        /// Points removed from the points list elsewhere, such as in the Points table, take their
+        /// curves with them, and the geometry regenerates.
+        /// </summary>
+        private void OnDataListModified(object sender, PublishEventArgs e)
+        {
+            if (sender == points && e.Objects != null && e.Objects.Any(o => o is GeometryPoint && !points.Contains(o)))
+            {
+                DeleteGeometryObjects(e.Objects.ToList());
+            }
+        }
+
         private static bool IsRingOf(List<GeometryCurve> ring, GeometrySurface surface)
         {
             return ring.Count == surface.OuterLoop.CurveList.Count && !ring.Except(surface.OuterLoop.CurveList).Any();

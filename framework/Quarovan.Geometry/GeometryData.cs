@@ -28,6 +28,7 @@ namespace Quarovan.Geometry
             TopPoint = new TopPoint(this);
             TopCurves = new TopCurves(this);
             DataEventPublisher.OnAfterChange += OnAfterChange;
+            DataEventPublisher.OnDataListModified += OnDataListModified;
         }
 
         public List<GeometryPoint> Points

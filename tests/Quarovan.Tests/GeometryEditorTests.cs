@@ -9,6 +9,7 @@ using Quarovan.Geotechnics;
 using Quarovan.Mathematics;
 using Quarovan.MStab.Forms;
 using Quarovan.Standard;
+using Quarovan.Standard.EventPublisher;
 using Quarovan.Standard.Forms;
 using Quarovan.Standard.Forms.DExpress;
 using Quarovan.WTIStability;
@@ -109,6 +110,24 @@ namespace Quarovan.Tests
                 Assert.Equal(2, model.GeometryData.Surfaces.Count);
                 Assert.Single(model.SoilProfile.Surfaces, l => l.Soil == claySoil);
             });
+        }
+
+        [Fact]
+        public void APointDeletedFromThePointsListTakesItsCurvesAndTheirSurface()
+        {
+            var geometry = new GeometryData();
+            GeometryPoint[] corners = { new GeometryPoint(0, 0, 0), new GeometryPoint(1, 0, 0), new GeometryPoint(1, 0, 1), new GeometryPoint(0, 0, 1) };
+            geometry.Points.AddRange(corners);
+            geometry.Curves.AddRange(corners.Select((p, i) => new GeometryCurve(p, corners[(i + 1) % 4])));
+            geometry.RegenerateGeometry();
+            Assert.Single(geometry.Surfaces);
+
+            // As the Points table's Delete does.
+            geometry.Points.Remove(corners[0]);
+            DataEventPublisher.DataListModified(geometry.Points, corners[0]);
+
+            Assert.Equal(2, geometry.Curves.Count);
+            Assert.Empty(geometry.Surfaces);
         }
 
         [Fact]
