@@ -7,7 +7,7 @@ using Quarovan.Standard.Forms.DExpress;
 namespace Quarovan.Geotechnics.Forms
 {
     /// <summary>
-    /// Edits a surface line: the points of its geometry (x and z) and its characteristic points.
+    /// Edits a surface line: the points of its geometry (x and z) and its characteristic points with their positions.
     /// </summary>
     public class SurfaceLine2Control : UserControl, IPropertyControl
     {
@@ -27,7 +27,7 @@ namespace Quarovan.Geotechnics.Forms
             Controls.Add(pointsGroup);
             Controls.Add(characteristicPointsGroup);
             geometryPanel.Bind(pointsGrid, typeof(GeometryPointString), "Points", "X", "Z");
-            this.Bind(characteristicPointsGrid, typeof(SurfaceLine2), "CharacteristicPoints", "CharacteristicPointType", "GeometryPoint");
+            this.Bind(characteristicPointsGrid, typeof(SurfaceLine2), "CharacteristicPoints", "CharacteristicPointType", "GeometryPoint.X", "GeometryPoint.Z");
         }
 
         public object SelectedObject

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Quarovan.Geometry;
 using Quarovan.Geotechnics;
+using Quarovan.Geotechnics.Forms;
 using Quarovan.Mathematics;
 using Quarovan.Stability.Forms;
 using Quarovan.Standard.EventPublisher;
@@ -213,6 +214,30 @@ namespace Quarovan.Tests
             control.SetDataSource(matrix, false, -1);
 
             Assert.Equal(new[] { "Soil surface", "Clay" }, FindAll<DataGridView>(control).Single().Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+        }
+
+        [Fact]
+        public void APanelEditIsPublishedAndCharacteristicPointsShowTheirPositions()
+        {
+            var point = new GeometryPoint(27, 0, 6);
+            var surfaceLine = new SurfaceLine2();
+            surfaceLine.AddCharacteristicPoint(point, CharacteristicPointType.DikeTopAtRiver);
+            var table = FindAll<DataGridView>(new SurfaceLine2Control { SelectedObject = surfaceLine }).Last();
+            Assert.Equal(new[] { "DikeTopAtRiver", "27.000", "6.000" }, table.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()));
+
+            var published = new List<object>();
+            EventHandler<PublishEventArgs> handler = (sender, e) => published.Add(sender);
+            DataEventPublisher.OnAfterChange += handler;
+            try
+            {
+                FindAll<SpinEdit>(new PropertyControl(typeof(GeometryPoint)) { SelectedObject = point }).Single(s => s.Value == 6m).Value = -3m;
+            }
+            finally
+            {
+                DataEventPublisher.OnAfterChange -= handler;
+            }
+            Assert.Equal(-3, point.Z);
+            Assert.Contains(point, published);
         }
 
         private static List<Control> Select(MainForm mainForm, object selection)

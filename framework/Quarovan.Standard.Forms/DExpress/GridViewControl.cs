@@ -285,8 +285,6 @@ namespace Quarovan.Standard.Forms.DExpress
             try
             {
                 columns[e.ColumnIndex].SetUserValue(item, e.Value);
-                // Items such as geometry points leave it to whoever writes them to publish the change.
-                DataEventPublisher.AfterChange(item, columns[e.ColumnIndex].PropertyName);
             }
             catch (Exception exception) when (exception is FormatException || exception is ArgumentException || exception is NotSupportedException ||
                                               exception is InvalidCastException || exception is OverflowException)

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Reflection;
 using Quarovan.Standard.Attributes;
+using Quarovan.Standard.EventPublisher;
 using Quarovan.Standard.Language;
 using Quarovan.Standard.Units;
 
@@ -67,7 +68,7 @@ namespace Quarovan.Standard.Reflection
             {
                 var label = GetAttribute<LabelAttribute>();
                 var translation = GetAttribute<TranslationAttribute>();
-                key = label != null ? label.Label : translation != null ? translation.Key : PropertyName;
+                key = label != null ? label.Label : translation != null ? translation.Key : property.Name;
             }
             return LocalizationManager.GetTranslatedText(Type, key);
         }
@@ -128,7 +129,8 @@ namespace Quarovan.Standard.Reflection
 
         /// <summary>
         /// Sets a value given by the user (possibly as text) after converting it to the property
-        /// type; an unchanged value is not set again.
+        /// type and publishes the change, so the views and the model follow an edit in any panel or
+        /// table; an unchanged value is not set again.
         /// </summary>
         public void SetUserValue(object source, object value)
         {
@@ -137,6 +139,7 @@ namespace Quarovan.Standard.Reflection
             if (owner != null && !Equals(converted, GetValue(source)))
             {
                 property.SetValue(owner, converted, null);
+                DataEventPublisher.AfterChange(owner, property.Name);
             }
         }
 
