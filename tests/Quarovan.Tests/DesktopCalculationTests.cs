@@ -12,6 +12,7 @@ using Quarovan.Standard.Forms.DExpress;
 using Quarovan.Standard.Logging;
 using Quarovan.WTIStability;
 using Xunit;
+using static Quarovan.Tests.MainFormTests;
 
 namespace Quarovan.Tests
 {
@@ -265,21 +266,6 @@ namespace Quarovan.Tests
                 if (failure != null)
                 {
                     ExceptionDispatchInfo.Capture(failure).Throw();
-                }
-            }
-        }
-
-        private static IEnumerable<T> FindAll<T>(Control parent) where T : Control
-        {
-            foreach (Control child in parent.Controls)
-            {
-                if (child is T)
-                {
-                    yield return (T)child;
-                }
-                foreach (T found in FindAll<T>(child))
-                {
-                    yield return found;
                 }
             }
         }

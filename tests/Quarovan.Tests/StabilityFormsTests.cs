@@ -15,6 +15,7 @@ using Quarovan.Standard.Forms;
 using Quarovan.Standard.Forms.DExpress;
 using Quarovan.WTIStability;
 using Xunit;
+using static Quarovan.Tests.MainFormTests;
 
 namespace Quarovan.Tests
 {
@@ -245,21 +246,6 @@ namespace Quarovan.Tests
             DataEventPublisher.SelectionChanged(selection);
             var tabs = (TabControl)mainForm.DynamicPropertyControl.Controls[0];
             return tabs.TabPages.Cast<TabPage>().Select(p => p.Controls[0]).ToList();
-        }
-
-        private static IEnumerable<T> FindAll<T>(Control control) where T : Control
-        {
-            foreach (Control child in control.Controls)
-            {
-                if (child is T)
-                {
-                    yield return (T)child;
-                }
-                foreach (T found in FindAll<T>(child))
-                {
-                    yield return found;
-                }
-            }
         }
 
         private static List<string> Numbers(Control control)
