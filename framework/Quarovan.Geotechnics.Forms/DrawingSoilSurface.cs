@@ -8,16 +8,11 @@ using Quarovan.Standard.Forms;
 namespace Quarovan.Geotechnics.Forms
 {
     /// <summary>
-    /// Draws a soil layer as its surface filled in a colour of its soil, with the soil as label;
+    /// Draws a soil layer as its surface filled in its soil's colour, with the soil as label;
     /// a click inside the surface hits it.
     /// </summary>
     public class DrawingSoilSurface : DrawingObject
     {
-        private static readonly Color[] Palette =
-            {
-                Color.Khaki, Color.PaleGreen, Color.LightSalmon, Color.LightSkyBlue, Color.Plum, Color.Wheat, Color.LightGray, Color.PeachPuff
-            };
-
         private SoilLayer2D layer;
 
         public DrawingSoilSurface()
@@ -42,7 +37,7 @@ namespace Quarovan.Geotechnics.Forms
             {
                 return;
             }
-            Color color = layer.Soil == null ? Color.White : Palette[(layer.Soil.GetHashCode() & int.MaxValue) % Palette.Length];
+            Color color = layer.Soil == null ? Color.White : layer.Soil.Color;
             using (var brush = new SolidBrush(color))
             using (var pen = new Pen(Color.DimGray, GetThickness(info)))
             {

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using Quarovan.Geotechnics.Mechanisms;
 using Quarovan.Probabilistic;
 using Quarovan.Standard;
@@ -13,6 +14,12 @@ namespace Quarovan.Geotechnics
     /// </summary>
     public class Soil : IDomain
     {
+        private static readonly Color[] Palette =
+            {
+                Color.Khaki, Color.PaleGreen, Color.LightSalmon, Color.LightSkyBlue, Color.Plum, Color.Wheat, Color.LightGray, Color.PeachPuff
+            };
+
+        private static int soilCount;
         private string description;
         private double abovePhreaticLevel;
         private double belowPhreaticLevel;
@@ -73,6 +80,11 @@ namespace Quarovan.Geotechnics
             PnStochast = CreateStochast("Pn", DistributionType.Normal);
             StressTableStochast = CreateStochast("StressTable", DistributionType.Normal);
         }
+
+        /// <summary>
+        /// The colour the soil is drawn and listed in: each new soil takes the next colour of the palette.
+        /// </summary>
+        public Color Color { get; } = Palette[soilCount++ % Palette.Length];
 
         public string Description
         {

@@ -142,7 +142,7 @@ namespace Quarovan.Tests
         }
 
         [Fact]
-        public void ALayersSoilAndASoilsStressTableAreChosenFromTheModel()
+        public void ALayersSoilAndASoilsStressTableAreChosenFromTheModelAndTheLayerIsDrawnInItsSoilsColour()
         {
             var model = new StabilityModel();
             Soil clay = new Soil(), sand = new Soil();
@@ -160,6 +160,19 @@ namespace Quarovan.Tests
 
             Assert.Same(sand, layer.Soil);
             Assert.Same(curve, sand.StressTable);
+
+            Assert.NotEqual(clay.Color, sand.Color);
+            var corners = new[] { new GeometryPoint(0, 0, 0), new GeometryPoint(10, 0, 0), new GeometryPoint(10, 0, 10), new GeometryPoint(0, 0, 10) };
+            layer.GeometricObject = new GeometrySurface();
+            layer.GeometrySurface.OuterLoop.CurveList.AddRange(corners.Select((p, i) => new GeometryCurve(p, corners[(i + 1) % 4])));
+            var shape = new DrawingSoilSurface();
+            shape.SetDataObject(layer);
+            using (var bitmap = new Bitmap(100, 100))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                shape.Draw3D(new GraphicsInfo { Graphics = graphics, Projection = new Projection { Top = 10, ScaleX = 10, ScaleZ = 10 } });
+                Assert.Equal(sand.Color.ToArgb(), bitmap.GetPixel(50, 50).ToArgb());
+            }
         }
 
         [Fact]
