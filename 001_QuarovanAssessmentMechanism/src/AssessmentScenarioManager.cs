@@ -36,6 +36,7 @@ namespace Quarovan.AssessmentMechanism
                                 CreateMethod = CopyFromActiveScenario
                             };
             ScenarioOwner = locationInfo;
+            DataEventPublisher.OnAfterChange += DataEventPublisherOnOnAfterChange;
         }
 
         public virtual void Dispose()
@@ -254,7 +255,7 @@ namespace Quarovan.AssessmentMechanism
                 validationResults.Add(new ValidationResult(ValidationResultType.Warning, message, iScenarioSubject));
             }
 
-            var availableStochasticSoilProfiles = GetAvailableStochasticSoilProfiles();
+            var availableStochasticSoilProfiles = ScenarioOwner.StochasticSoilModel != null ? GetAvailableStochasticSoilProfiles() : new StochasticSoilProfile[0];
             // Except compares by the profile objects' equality, so a profile listed once counts as
             // covered by any scenario that uses it, and duplicates are reported once.
             var profilesWithoutScenario = availableStochasticSoilProfiles.Select(ssp => ssp.Profile).Except(Scenarios.Select(s => s.SoilProfile)).ToArray();
