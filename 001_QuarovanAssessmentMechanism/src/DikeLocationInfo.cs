@@ -79,10 +79,9 @@ namespace Quarovan.AssessmentMechanism
             set
             {
                 DataEventPublisher.BeforeChange(this, "DikeLocation");
-                // The old location is disposed even when the same instance is assigned again, so
-                // callers must hand in a different object. UpdateDikeSection reassigns the current
-                // section this way.
-                if (dikeLocation != null)
+                // The old location is disposed only when a different instance is assigned, so
+                // UpdateDikeSection can reassign the current section safely.
+                if (dikeLocation != null && !ReferenceEquals(dikeLocation, value))
                 {
                     dikeLocation.Dispose();
                 }
@@ -549,7 +548,7 @@ namespace Quarovan.AssessmentMechanism
         public void UpdateDikeSection(DikeSection dikeSection, double offset, bool beginP)
         {
             // Both branches set a coordinate, since beginP picks exactly one end. Reassigning the
-            // section at the end disposes it through the DikeLocation setter.
+            // same section at the end keeps it alive; only a different location is disposed.
             var section = dikeSection;
             if (beginP)
             {
