@@ -46,7 +46,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
                         double j = ((dxl1 * (line1.BeginPoint.Y - line2.BeginPoint.Y)) - (dyl1 * (line1.BeginPoint.X - line2.BeginPoint.X))) / d;
                         if (j >= 0 && j <= 1)
                         {
-                            return new GeometryPoint(line1.BeginPoint.X + (i * dxl1), 0, line1.BeginPoint.Y + (i * dyl1));
+                            return new GeometryPoint(line1.BeginPoint.X + (i * dxl1), line1.BeginPoint.Y + (i * dyl1), 0);
                         }
                     }
                 }
@@ -119,7 +119,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
             double mu1, mu2;
 
             mu1 = (p1.X * (p4.Z - p3.Z) + p3.X * (p1.Z - p4.Z) + p4.X * (p3.Z - p1.Z))/((p2.Z - p1.Z)*(p4.X - p3.X) - (p2.X - p1.X)*(p4.Z - p3.Z));
-            mu2 = (p1.X * (p3.Z - p2.Z) + p2.X * (p2.Z - p3.Z) + p3.X * (p2.Z - p1.Z)) / ((p4.Z - p3.Z) * (p2.X - p1.X) - (p4.X - p3.X) * (p2.Z - p1.Z));
+            mu2 = (p1.X * (p3.Z - p2.Z) + p2.X * (p1.Z - p3.Z) + p3.X * (p2.Z - p1.Z)) / ((p4.Z - p3.Z) * (p2.X - p1.X) - (p4.X - p3.X) * (p2.Z - p1.Z));
 
             double x1 = p1.X + mu1 * (p2.X - p1.X);
             double z1 = p3.Z + mu2 * (p4.Z - p3.Z);
