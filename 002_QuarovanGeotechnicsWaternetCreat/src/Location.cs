@@ -1008,7 +1008,10 @@ namespace Quarovan.Geotechnics.WaternetCreator
                     results.Add(BuildErrorValidationResultForThis("SlopeOfHead2TooSteep"));
                 }
 
-                results.AddRange(ValidateAquifers());
+                if (SoilProfile2D != null)
+                {
+                    results.AddRange(ValidateAquifers());
+                }
             }
             return results.ToArray();
         }
