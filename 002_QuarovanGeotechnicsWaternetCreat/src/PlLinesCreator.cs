@@ -231,7 +231,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
             }
             else
             {
-                return CreatePLLine3Or4ByExpertKnowledge(location.HeadInPLLine3, PLLineType.PL4, location);
+                return CreatePLLine3Or4ByExpertKnowledge(location.HeadInPLLine4, PLLineType.PL4, location);
             }
 
             return null;
