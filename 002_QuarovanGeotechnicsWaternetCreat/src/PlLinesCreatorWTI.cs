@@ -1170,10 +1170,13 @@ namespace Quarovan.Geotechnics.WaternetCreator
                         zCoordinateLine = Math.Min(phreaticLine.Points.Last().Z, zCoordinateLine);
                         
                         // A shoulder point below polder level ends the line at polder level. This
-                        // adds the dike intersection even when it is null.
+                        // adds the dike intersection when there is one.
                         if (zCoordinateLine < location.WaterLevelPolder)
                         {
-                            phreaticLine.Points.Add(intersectionPointWithPolderLevelAndDike);
+                            if (intersectionPointWithPolderLevelAndDike != null)
+                            {
+                                phreaticLine.Points.Add(intersectionPointWithPolderLevelAndDike);
+                            }
                             phreaticLine.Points.Add(new GeometryPoint(maximumSurfaceLevelX, 0, location.WaterLevelPolder));
                             pl4Calculated = true;
                         }
