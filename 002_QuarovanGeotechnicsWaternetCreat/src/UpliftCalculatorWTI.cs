@@ -70,10 +70,11 @@ namespace Quarovan.Geotechnics.WaternetCreator
         public double CalculateExtraHeight(double headOfPLLine, double upliftFactor)
         {
             
-            // Unlike the other two calculations, this one leaves the oven-dry setting of the soil
-            // mass calculator untouched.
+            // Like the other two calculations, this one applies the oven-dry setting to the soil
+            // mass calculator.
             var smc = CreateSoilVolumeMassCalculator();
 
+            smc.IsUseOvenDryUnitWeight = this.IsUseOvenDryUnitWeight;
             double w = smc.Calculate();
 
             // verval over kleilaag en aquifer,
