@@ -78,6 +78,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
 
             // soil profile for which the PLLines need to be made:
             profile1D = null;
+            profile2D = null;
             if (location.SoilProfile2D != null)
             {
                 profile2D = location.SoilProfile2D;
@@ -425,6 +426,10 @@ namespace Quarovan.Geotechnics.WaternetCreator
                     // but is still shifted.
 
                     GeometryPointString surfaceLinesAquifersTop = GetAquiferGeometrySurface(false, GeometryTopBottom.Top);
+                    if (surfaceLinesAquifersTop == null)
+                    {
+                        return;
+                    }
                     waternetLinePartTop.Points.AddRange(surfaceLinesAquifersTop.Points);
                     foreach (var point in waternetLinePartTop.Points)
                     {
@@ -438,6 +443,10 @@ namespace Quarovan.Geotechnics.WaternetCreator
                     var waternetLinePartBottom = new WaternetLine { Name = "Penetration zone 2" };
                     waternetLinePartBottom.HeadLine = waternetLine.HeadLine;
                     var surfaceLinesAquifersBottom = GetAquiferGeometrySurface(false, GeometryTopBottom.Bottom);
+                    if (surfaceLinesAquifersBottom == null)
+                    {
+                        return;
+                    }
                     waternetLinePartBottom.Points.AddRange(surfaceLinesAquifersBottom.Points);
                     foreach (var point in waternetLinePartBottom.Points)
                     {
@@ -497,6 +506,10 @@ namespace Quarovan.Geotechnics.WaternetCreator
                 waternetLine.HeadLine.Points.AddRange(newHeadLine.Points);
 
                 GeometryPointString surfaceLinesAquifers = GetAquiferGeometrySurface(true, GeometryTopBottom.Top);
+                if (surfaceLinesAquifers == null)
+                {
+                    return;
+                }
                 // PL3 acts on the top of the bottom aquifer, unshifted.
                 waternetLine.Points.AddRange(surfaceLinesAquifers.Points);
 
@@ -746,15 +759,27 @@ namespace Quarovan.Geotechnics.WaternetCreator
         /// <summary>
         /// Finds the 2D surface of an aquifer by taking the layer level from a 1D profile at the
         /// middle of AquiferBegin and AquiferEnd. It then samples profile2D at x = AquiferBegin,
-        /// halfway between that layer's top and bottom. Both characteristic points must exist.
+        /// halfway between that layer's top and bottom. When either characteristic point is
+        /// missing, the minimum x of the surface line is used for both.
         /// </summary>
         private GeometrySurface GeometrySurfaceAquifer(bool isBottomAquifer, bool isTopInBetweenAquifer)
         {
             SoilLayer1D aquiferLayer = null;
-            double inBetweenAquiferStart = location.Surfaceline.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.AquiferBegin).X;
+            GeometryPoint aquiferStartPoint = location.Surfaceline.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.AquiferBegin);
 
-            double inBetweenAquiferEnd = location.Surfaceline.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.AquiferEnd).X;
-            double middleOfInBetweenAquifer = (inBetweenAquiferEnd + inBetweenAquiferStart) / 2;
+            GeometryPoint aquiferEndPoint = location.Surfaceline.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.AquiferEnd);
+            double inBetweenAquiferStart;
+            double middleOfInBetweenAquifer;
+            if ((aquiferStartPoint != null) && (aquiferEndPoint != null))
+            {
+                inBetweenAquiferStart = aquiferStartPoint.X;
+                middleOfInBetweenAquifer = (aquiferEndPoint.X + inBetweenAquiferStart) / 2;
+            }
+            else
+            {
+                inBetweenAquiferStart = location.Surfaceline.Geometry.GetMinX();
+                middleOfInBetweenAquifer = inBetweenAquiferStart;
+            }
             SoilProfile1D currentProfile1D = location.SoilProfile2D != null
                                                  ? location.SoilProfile2D.GetSoilProfile1D(middleOfInBetweenAquifer)
                                                  : location.SoilProfile1D;
@@ -781,7 +806,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
             middleLayerPoint.Z = (aquiferLayer.TopLevel + aquiferLayer.BottomLevel) / 2;
 
             var layer = profile2D.GetSoilLayer(middleLayerPoint);
-            return layer.GeometrySurface;
+            return layer != null ? layer.GeometrySurface : null;
         }
 
         /// <summary>
