@@ -133,22 +133,21 @@ namespace Quarovan.MStab
                     try
                     {
                         var fileInfo = new FileInfo(aFileName);
-                        // Unlike saving, this comparison is case sensitive, so ".DSX" is rejected
-                        // as not supported.
-                        if (fileInfo.Extension == ".sti")
+                        // As when saving, the extension check ignores case.
+                        if (fileInfo.Extension.ToLower() == ".sti")
                         {
                             MStabProjects = new MStabProject();
                             // Needs MStabProjectConverter to be set before a .sti file can be
                             // opened.
                             MStabProjects.SetStabilityModel(mstabProjectConverter.ConvertProject(aFileName));
                         }
-                        else if (fileInfo.Extension == ".dsx")
+                        else if (fileInfo.Extension.ToLower() == ".dsx")
                         {
                             var deserializer = new XmlDeserializer();
                             MStabProjects = (MStabProject)deserializer.XmlDeserialize(aFileName, typeof(MStabProject),
                                                                                       classFactory);
                         }
-                        else if (fileInfo.Extension == ".locx")
+                        else if (fileInfo.Extension.ToLower() == ".locx")
                         {
                             var deserializer = new XmlDeserializer();
                             var locInfo =
@@ -164,7 +163,7 @@ namespace Quarovan.MStab
                             }
                             MStabProjects.SetStabilityModel(stabilityModel);
                         }
-                        else if (fileInfo.Extension == ".wti")
+                        else if (fileInfo.Extension.ToLower() == ".wti")
                         {
                             var model = WTIDeserializer.Deserialize(File.ReadAllText(aFileName), true);
                             // WTI files are always opened with the Bishop calculation model.
