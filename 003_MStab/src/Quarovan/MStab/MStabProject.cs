@@ -253,8 +253,10 @@ namespace Quarovan.MStab
                                                                      });
                 SlidingData = newProject.SlidingData;
                 // The temporary project must be disposed to unhook its event handler; its sliding
-                // model stays in use here.
+                // model stays in use here. The soil property manager, which the temporary model
+                // took over while it was read, goes back to this project's model.
                 newProject.Dispose();
+                Soil.SoilPropertyManager = stabilityModel;
             }
             catch
             {
