@@ -48,7 +48,7 @@ namespace Quarovan.MStab.Forms
         /// Members returned for the CPhiOnly filter.
         /// </summary>
         readonly HashSet<string> cPhiSoilProperties = new HashSet<string>(
-            new[] { "Cohesion", "UnitWeightAbove" });
+            new[] { "Cohesion", "FrictionAngle" });
 
         /// <summary>
         /// Soil members shown for every calculation model other than BishopAndJanbu.
