@@ -677,6 +677,7 @@ namespace Quarovan.MStab.Forms
                     geometryEditor.SpatialEditor.InsertRepeatMode = ShapeInsertRepeatMode.Repeat;
                     geometryEditor.SpatialEditor.InsertIncrease = false;
                     geometryEditor.SpatialEditor.InsertType = StabilityType.Geotextile;
+                    geometryEditor.SetInsertMode(false);
                     geometryEditor.InsertShapeMethod = this.StabilityModel.CreateGeometryObject;
 
                     geometryEditor.StatusString = "AddGeotextile";
