@@ -67,7 +67,9 @@ namespace Quarovan.Stability.Calculation
 
         public static Double CenterOfGravity(Double aXCoord, Double aZCoord)
         {
-            double lZPhreaticlevel = mstabProject.Geotechnics.CurrentWaternet.IntersectPhreaticLine(aXCoord, Double.MinValue);
+            double lZPhreaticlevel = mstabProject.Geotechnics.CurrentWaternet != null
+                ? mstabProject.Geotechnics.CurrentWaternet.IntersectPhreaticLine(aXCoord, Double.MinValue)
+                : Double.MinValue;
             return mstabProject.Geometry.CenterOfGravity(aXCoord, aZCoord, lZPhreaticlevel, mstabProject.Stability.GetGammaFromSurface);
         }
 
@@ -109,7 +111,9 @@ namespace Quarovan.Stability.Calculation
 
         public static double CalculateTotalSoilPressure(double aXCoord, double aZCoord)
         {
-            double lZPhreaticlevel = mstabProject.Geotechnics.CurrentWaternet.IntersectPhreaticLine(aXCoord, Double.MinValue);
+            double lZPhreaticlevel = mstabProject.Geotechnics.CurrentWaternet != null
+                ? mstabProject.Geotechnics.CurrentWaternet.IntersectPhreaticLine(aXCoord, Double.MinValue)
+                : Double.MinValue;
             
             GeometryData.GammaFromSurfaceDelegate gammadelegate = mstabProject.Stability.GetGammaFromSurface;
 
