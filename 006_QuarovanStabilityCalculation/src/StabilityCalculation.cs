@@ -91,10 +91,10 @@ namespace Quarovan.Stability.Calculation
             if (calculationmodule == null)
                 return CalculationResult.InternalError;
 
-            Delegate internalDelegate = sendDebugInfoDelegate;
+            Delegate internalDelegate = Delegate.CreateDelegate(typeof(TSendDebugInfoDelegate), sendDebugInfoDelegate.Target, sendDebugInfoDelegate.Method.Name);
 
-            // This cast succeeds only if the caller's delegate is already a
-            // TSendDebugInfoDelegate. Unlike the other registrations, it is not rebuilt.
+            // The delegate is rebuilt as a TSendDebugInfoDelegate from the caller's target and
+            // method name, as in the other registrations.
             calculationmodule.SetSendDebugInfoDelegate((TSendDebugInfoDelegate)internalDelegate);
 
             return CalculationResult.Success;
@@ -276,7 +276,7 @@ namespace Quarovan.Stability.Calculation
             var classFactory = new Quarovan.MStab.ClassFactory();
 
             // The project is deserialized inside InvokeWithoutPublishingEvents. Any exception
-            // stays inside the lambda.
+            // is passed on to the caller.
             Quarovan.Standard.EventPublisher.DataEventPublisher.InvokeWithoutPublishingEvents(() => {                
                 try
                 {
@@ -288,6 +288,7 @@ namespace Quarovan.Stability.Calculation
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             });
 
@@ -311,6 +312,7 @@ namespace Quarovan.Stability.Calculation
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             });
 
@@ -326,12 +328,13 @@ namespace Quarovan.Stability.Calculation
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
         /// <summary>
-        /// Wraps the converted classic model in a new project. It returns null if conversion
-        /// throws.
+        /// Wraps the converted classic model in a new project. Exceptions from conversion are
+        /// passed on to the caller.
         /// </summary>
         public static MStabProject LoadSTI(string aSTIFile)
         {
@@ -350,6 +353,7 @@ namespace Quarovan.Stability.Calculation
             }
             catch (Exception)
             {
+                throw;
             }
             return null;
         }
