@@ -308,6 +308,12 @@ namespace Quarovan.Stability.Forms
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                DataEventPublisher.OnAfterChange -= new EventHandler<PublishEventArgs>(OnPublisherChanged);
+                DataEventPublisher.OnChanged -= new EventHandler<PublishEventArgs>(OnPublisherChanged);
+                DataEventPublisher.OnDataListModified -= new EventHandler<PublishEventArgs>(DataEventPublisher_OnDataListModified);
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
