@@ -98,6 +98,10 @@ namespace Quarovan.Stability.Forms
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                DataEventPublisher.OnChanged -= OnDataEventPublisherChanged;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
