@@ -154,7 +154,7 @@ namespace Quarovan.Stability.Forms
                 dataTreeOnSlope.Z += vector.Z;
                 Point3D aPoint = new Point3D(dataTreeOnSlope.X, 0, 0);
                 Point2D newPoint = geometryData.TopPoint.Get2DTopPoint(aPoint);
-                rootBase = newPoint.Y;
+                rootBase = newPoint != null ? newPoint.Y : geometryData.Bottom;
                 if (dataTreeOnSlope.Z < rootBase)
                 {
                     dataTreeOnSlope.Z = rootBase;
