@@ -312,8 +312,8 @@ namespace Quarovan.Stability.Forms
         }
 
         /// <summary>
-        /// Shows exactly the given groups out of the seven listed and hides the rest, including
-        /// ViewGroupControl. An empty call hides all seven. Controls outside the list are ignored.
+        /// Shows exactly the given groups out of the seven listed and hides the rest, except
+        /// ViewGroupControl, which is never hidden here. An empty call hides the other six. Controls outside the list are ignored.
         /// All hides are done before any show.
         /// </summary>
         private void MakeVisible(params Control[] controls)
@@ -329,7 +329,7 @@ namespace Quarovan.Stability.Forms
                         break;
                     }
                 }
-                if (!found)
+                if (!found && c != ViewGroupControl)
                 {
                     c.Visible = false;
                 }
