@@ -155,6 +155,7 @@ namespace Quarovan.Stability.Forms
     {
       if (aSender is SlidingModel)
       {
+        lastSlice = null;
         UpdateUI();
       }
       // Slice selections arrive with the Slice type as sender and a zero based index as the first
@@ -163,7 +164,7 @@ namespace Quarovan.Stability.Forms
       if (aSender.Equals(typeof (Slice)))
       {
         var aObject = aResult.Objects[0];
-        if (aObject != null)
+        if (aObject != null && slidingCurve != null)
           SelectedObject = slidingCurve.Slices[(int) aObject];
       }
     }
@@ -209,6 +210,7 @@ namespace Quarovan.Stability.Forms
     {
       if (disposing)
       {
+        DataEventPublisher.OnChanged -= OnPublisherChanged;
         if (components != null)
         {
           components.Dispose();
