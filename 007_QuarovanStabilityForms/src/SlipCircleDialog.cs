@@ -224,6 +224,11 @@ namespace Quarovan.Stability.Forms
             {
                 components.Dispose();
             }
+
+            if( disposing )
+            {
+                DataEventPublisher.OnLoaded -= new EventHandler<PublishEventArgs>(DataEventPublisher_OnLoaded);
+            }
             
 #pragma warning disable 612
             base.Dispose( disposing );
