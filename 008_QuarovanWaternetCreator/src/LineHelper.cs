@@ -64,7 +64,7 @@ namespace Quarovan.WaternetCreator
                         double mue = ((deltax1 * (line1.BeginPoint.Y - line2.BeginPoint.Y)) - (deltaz1 * (line1.BeginPoint.X - line2.BeginPoint.X))) / delta;
                         if (mue >= 0.0 && mue <= 1.0)
                         {
-                            return new GeometryPoint(line1.BeginPoint.X + (lambda * deltax1), 0.0, line1.BeginPoint.Y + (lambda * deltaz1));
+                            return new GeometryPoint(line1.BeginPoint.X + (lambda * deltax1), line1.BeginPoint.Y + (lambda * deltaz1), 0.0);
                         }
                     }
                 }
