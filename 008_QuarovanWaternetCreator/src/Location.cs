@@ -676,7 +676,10 @@ namespace Quarovan.WaternetCreator
                     validationResults.Add(BuildErrorValidationResultForThis("SlopeOfHead2TooSteep"));
                 }
 
-                validationResults.AddRange(ValidateAquifers());
+                if (SoilProfile2D != null)
+                {
+                    validationResults.AddRange(ValidateAquifers());
+                }
             }
 
             return validationResults.ToArray();
