@@ -423,7 +423,7 @@ namespace Quarovan.WTIStability
         /// Gets or sets the maximum pull force of the nail.
         /// </summary>
         /// <value>The maximum pull force.</value>
-        [UnitAttribute(UnitType.Moment)]
+        [UnitAttribute(UnitType.Force)]
         public double MaxPullForce
         {
             get
