@@ -34,8 +34,8 @@ namespace Quarovan.WTIStability
         /// </summary>
         public ProbabilisticDefaults()
         {
-            // Only nine stochasts get their owner here; the Bishop and Van limit-value stochasts
-            // keep no owner until their property setters are used. Add any new soil stochast to
+            // All eleven stochasts, including the Bishop and Van limit-value stochasts, get their
+            // owner here. Add any new soil stochast to
             // this list as well as to its setter.
             foreach (var stochast in new[]
             {
@@ -47,7 +47,9 @@ namespace Quarovan.WTIStability
                 this.cuStochast,
                 this.ratioCuPcStochast,
                 this.stressTableStochast,
-                this.hydraulicPressureStochast
+                this.hydraulicPressureStochast,
+                this.limitValueBishopStochast,
+                this.limitValueVanStochast
             })
             {
                 // The owner link points back to this defaults object, so each stochast must belong
@@ -297,8 +299,8 @@ namespace Quarovan.WTIStability
                 return this.limitValueBishopStochast;
             }
 
-            // Unlike the soil stochasts, this one is only given an owner when assigned through
-            // this setter.
+            // Like the soil stochasts, this one is given an owner in the constructor and again
+            // when assigned through this setter.
             set
             {
                 this.limitValueBishopStochast = value;
