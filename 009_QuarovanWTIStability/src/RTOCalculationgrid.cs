@@ -876,10 +876,13 @@ namespace Quarovan.WTIStability
             }
             var obliqueLine = new Line(toeOfExitHighCircle, previousPoint);
             // The result is null when no river-side slope segment crosses the oblique line, and
-            // that null is then added as the first point.
+            // then no first point is added.
             var pointSurfAtPolderAndObliqueLine = DetermineIntersectionBetweenDikeSlopeAtRiverAndAnObliqueLine(surfaceLine,
                                                                                                                obliqueLine);
-            outerSlipPlane.Points.Add(pointSurfAtPolderAndObliqueLine);
+            if (pointSurfAtPolderAndObliqueLine != null)
+            {
+                outerSlipPlane.Points.Add(pointSurfAtPolderAndObliqueLine);
+            }
 
             if (!decideBoundary)
             {
