@@ -98,7 +98,8 @@ namespace Quarovan.WTIStability
                 }
                 DataEventPublisher.BeforeChange(this, "MovedSlipCircleGrid");
                 movedSlipCircleGrid = value;
-                movedSlipCircleGrid.Owner = this;
+                if (movedSlipCircleGrid != null)
+                    movedSlipCircleGrid.Owner = this;
                 DataEventPublisher.AfterChange(this, "MovedSlipCircleGrid");
             }
         }
