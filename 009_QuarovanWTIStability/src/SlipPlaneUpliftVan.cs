@@ -188,7 +188,7 @@ namespace Quarovan.WTIStability
         {
             get
             {
-                return Math.Min(StabilityModel.GeometryData.Right, Math.Max(SlipPlaneLeftGrid.GridXLeft, SlipPlaneRightGrid.GridXLeft) + 7.5 );
+                return Math.Min(StabilityModel.GeometryData.Right, Math.Max(SlipPlaneLeftGrid.GridXRight, SlipPlaneRightGrid.GridXRight) + 7.5 );
             }
         }
 
