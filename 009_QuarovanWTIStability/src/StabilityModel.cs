@@ -2698,13 +2698,13 @@ namespace Quarovan.WTIStability
             {                
                 // The back-reference is reset on every read, because the circle may have been
                 // replaced or detached.
-                slipCircle.StabilityModel = this;
+                if (slipCircle != null) slipCircle.StabilityModel = this;
                 return slipCircle;
             }
             set
             {
                 DataEventPublisher.BeforeChange(this, "SlipCircle");
-                if (slipCircle != null) slipCircle.Dispose();
+                if (slipCircle != null && slipCircle != value) slipCircle.Dispose();
                 slipCircle = value;
                 if (slipCircle != null) slipCircle.StabilityModel = this;
                 DataEventPublisher.AfterChange(this, "SlipCircle");
@@ -3283,9 +3283,6 @@ namespace Quarovan.WTIStability
             consolidationMatrixDirty = false;
             consolidationMatrix.Consolidators.Clear();
             consolidationMatrix.Consolidated.Clear();
-            // ConsolidationValues is cleared before UpdateConsolidatorsAndConsolidated loops over
-            // it, so that loop has no values to remap here.
-            consolidationMatrix.ConsolidationValues.Clear();
             consolidationMatrix.Consolidators.Add(ConsolidationLoad);
             consolidationMatrix.Consolidators.Add(Earthquake);
             foreach (SoilLayer2D soilSurf in SoilProfile.Surfaces)
@@ -3303,7 +3300,9 @@ namespace Quarovan.WTIStability
         private void UpdateConsolidatorsAndConsolidated()
         {
             object consolidator, consolidated;
-            foreach (ConsolidationValue consolidationValue in consolidationMatrix.ConsolidationValues)
+            var storedValues = consolidationMatrix.ConsolidationValues.ToList();
+            consolidationMatrix.ConsolidationValues.Clear();
+            foreach (ConsolidationValue consolidationValue in storedValues)
             {
                 consolidator = consolidationValue.Consolidator;
                 consolidated = consolidationValue.Consolidated;
