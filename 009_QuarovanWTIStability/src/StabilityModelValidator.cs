@@ -280,7 +280,7 @@ namespace Quarovan.WTIStability
                     foreach (IValidationResult errorResult in referenceLevelLineErrorList.ToArray())
                     {
                         var errorInputList = (ValidationResult)errorResult;
-                        foreach (string error in errorInputList.InvalidProperties)
+                        foreach (string error in errorInputList.ID)
                         {
                             // Duplicate points get a separate message carrying the
                             // SAME_START_AND_END_POINT repair id, which deletes the point.
@@ -341,10 +341,7 @@ namespace Quarovan.WTIStability
             // checked.
             if (model.ModelOption == ModelOptions.Spencer)
             {
-                if (slipPlaneErrorList == null)
-                {
-                    PopulateErrorList();
-                }
+                PopulateErrorList();
 
                 if (slipPlaneErrorList == null)
                 {
@@ -354,7 +351,7 @@ namespace Quarovan.WTIStability
                 var slipPlanesOutsideSurfaceline = new List<SlipPlane>();
                 foreach (ValidationResult validationResult in slipPlaneErrorList)
                 {
-                    foreach (string invalidProperty in validationResult.InvalidProperties)
+                    foreach (string invalidProperty in validationResult.ID)
                     {
                         if (invalidProperty.Contains(AT_SAME_POINT))
                         {
@@ -585,7 +582,7 @@ namespace Quarovan.WTIStability
                         foreach (string invalidProperty in forbiddenLineErrorListElement.InvalidProperties)
                         {
                             bool isHorizontal = invalidProperty.Equals("StartX", StringComparison.Ordinal) || invalidProperty.Equals("EndX", StringComparison.Ordinal);
-                            if (invalidProperty.Equals("Geometry Point", StringComparison.Ordinal))
+                            if (invalidProperty.Equals("GeometryPoint", StringComparison.Ordinal))
                             {
                                 validataionResult.Add(new ValidationResult(ValidationResultType.Error, "Start point and End point values are same", forbiddenLineErrorListElement.Subject, "Geometry Point", SAME_START_AND_END_POINT, this));
                             }
@@ -622,14 +619,14 @@ namespace Quarovan.WTIStability
                     if (geoTextileErrorListElement.InvalidProperties != null)
                     {
                         var canValidate = true;
-                        // A "Geometry Point" entry does not mean the geotextile lies outside the
+                        // A "GeometryPoint" entry does not mean the geotextile lies outside the
                         // geometry. When one is present, the threshold for reporting the whole
                         // geotextile rises from more than two to more than three entries.
                         if (geoTextileErrorListElement.InvalidProperties.Count > 2)
                         {
                             foreach (string invalidPropertyToBeChecked in geoTextileErrorListElement.InvalidProperties)
                             {
-                                if (invalidPropertyToBeChecked.Equals("Geometry Point", StringComparison.Ordinal))
+                                if (invalidPropertyToBeChecked.Equals("GeometryPoint", StringComparison.Ordinal))
                                 {
                                     canValidate = false;
                                     break;
@@ -662,7 +659,7 @@ namespace Quarovan.WTIStability
                             foreach (string invalidProperty in geoTextileErrorListElement.InvalidProperties)
                             {
                                 bool isHorizontal = invalidProperty.Equals("StartX", StringComparison.Ordinal) || invalidProperty.Equals("EndX", StringComparison.Ordinal);
-                                if (invalidProperty.Equals("Geometry Point", StringComparison.Ordinal))
+                                if (invalidProperty.Equals("GeometryPoint", StringComparison.Ordinal))
                                 {
                                     validataionResult.Add(new ValidationResult(ValidationResultType.Error, "Start point and End point values are same", geoTextileErrorListElement.Subject, "Geometry Point", SAME_START_AND_END_POINT, this));
                                 }
@@ -1834,7 +1831,7 @@ namespace Quarovan.WTIStability
                     case "Outside geometry limits":
                     case LESS_THAN_MIN:
                     case GREATER_THAN_MAX:
-                        if (subject.GetType() == typeof(LineLoad))
+                        if (subject is LineLoad)
                         {
                             SetValueOfPoint(true, ((LineLoad)subject).LineLoadPoint);
                         }
@@ -2198,7 +2195,7 @@ namespace Quarovan.WTIStability
                             }
                             else if (property == "XFixed")
                             {
-                                ((SlipCircle)subject).SlipCircleFixedPoint.XFixed = ((SlipCircle)subject).SlipCircleFixedPoint.XFixed > model.GeometryData.MaxGeometryZ ? model.GeometryData.MaxGeometryZ : model.GeometryData.MinGeometryZ;
+                                ((SlipCircle)subject).SlipCircleFixedPoint.XFixed = ((SlipCircle)subject).SlipCircleFixedPoint.XFixed > model.GeometryData.MaxGeometryX ? model.GeometryData.MaxGeometryX : model.GeometryData.MinGeometryX;
                             }
                             else if (property == "ZFixed")
                             {
@@ -2209,11 +2206,11 @@ namespace Quarovan.WTIStability
                         {
                             if (property == "XLeft")
                             {
-                                ((HorizontalBalance)subject).XLeft = ((HorizontalBalance)subject).XLeft > model.GeometryData.MaxGeometryZ ? model.GeometryData.MaxGeometryZ : model.GeometryData.MinGeometryZ;
+                                ((HorizontalBalance)subject).XLeft = ((HorizontalBalance)subject).XLeft > model.GeometryData.MaxGeometryX ? model.GeometryData.MaxGeometryX : model.GeometryData.MinGeometryX;
                             }
                             else if (property == "XRight")
                             {
-                                ((HorizontalBalance)subject).XRight = ((HorizontalBalance)subject).XRight > model.GeometryData.MaxGeometryZ ? model.GeometryData.MaxGeometryZ : model.GeometryData.MinGeometryZ;
+                                ((HorizontalBalance)subject).XRight = ((HorizontalBalance)subject).XRight > model.GeometryData.MaxGeometryX ? model.GeometryData.MaxGeometryX : model.GeometryData.MinGeometryX;
                             }
                             else if (property == "ZBottom")
                             {
@@ -2228,11 +2225,11 @@ namespace Quarovan.WTIStability
                         {
                             if (property == "GridXLeft")
                             {
-                                ((SlipPlaneUpliftVan)subject).SlipPlaneLeftGrid.GridXLeft = ((SlipPlaneUpliftVan)subject).SlipPlaneLeftGrid.GridXLeft > model.GeometryData.MaxGeometryZ ? model.GeometryData.MaxGeometryZ : model.GeometryData.MinGeometryZ;
+                                ((SlipPlaneUpliftVan)subject).SlipPlaneLeftGrid.GridXLeft = ((SlipPlaneUpliftVan)subject).SlipPlaneLeftGrid.GridXLeft > model.GeometryData.MaxGeometryX ? model.GeometryData.MaxGeometryX : model.GeometryData.MinGeometryX;
                             }
                             else if (property == "GridXRight")
                             {
-                                ((SlipPlaneUpliftVan)subject).SlipPlaneLeftGrid.GridXRight = ((SlipPlaneUpliftVan)subject).SlipPlaneLeftGrid.GridXRight > model.GeometryData.MaxGeometryZ ? model.GeometryData.MaxGeometryZ : model.GeometryData.MinGeometryZ;
+                                ((SlipPlaneUpliftVan)subject).SlipPlaneLeftGrid.GridXRight = ((SlipPlaneUpliftVan)subject).SlipPlaneLeftGrid.GridXRight > model.GeometryData.MaxGeometryX ? model.GeometryData.MaxGeometryX : model.GeometryData.MinGeometryX;
                             }
                             else if (property == "GridZBottom")
                             {
@@ -2255,11 +2252,11 @@ namespace Quarovan.WTIStability
                         {
                             if (property == "GridXLeft")
                             {
-                                ((SlipCircleGrid)subject).GridXLeft = ((SlipCircleGrid)subject).GridXLeft > model.GeometryData.MaxGeometryZ ? model.GeometryData.MaxGeometryZ : model.GeometryData.MinGeometryZ;
+                                ((SlipCircleGrid)subject).GridXLeft = ((SlipCircleGrid)subject).GridXLeft > model.GeometryData.MaxGeometryX ? model.GeometryData.MaxGeometryX : model.GeometryData.MinGeometryX;
                             }
                             else if (property == "GridXRight")
                             {
-                                ((SlipCircleGrid)subject).GridXRight = ((SlipCircleGrid)subject).GridXRight > model.GeometryData.MaxGeometryZ ? model.GeometryData.MaxGeometryZ : model.GeometryData.MinGeometryZ;
+                                ((SlipCircleGrid)subject).GridXRight = ((SlipCircleGrid)subject).GridXRight > model.GeometryData.MaxGeometryX ? model.GeometryData.MaxGeometryX : model.GeometryData.MinGeometryX;
                             }
                             else if (property == "GridZBottom")
                             {
@@ -2386,6 +2383,7 @@ namespace Quarovan.WTIStability
 
                         break;
                     case NOT_INCREASING:
+                    case NOTINCREASING:
                         var geometryPoint = (GeometryPoint)subject;
                         int geometryPointIndex = -1;
                         // This is -1 with no slip planes, and then there is nothing to repair.
@@ -2514,7 +2512,7 @@ namespace Quarovan.WTIStability
                 return "Move within geometry bounds";
             }
 
-            if (id.Equals(NOT_INCREASING))
+            if (id.Equals(NOT_INCREASING) || id.Equals(NOTINCREASING))
             {
                 return "Make X coordinates increasing";
             }
