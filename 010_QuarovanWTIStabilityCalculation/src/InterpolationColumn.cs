@@ -842,8 +842,8 @@ namespace Quarovan.WTIStability.Calculation
                     areas[Areas.Count - 1].TopLeftPoint.SuMeasured = areas[Areas.Count - 2].BottomLeftPoint.SuMeasured;
                     areas[Areas.Count - 1].BottomLeftPoint.SuMeasured = areas[Areas.Count - 1].TopLeftPoint.SuMeasured +
                                                                         v4 *
-                                                                        (areas[Areas.Count - 1].TopLeftPoint.ZCoordinate -
-                                                                         areas[Areas.Count - 1].BottomLeftPoint.ZCoordinate);
+                                                                        (areas[Areas.Count - 1].BottomLeftPoint.ZCoordinate -
+                                                                         areas[Areas.Count - 1].TopLeftPoint.ZCoordinate);
 
                     // Do the same for the right hand side
                     plhp = areas[Areas.Count - 2].TopRightPoint.ZCoordinate;
@@ -860,8 +860,8 @@ namespace Quarovan.WTIStability.Calculation
                     areas[Areas.Count - 1].TopRightPoint.SuMeasured = areas[Areas.Count - 2].BottomRightPoint.SuMeasured;
                     areas[Areas.Count - 1].BottomRightPoint.SuMeasured = areas[Areas.Count - 1].TopRightPoint.SuMeasured +
                                                                          v4 *
-                                                                         (areas[Areas.Count - 1].TopRightPoint.ZCoordinate -
-                                                                          areas[Areas.Count - 1].BottomRightPoint.ZCoordinate);
+                                                                         (areas[Areas.Count - 1].BottomRightPoint.ZCoordinate -
+                                                                          areas[Areas.Count - 1].TopRightPoint.ZCoordinate);
                 }
 
             }
