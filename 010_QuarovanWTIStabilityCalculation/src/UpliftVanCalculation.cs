@@ -738,8 +738,8 @@ namespace Quarovan.WTIStability.Calculation
             }
 
             var circle = new Circle();
-            circle.Xcentre = slidingCurve.ActiveCircle.X;
-            circle.Zcentre = slidingCurve.ActiveCircle.Y;
+            circle.Xcentre = xMidLeft;
+            circle.Zcentre = zMidLeft;
             // The radius is rebuilt from the centre to the tangent, matching radLeft or radRight
             // for the same circle.
             circle.Radius = circle.Zcentre - zTangent;
@@ -761,8 +761,8 @@ namespace Quarovan.WTIStability.Calculation
                     (a * slidingCurve.Slices[i].VPoreOnSurface) + (b * slidingCurve.Slices[i].HPoreOnSurface);
             }
             var circle = new Circle();
-            circle.Xcentre = slidingCurve.PassiveCircle.X;
-            circle.Zcentre = slidingCurve.PassiveCircle.Y;
+            circle.Xcentre = xMidRight;
+            circle.Zcentre = zMidRight;
             circle.Radius = circle.Zcentre - zTangent;
             moment += WaterMomentOnVerticals(circle);
 
@@ -1095,7 +1095,7 @@ namespace Quarovan.WTIStability.Calculation
                         ready = true;
                     }
 
-                    // Hard cap on outer passes. A run that stops here makes iter at least 15, and
+                    // Hard cap on outer passes. A run that stops here makes iter at least 16, and
                     // the result becomes 1001 below.
                     if (iter > 15)
                     {
@@ -1139,7 +1139,7 @@ namespace Quarovan.WTIStability.Calculation
                 }
                 // This check is not exclusive with the moment-equilibrium check above, so both
                 // messages can be logged for one curve.
-                if (iter >= 15)
+                if (iter > 15)
                 {
                     sigma = 1001;
                     string message = LocalizationManager.GetTranslatedText(typeof(UpliftVanCalculation),
