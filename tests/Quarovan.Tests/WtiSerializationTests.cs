@@ -95,6 +95,7 @@ namespace Quarovan.Tests
         public void ModelSurvivesSerializeThenDeserialize()
         {
             StabilityModel model = CreateModel();
+            model.ConsolidationMatrix.SetConsolidation(model.ConsolidationLoad, model.SoilProfile.Surfaces[0], 60);
             string xml = WTISerializer.Serialize(model, true);
 
             StabilityModel read = WTIDeserializer.Deserialize(xml, true);
@@ -116,6 +117,7 @@ namespace Quarovan.Tests
             Assert.Same(waternet.HeadLineList[0], waternet.WaternetLineList[0].HeadLine);
             Assert.Equal(12, read.SlipCircle.SlipCircleGrid.GridZTop);
             Assert.Equal(1.05, read.ModelUncertaintyParameter);
+            Assert.Equal(60, read.ConsolidationMatrix.GetConsolidation(read.ConsolidationLoad, read.SoilProfile.Surfaces[0]));
         }
 
         [Fact]
