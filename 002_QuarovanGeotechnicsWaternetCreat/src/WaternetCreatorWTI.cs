@@ -84,6 +84,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
 
             AssignLocationParameters(location);
             profile1D = null;
+            profile2D = null;
 
             if (location.SoilProfile2D != null)
             {
