@@ -74,6 +74,30 @@ namespace Quarovan.Tests
             WaternetLine aquiferLine = waternet.WaternetLineList.Single(l => l.GetZAtX(30) == -4);
             Assert.Equal(4, aquiferLine.HeadLine.GetZAtX(0), 3);
         }
+
+        [Fact]
+        public void TheInBetweenAquiferTakesTheHeadOfPl4()
+        {
+            SoilProfile1D profile = CreateClayOnSand();
+            profile.Layers[1].BottomLevel = -6;
+            profile.Layers.Add(new SoilLayer1D { Soil = new Soil { Description = "clay 2" }, TopLevel = -6, BottomLevel = -10 });
+            profile.Layers.Add(new SoilLayer1D { Soil = new Soil { Description = "sand 2" }, TopLevel = -10, BottomLevel = -20, IsAquifer = true });
+            var location = new Location
+            {
+                Surfaceline = CreateDike(), SoilProfile1D = profile, WaterLevelRiver = 4, WaterLevelPolder = -1,
+                HeadInPLLine3 = 3, HeadInPLLine4 = 2,
+                LeakageLengthInwardsPl3 = 100, LeakageLengthOutwardsPl3 = 100,
+                LeakageLengthInwardsPl4 = 100, LeakageLengthOutwardsPl4 = 100,
+                AdjustPl3And4ForUplift = false,
+                DikeSoilScenario = DikeSoilScenario.ClayDikeOnClay, PlLineCreationMethod = PlLineCreationMethod.ExpertKnowledgeRrd
+            };
+            var waternet = new Waternet();
+
+            new WaternetCreator().UpdateWaternet(waternet, location);
+
+            WaternetLine inBetweenAquiferLine = waternet.WaternetLineList.First(l => l.GetZAtX(30) == -4);
+            Assert.Equal(2, inBetweenAquiferLine.HeadLine.GetZAtX(0), 3);
+        }
     
         [Fact]
         public void CalculationUsesTheWaternetThatTheLocationCreates()
@@ -99,6 +123,24 @@ namespace Quarovan.Tests
             Assert.Equal(5, phreatic.GetZAtX(0), 3);
             Assert.Equal(5 - 1.5, phreatic.GetZAtX(31), 3);
             Assert.NotEmpty(model.GeotechnicsData.CurrentWaternet.WaternetLineList);
+        }
+
+        [Fact]
+        public void AProfileWithoutAquiferPointsGetsItsPl3AtTheAquifer()
+        {
+            string file = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "dike.wti");
+            StabilityLocation location = WTIDeserializer.Deserialize(System.IO.File.ReadAllText(file), false).Location;
+            location.DikeSoilScenario = DikeSoilScenario.ClayDikeOnClay;
+            location.PlLineCreationMethod = PlLineCreationMethod.ExpertKnowledgeRrd;
+            location.WaterLevelRiver = 5;
+            location.HeadInPLLine3 = 4;
+            location.PiezometricHeads.LeakageLengthInwardsPl3 = 100;
+            location.PiezometricHeads.LeakageLengthOutwardsPl3 = 100;
+            var waternet = new Waternet();
+
+            new WaternetCreator().UpdateWaternet(waternet, location);
+
+            Assert.Contains(waternet.WaternetLineList, l => l.Name == "pl3");
         }
     }
 }
