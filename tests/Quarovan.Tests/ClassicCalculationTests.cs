@@ -78,6 +78,18 @@ namespace Quarovan.Tests
         }
 
         [Fact]
+        public void UnreadableInputFailsTheLoadWithTheReasonInTheOutput()
+        {
+            using (var calculation = new StabilityCalculation())
+            {
+                CalculationResult result = calculation.DoCalculate("<not a project", out string output);
+
+                Assert.Equal(CalculationResult.InternalError, result);
+                Assert.False(string.IsNullOrEmpty(output));
+            }
+        }
+
+        [Fact]
         public void ReplacingTheSchematizedSurfaceLineKeepsTheLocationsSurfaceLine()
         {
             var surfaceLine = new LocalizedGeometryPointString();

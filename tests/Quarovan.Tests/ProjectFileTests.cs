@@ -27,6 +27,7 @@ namespace Quarovan.Tests
         [InlineData(".dsx", 1)]
         [InlineData(".locx", 2)]
         [InlineData(".wti", 3)]
+        [InlineData(".WTI", 3)]
         public void ProjectSavedAsTheFormatOpensWithTheSameModel(string extension, int filterIndex)
         {
             string fileName = TempFile(extension);
