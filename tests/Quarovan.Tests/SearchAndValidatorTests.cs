@@ -6,6 +6,7 @@ using Quarovan.Geotechnics;
 using Quarovan.Mathematics;
 using Quarovan.Standard;
 using Quarovan.Standard.Logging;
+using Quarovan.Standard.Validation;
 using Quarovan.WTIStability;
 using Quarovan.WTIStability.Calculation;
 using Xunit;
@@ -329,6 +330,18 @@ namespace Quarovan.Tests
             Assert.Null(minimum);
             Assert.Equal(double.MaxValue, model.ResultSlidingCurve.SafetyFactor);
             Assert.Contains(LogManager.Messages, m => m.Subject == search && m.MessageType == LogMessageType.Warning);
+        }
+
+        [Fact]
+        public void ValidatorReportsARepeatedSlipPlanePointAndItsRepairDeletesIt()
+        {
+            StabilityModel model = CreateDikeModel(ModelOptions.Spencer, SearchAlgorithm.Grid);
+            model.SlipPlanes[0].Points.Insert(2, P(20, 1));
+
+            IValidationResult repeated = model.ValidateSlipPlane().Single(r => r.ID.Contains("Same Start and End Point"));
+            ((ValidationResult)repeated).Repair();
+
+            Assert.Equal(4, model.SlipPlanes[0].Points.Count);
         }
 
         [Fact]
