@@ -168,29 +168,29 @@ namespace Quarovan.WTIStability
             }
             if (surfaceLine.IsDefined(CharacteristicPointType.DikeTopAtPolder) && surfaceLine.IsDefined(CharacteristicPointType.DikeToeAtPolder))
             {
-                var toeAtRight = surfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeTopAtPolder);
-                var toeAtLeft = surfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeToeAtPolder);
-                var averageHeight = 0.5 * (toeAtRight.Z + toeAtLeft.Z);
+                var dikeTopAtPolder = surfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeTopAtPolder);
+                var dikeToeAtPolder = surfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeToeAtPolder);
+                var averageHeight = 0.5 * (dikeTopAtPolder.Z + dikeToeAtPolder.Z);
                 if (surfaceLine.IsDefined(CharacteristicPointType.ShoulderBaseInside))
                 {
-                    var topOfDiketoeAtRight = surfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.ShoulderBaseInside);
+                    var shoulderBaseInside = surfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.ShoulderBaseInside);
                     // A shoulder base above the average height caps the entry range at the
                     // shoulder base x instead.
-                    if (averageHeight<topOfDiketoeAtRight.Z)
+                    if (averageHeight<shoulderBaseInside.Z)
                     {
-                        model.SlipPlaneConstraints.XEntryMax = topOfDiketoeAtRight.X;
+                        model.SlipPlaneConstraints.XEntryMax = shoulderBaseInside.X;
                     }
                     else
                     {
                         // The entry limit goes to where the surface is at the average of the inner
                         // top and toe heights, or NaN when no segment spans that height.
-                        model.SlipPlaneConstraints.XEntryMax = FindXAtSurface(toeAtRight.X, toeAtLeft.X, averageHeight);
+                        model.SlipPlaneConstraints.XEntryMax = FindXAtSurface(dikeTopAtPolder.X, dikeToeAtPolder.X, averageHeight);
                     }
                     
                 }
                 else
                 {
-                    model.SlipPlaneConstraints.XEntryMax = FindXAtSurface(toeAtRight.X, toeAtLeft.X, averageHeight);
+                    model.SlipPlaneConstraints.XEntryMax = FindXAtSurface(dikeTopAtPolder.X, dikeToeAtPolder.X, averageHeight);
                 }
             }
            
@@ -583,8 +583,8 @@ namespace Quarovan.WTIStability
 
             var p1 = new GeometryPoint();
             var p2 = new GeometryPoint();
-            var toeAtRight = SurfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeTopAtPolder);
-            var toeAtLeft = SurfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeToeAtPolder);
+            var dikeTopAtPolder = SurfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeTopAtPolder);
+            var dikeToeAtPolder = SurfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeToeAtPolder);
             var topDitchPoint = SurfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DitchDikeSide);
 
             GeometryPoint outsideShoulder;
@@ -592,13 +592,13 @@ namespace Quarovan.WTIStability
             if (IsInsideShoulderPresent())
             {
                 dikeShoulderLeft = surfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.ShoulderBaseInside);
-                p1.X = 0.5 * (toeAtRight.X + dikeShoulderLeft.X);
+                p1.X = 0.5 * (dikeTopAtPolder.X + dikeShoulderLeft.X);
                 p1.Z = surfaceLine.Geometry.GetZAtX(p1.X);
             }
             else
             {
                 outsideShoulder = surfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeToeAtPolder);
-                p1.X = 0.5 * (toeAtRight.X + outsideShoulder.X);
+                p1.X = 0.5 * (dikeTopAtPolder.X + outsideShoulder.X);
                 p1.Z = surfaceLine.Geometry.GetZAtX(p1.X);
             }
 
@@ -606,12 +606,12 @@ namespace Quarovan.WTIStability
 
             if (IsDitchPresent())
             {
-                p2.X = Math.Min(toeAtLeft.X + 5, topDitchPoint.X);
+                p2.X = Math.Min(dikeToeAtPolder.X + 5, topDitchPoint.X);
                 p2.Z = surfaceLine.Geometry.GetZAtX(p2.X);
             }
             else
             {
-                p2.X = toeAtLeft.X + 5;
+                p2.X = dikeToeAtPolder.X + 5;
                 p2.Z = surfaceLine.Geometry.GetZAtX(p2.X);
             }
 
@@ -653,26 +653,26 @@ namespace Quarovan.WTIStability
                     pointOnStraightLine.Z = p1.Z - count*dz1/5;
                     innerSlipPlane.Points.Add(pointOnStraightLine);
                 }
-                var pointOnCirle = new GeometryPoint();
+                var pointOnCircle = new GeometryPoint();
                 // With no positive depth to the Pleistocene the arc point would sit on p2 itself,
                 // so it is moved a third of the way back toward the meeting point at p2's level
                 // instead.
                 if (distanceTopPleistoceenToBottom < 1e-9)
                 {
-                    pointOnCirle.X = p2.X - (p2.X - pointWhereBoundariesMeet.X)/3;
-                    pointOnCirle.Z = p2.Z;
+                    pointOnCircle.X = p2.X - (p2.X - pointWhereBoundariesMeet.X)/3;
+                    pointOnCircle.Z = p2.Z;
                 }
                 else
                 {
-                    pointOnCirle.X = p2.X - distanceTopPleistoceenToBottom/2;
-                    pointOnCirle.Z = p2.Z - distanceTopPleistoceenToBottom/2;
+                    pointOnCircle.X = p2.X - distanceTopPleistoceenToBottom/2;
+                    pointOnCircle.Z = p2.Z - distanceTopPleistoceenToBottom/2;
                 }
 
                 var pointToObtainSlope = new GeometryPoint();
-                pointToObtainSlope.X = (p1.X + dx1 + pointOnCirle.X)/2;
-                pointToObtainSlope.Z = pointOnCirle.Z;
+                pointToObtainSlope.X = (p1.X + dx1 + pointOnCircle.X)/2;
+                pointToObtainSlope.Z = pointOnCircle.Z;
                 innerSlipPlane.Points.Add(pointToObtainSlope);
-                innerSlipPlane.Points.Add(pointOnCirle);
+                innerSlipPlane.Points.Add(pointOnCircle);
             }
             else
             {
@@ -710,19 +710,19 @@ namespace Quarovan.WTIStability
 
             var p1 = new GeometryPoint();
             var p2 = new GeometryPoint();
-            var toeAtLeft = SurfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeTopAtPolder);
-            var toeAtRight = SurfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeToeAtPolder);
-            var innerShoulderPoint = SurfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeTopAtRiver);
+            var dikeTopAtPolder = SurfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeTopAtPolder);
+            var dikeToeAtPolder = SurfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeToeAtPolder);
+            var dikeTopAtRiver = SurfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeTopAtRiver);
             // The high inner plane starts a third of the way up the polder-side slope; with the
             // top at 6 and the toe at 0 the start level is 2.
-            var dDHeight = (toeAtLeft.Z - toeAtRight.Z) / 3;
+            var dDHeight = (dikeTopAtPolder.Z - dikeToeAtPolder.Z) / 3;
 
-            p1.X = toeAtRight.X;
-            p1.Z = toeAtRight.Z;
+            p1.X = dikeToeAtPolder.X;
+            p1.Z = dikeToeAtPolder.Z;
             p2.Z = p1.Z + dDHeight;
             // GetXAtZ gets the river-side top x as its second argument, and the result is taken as
             // the start point of the plane at the one-third level.
-            p2.X = surfaceLine.Geometry.GetXAtZ(p2.Z, innerShoulderPoint.X);
+            p2.X = surfaceLine.Geometry.GetXAtZ(p2.Z, dikeTopAtRiver.X);
             var pEndOfStraightLine = new GeometryPoint();
             // Adding the height difference to x gives a 45-degree line down from p2 to the toe
             // level.
@@ -877,11 +877,11 @@ namespace Quarovan.WTIStability
             var obliqueLine = new Line(toeOfExitHighCircle, previousPoint);
             // The result is null when no river-side slope segment crosses the oblique line, and
             // then no first point is added.
-            var pointSurfAtPolderAndObliqueLine = DetermineIntersectionBetweenDikeSlopeAtRiverAndAnObliqueLine(surfaceLine,
+            var pointSurfAtRiverAndObliqueLine = DetermineIntersectionBetweenDikeSlopeAtRiverAndAnObliqueLine(surfaceLine,
                                                                                                                obliqueLine);
-            if (pointSurfAtPolderAndObliqueLine != null)
+            if (pointSurfAtRiverAndObliqueLine != null)
             {
-                outerSlipPlane.Points.Add(pointSurfAtPolderAndObliqueLine);
+                outerSlipPlane.Points.Add(pointSurfAtRiverAndObliqueLine);
             }
 
             if (!decideBoundary)
@@ -998,10 +998,10 @@ namespace Quarovan.WTIStability
             {
                 for (int j = 1; j < 4; j++)
                 {
-                    var pVertiaclLine = new GeometryPoint();
-                    pVertiaclLine.X = outsideSlopeToeDike.X;
-                    pVertiaclLine.Z = outsideSlopeToeDike.Z - j * height;
-                    outerSlipPlane.Points.Add(pVertiaclLine);
+                    var pVerticalLine = new GeometryPoint();
+                    pVerticalLine.X = outsideSlopeToeDike.X;
+                    pVerticalLine.Z = outsideSlopeToeDike.Z - j * height;
+                    outerSlipPlane.Points.Add(pVerticalLine);
                 }
 
                 var vertex2 = new GeometryPoint();
@@ -1083,9 +1083,9 @@ namespace Quarovan.WTIStability
 
         private void UpdateSpencerGA(StabilityModel model)
         {
-            var toeAtRight = SurfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeTopAtRiver);
-            var topDikeLeft = SurfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeTopAtPolder);
-            var xMid = (topDikeLeft.X + toeAtRight.X) / 2.0;
+            var dikeTopAtRiver = SurfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeTopAtRiver);
+            var dikeTopAtPolder = SurfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeTopAtPolder);
+            var xMid = (dikeTopAtPolder.X + dikeTopAtRiver.X) / 2.0;
             var heightPleistoceenBelowMidpoint = GetTopPleistoceen(xMid);
             if (!double.IsNaN(heightPleistoceenBelowMidpoint))
             {
@@ -1146,11 +1146,11 @@ namespace Quarovan.WTIStability
                 line.SetBeginAndEndPoints(
                     new GeometryPoint(pointsSlopeAtRiver[count - 1].X, 0, pointsSlopeAtRiver[count - 1].Z),
                     new GeometryPoint(pointsSlopeAtRiver[count].X, 0, pointsSlopeAtRiver[count].Z));
-                var pointSurfAtPolderAndObliqueLine = line.GetIntersectPointXZ(obliqueLine);
-                if (pointSurfAtPolderAndObliqueLine != null)
+                var pointSurfAtRiverAndObliqueLine = line.GetIntersectPointXZ(obliqueLine);
+                if (pointSurfAtRiverAndObliqueLine != null)
                 {
-                    return GeometryPoint.CreateNewXZPoint(pointSurfAtPolderAndObliqueLine.X,
-                                                          pointSurfAtPolderAndObliqueLine.Z);
+                    return GeometryPoint.CreateNewXZPoint(pointSurfAtRiverAndObliqueLine.X,
+                                                          pointSurfAtRiverAndObliqueLine.Z);
                 }
             }
             return null;
