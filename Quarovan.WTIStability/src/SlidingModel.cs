@@ -17,7 +17,7 @@ namespace Quarovan.WTIStability
     {
         private readonly List<Zone> safetyZones = new List<WTIStability.Zone>();
 
-        private readonly List<SlidingCurve> slidingCircles = new List<SlidingCurve>();
+        private readonly List<SlidingCurve> slidingCurves = new List<SlidingCurve>();
 
         private List<ProbabilisticResult> probabilisticResults = new List<ProbabilisticResult>();
 
@@ -57,10 +57,10 @@ namespace Quarovan.WTIStability
         {get { return safetyZones; }}
 
         /// <summary>
-        /// Holds circles and planes alike, despite the field name.
+        /// Holds circles and planes alike.
         /// </summary>
         public List<SlidingCurve> SlidingCurves
-        {get { return slidingCircles; }}
+        {get { return slidingCurves; }}
 
         public List<ProbabilisticResult> ProbabilisticResults
         {
