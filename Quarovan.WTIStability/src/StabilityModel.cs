@@ -103,7 +103,7 @@ namespace Quarovan.WTIStability
         private TreeOnSlope treeOnSlope;
         private long uniformLoadDescriptionCounter = 1;
         private bool updatingWaternet;
-        private Quarovan.Geotechnics.GeotechnicsModel waterData = new Quarovan.Geotechnics.GeotechnicsModel();
+        private Quarovan.Geotechnics.GeotechnicsModel geotechnicsData = new Quarovan.Geotechnics.GeotechnicsModel();
         private readonly Quarovan.Geotechnics.WaternetCreator.WaternetCreator waternetCreator = new Quarovan.Geotechnics.WaternetCreator.WaternetCreator();
         private Stochast modelUncertaintyParameterStochast = new Stochast("ModelUncertaintyParameter",
                                                                           DistributionType.Deterministic, 1.0);
@@ -161,7 +161,7 @@ namespace Quarovan.WTIStability
             surfaceLineAttacher.SurfaceLineProvider = GeometryData;
             soilProfile.AddGeometryListener(GeometryType.DefaultGeometry, this);
 
-            waterData.Geometry = Geometry;
+            geotechnicsData.Geometry = Geometry;
 
             // A fixed seed makes genetic searches repeatable.
             GeneticAlgorithmOptions = new GeneticAlgorithmOptions { Seed = 1 };
@@ -1522,7 +1522,7 @@ namespace Quarovan.WTIStability
             zoneAreas.Dispose();
             surfaceLineAttacher.Dispose();
             location.Dispose();
-            if(waterData != null) waterData.Dispose();
+            if(geotechnicsData != null) geotechnicsData.Dispose();
             if(soilModel != null) soilModel.Dispose();
         }
         #endregion
@@ -1969,7 +1969,7 @@ namespace Quarovan.WTIStability
                 {
                     SoilProfile.Geometry = value;
                     SoilProfile.Geometry.GeometryBuilderListenersList[GeometryType.DefaultGeometry] = this;
-                    waterData.Geometry = value;
+                    geotechnicsData.Geometry = value;
                 }
                 surfaceLineAttacher.SurfaceLineProvider = value;
             }
@@ -1980,15 +1980,15 @@ namespace Quarovan.WTIStability
         /// </summary>
         public Quarovan.Geotechnics.GeotechnicsModel GeotechnicsData
         {
-            get { return waterData; }
+            get { return geotechnicsData; }
             set
             {
-                if (waterData != null)
+                if (geotechnicsData != null)
                 {
-                    waterData.Dispose();
+                    geotechnicsData.Dispose();
                 }
-                waterData = value;
-                waterData.IsExternalWaterLevelVisible = ModelOption == ModelOptions.BishopProbabilityRandomField;
+                geotechnicsData = value;
+                geotechnicsData.IsExternalWaterLevelVisible = ModelOption == ModelOptions.BishopProbabilityRandomField;
             }
         }
 
@@ -2084,7 +2084,7 @@ namespace Quarovan.WTIStability
                 
                     rtoCalculationgrid.SetSoilProfile2D(soilProfile); //Add listener for reversed surfaceline order check.
                 
-                    waterData.Geometry = soilProfile.Geometry;
+                    geotechnicsData.Geometry = soilProfile.Geometry;
                     consolidationMatrixDirty = true;
 
                     DataEventPublisher.AfterChange(this, "SoilProfile");
