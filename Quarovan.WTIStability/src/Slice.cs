@@ -585,7 +585,7 @@ namespace Quarovan.WTIStability
             double leftForceAngleSpencer;
             // Mobilised friction angle atan(tan(phi)/F), e.g. phi 30 and F 1.5 give atan(0.3849) =
             // 0.3694 rad. A tmpSafety of 0 divides by zero without throwing.
-            double massa = Math.Atan(Math.Tan(Phi*CDegreeToRad)/tmpSafety);
+            double mobilisedPhi = Math.Atan(Math.Tan(Phi*CDegreeToRad)/tmpSafety);
 
             // On entry rightForceY is read as a fraction of the right side height and is
             // overwritten below with an absolute height. Running this twice without resetting it
@@ -600,10 +600,10 @@ namespace Quarovan.WTIStability
             resultantAngle = ResultantMoment / Width * 2.0 - LeftForce * (Math.Sin(LeftForceAngle + bsno) / Math.Cos(bsno) + Math.Sin(LeftForceAngle - leftForceAngleSpencer) / Math.Cos(leftForceAngleSpencer));
             // resultantNorm must come from DetermineResultantNorm first; zero gives Infinity or
             // NaN.
-            resultantAngle = (resultantAngle / resultantNorm) * Math.Cos(bsno) / Math.Cos(-BottomAngle - massa + bsno);
+            resultantAngle = (resultantAngle / resultantNorm) * Math.Cos(bsno) / Math.Cos(-BottomAngle - mobilisedPhi + bsno);
             // ResultantAngle reads the same field, so it holds the intermediate value from the
             // line above, not the previous angle.
-            resultantAngle = (-BottomAngle - massa) - Math.Atan(Math.Tan(-BottomAngle - massa + bsno) - ResultantAngle);
+            resultantAngle = (-BottomAngle - mobilisedPhi) - Math.Atan(Math.Tan(-BottomAngle - mobilisedPhi + bsno) - ResultantAngle);
             // Must follow the final resultantAngle, because DetermineResultantForce reads it.
             DetermineResultantForce();
             // rightForceAngle temporarily holds the horizontal force sum before it becomes an
@@ -634,16 +634,16 @@ namespace Quarovan.WTIStability
             // Width / cos(TopAngle) is the top edge length, e.g. 2 / 0.8944 = 2.236. A
             // near-vertical top edge makes this very large.
             double danz = PoreOnSurface * Width / Math.Cos(-TopAngle);
-            double massa = Math.Atan(Math.Tan(Phi * CDegreeToRad) / tmpSafety);
+            double mobilisedPhi = Math.Atan(Math.Tan(Phi * CDegreeToRad) / tmpSafety);
             // Cohesion is divided by tmpSafety, so only the mobilised part resists.
-            resultantNorm = danz * Math.Sin(-BottomAngle + TopAngle - massa) + bsno * Math.Sin(-BottomAngle - massa) + horizontalQuakeforce * Math.Cos(-BottomAngle - massa) - Cohesion * ArcLength / tmpSafety * Math.Cos(massa) + TotalPorePressure * ArcLength * Math.Sin(massa);
+            resultantNorm = danz * Math.Sin(-BottomAngle + TopAngle - mobilisedPhi) + bsno * Math.Sin(-BottomAngle - mobilisedPhi) + horizontalQuakeforce * Math.Cos(-BottomAngle - mobilisedPhi) - Cohesion * ArcLength / tmpSafety * Math.Cos(mobilisedPhi) + TotalPorePressure * ArcLength * Math.Sin(mobilisedPhi);
         }
 
         public void DetermineResultantForce()
         {
-            double hulpsn = Math.Atan(Math.Tan(Phi * CDegreeToRad) / tmpSafety);
+            double mobilisedPhi = Math.Atan(Math.Tan(Phi * CDegreeToRad) / tmpSafety);
             // Grows without bound as the angle sum in the cosine approaches pi/2.
-            resultantForce = resultantNorm / Math.Cos(-BottomAngle - hulpsn - resultantAngle);
+            resultantForce = resultantNorm / Math.Cos(-BottomAngle - mobilisedPhi - resultantAngle);
         }
 
         public void DetermineResultantMoment()
