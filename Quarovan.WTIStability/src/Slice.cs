@@ -512,7 +512,7 @@ namespace Quarovan.WTIStability
             vectors.Add(new Point2D[] { vector0, vector1 });
 
             // add description
-            descriptions.Add("Water force [" + (string)(UnitsManager.GetUserUnitString(UnitType.Moment)) + "] = " + (string)(UnitsManager.GetUserValue(UnitType.Moment, vector1r).ToString("F3")));
+            descriptions.Add("Water force [" + UnitsManager.GetUserUnitString(UnitType.Moment) + "] = " + UnitsManager.GetUserValue(UnitType.Moment, vector1r).ToString("F3"));
 
             // SigmaSoilQuake is a stress, so it is multiplied by Width to add it as a force per
             // unit width.
@@ -525,7 +525,7 @@ namespace Quarovan.WTIStability
             vectors.Add(new Point2D[] { vector1, vector4 });
 
             // add description
-            descriptions.Add("Loads [" + (string)(UnitsManager.GetUserUnitString(UnitType.Moment)) + "] = " + (string)(UnitsManager.GetUserValue(UnitType.Moment, forceGravity).ToString("F3")));
+            descriptions.Add("Loads [" + UnitsManager.GetUserUnitString(UnitType.Moment) + "] = " + UnitsManager.GetUserValue(UnitType.Moment, forceGravity).ToString("F3"));
 
 
             // left point
@@ -538,7 +538,7 @@ namespace Quarovan.WTIStability
             vectors.Add(new Point2D[] { vector4, vector5 });
 
             // add description
-            descriptions.Add("Shear force [" + (string)(UnitsManager.GetUserUnitString(UnitType.Moment)) + "] = " + (string)(UnitsManager.GetUserValue(UnitType.Moment, cutForce).ToString("F3")));
+            descriptions.Add("Shear force [" + UnitsManager.GetUserUnitString(UnitType.Moment) + "] = " + UnitsManager.GetUserValue(UnitType.Moment, cutForce).ToString("F3"));
 
             // right point
             double normalWaterForce = (TotalPorePressure + NormalStress) * ArcLength;
@@ -550,7 +550,7 @@ namespace Quarovan.WTIStability
             vectors.Add(new Point2D[] { vector5, vector2 });
 
             // add description
-            descriptions.Add("Normal force on bottom [" + (string)(UnitsManager.GetUserUnitString(UnitType.Stress)) + "] = " + (string)(UnitsManager.GetUserValue(UnitType.Stress, normalWaterForce).ToString("F3")));
+            descriptions.Add("Normal force on bottom [" + UnitsManager.GetUserUnitString(UnitType.Stress) + "] = " + UnitsManager.GetUserValue(UnitType.Stress, normalWaterForce).ToString("F3"));
 
             // right point
             double isf = LeftForce - RightForce;
@@ -563,7 +563,7 @@ namespace Quarovan.WTIStability
             vectors.Add(new Point2D[] { vector2, vector3 });
 
             // add description
-            descriptions.Add("Interslice forces [" + (string)(UnitsManager.GetUserUnitString(UnitType.Moment)) + "] = " + (string)(UnitsManager.GetUserValue(UnitType.Moment, isf).ToString("F3")));
+            descriptions.Add("Interslice forces [" + UnitsManager.GetUserUnitString(UnitType.Moment) + "] = " + UnitsManager.GetUserValue(UnitType.Moment, isf).ToString("F3"));
         }
 
         /// <summary>
