@@ -89,9 +89,9 @@ namespace Quarovan.WTIStability
         /// <summary>
         /// To update The Angle of internal Friction in Slices property
         /// </summary>
-        /// <param name="ANewmValue">Friction Angle</param>
+        /// <param name="aNewValue">Friction Angle</param>
         /// <param name="SliceIndexes">List of Indexes that will be changed </param>
-        public void UpdatePhiInSlices(double ANewmValue, List<int> SliceIndexes)
+        public void UpdatePhiInSlices(double aNewValue, List<int> SliceIndexes)
         {
             // Each index must be within Slices, otherwise the indexer throws; duplicates just set
             // the same value again.
@@ -99,7 +99,7 @@ namespace Quarovan.WTIStability
             {
                 if (Slices[SliceIndexes[i]] != null)
                 {
-                    Slices[SliceIndexes[i]].Phi = ANewmValue;
+                    Slices[SliceIndexes[i]].Phi = aNewValue;
                 }
             }
         }
@@ -107,16 +107,16 @@ namespace Quarovan.WTIStability
         /// <summary>
         /// To Update the cohesive in Slices Class 
         /// </summary>
-        /// <param name="ANewmValue">New Cohesive Value</param>
+        /// <param name="aNewValue">New Cohesive Value</param>
         /// <param name="SliceIndexes">List of Indexes that will be changed </param>
-        public void UpdateCohesioniInSlices(double ANewmValue, List<int> SliceIndexes)
+        public void UpdateCohesionInSlices(double aNewValue, List<int> SliceIndexes)
         {
             // Same rules as UpdatePhiInSlices: indexes must be in range, duplicates are harmless.
             for (var i = 0; i < SliceIndexes.Count; i++)
             {
                 if (Slices[SliceIndexes[i]] != null)
                 {
-                    Slices[SliceIndexes[i]].Cohesion = ANewmValue;
+                    Slices[SliceIndexes[i]].Cohesion = aNewValue;
                 }
             }
         }
