@@ -257,7 +257,7 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateReferenceLevelLine()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
             if (model.ReferenceLevelLine != null)
             {
                 string scope = "Reference level for ratio Cu/Pc";
@@ -265,7 +265,7 @@ namespace Quarovan.WTIStability
                 // gets no count error and goes through the per-point checks.
                 if (model.ReferenceLevelLine.Points.Count == 1)
                 {
-                    validataionResult.Add(new ValidationResult(ValidationResultType.Error, scope + " data is invalid: Minimum two points are required to define reference level."));
+                    validationResult.Add(new ValidationResult(ValidationResultType.Error, scope + " data is invalid: Minimum two points are required to define reference level."));
                 }
                 else
                 {
@@ -276,7 +276,7 @@ namespace Quarovan.WTIStability
 
                     // The horizontal property is "X", so X messages use the X limits and the rest
                     // use Z.
-                    validataionResult.AddRange(PopulateValidationResult(referenceLevelLineErrorList, scope, "X"));
+                    validationResult.AddRange(PopulateValidationResult(referenceLevelLineErrorList, scope, "X"));
                     foreach (IValidationResult errorResult in referenceLevelLineErrorList.ToArray())
                     {
                         var errorInputList = (ValidationResult)errorResult;
@@ -286,14 +286,14 @@ namespace Quarovan.WTIStability
                             // SAME_START_AND_END_POINT repair id, which deletes the point.
                             if (error.Contains(AT_SAME_POINT))
                             {
-                                validataionResult.Add(new ValidationResult(ValidationResultType.Error, ((GeometryPoint)errorInputList.Subject).Description + " " + ((IGeometryObject)errorInputList.Subject).Name + " values are similar to the previous points values", errorInputList.Subject, "Geometry Point", SAME_START_AND_END_POINT, this));
+                                validationResult.Add(new ValidationResult(ValidationResultType.Error, ((GeometryPoint)errorInputList.Subject).Description + " " + ((IGeometryObject)errorInputList.Subject).Name + " values are similar to the previous points values", errorInputList.Subject, "Geometry Point", SAME_START_AND_END_POINT, this));
                             }
                         }
                     }
                 }
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -302,10 +302,10 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateHorizontalBalance()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
             if (model.ModelOption == ModelOptions.HorizontalBalance && model.HorizontalBalance != null)
             {
-                validataionResult.AddRange(Validator.Validate(model.HorizontalBalance));
+                validationResult.AddRange(Validator.Validate(model.HorizontalBalance));
                 PopulateErrorList();
                 // The holder is rebuilt by PopulateErrorList just above. InvalidProperties can be
                 // null when nothing was recorded.
@@ -317,12 +317,12 @@ namespace Quarovan.WTIStability
                         // The id is looked up by the position of the property in
                         // InvalidProperties; the two lists are kept in parallel by
                         // AddPropertyAndID.
-                        validataionResult.Add(SetValidationResultText(HorizontalInputErrorInput.Subject, "Slip circle", invalidProperty, isHorizontal, HorizontalInputErrorInput.ID[HorizontalInputErrorInput.InvalidProperties.IndexOf(invalidProperty)]));
+                        validationResult.Add(SetValidationResultText(HorizontalInputErrorInput.Subject, "Slip circle", invalidProperty, isHorizontal, HorizontalInputErrorInput.ID[HorizontalInputErrorInput.InvalidProperties.IndexOf(invalidProperty)]));
                     }
                 }
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -449,7 +449,7 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateSlipPlaneUpliftVan()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
             if (model.ModelOption == ModelOptions.UpliftVan || model.ModelOption == ModelOptions.PipingModel)
             {
                 // Default Uplift-Van values are not checked, so a fresh model gives no grid
@@ -464,7 +464,7 @@ namespace Quarovan.WTIStability
                             // Tangent line and left grid X properties are compared with the X
                             // limits; all others are compared with Z.
                             bool isHorizontal = invalidProperty.Equals("TangentLineXLeft", StringComparison.Ordinal) || invalidProperty.Equals("TangentLineXRight", StringComparison.Ordinal) || invalidProperty.Equals("GridXLeft", StringComparison.Ordinal) || invalidProperty.Equals("GridXRight", StringComparison.Ordinal);
-                            validataionResult.Add(SetValidationResultText(ErrorInputSlipPlaneUpliftVanLeftGridAndTangentLine.Subject, "Slip plane", invalidProperty, isHorizontal, ErrorInputSlipPlaneUpliftVanLeftGridAndTangentLine.ID[ErrorInputSlipPlaneUpliftVanLeftGridAndTangentLine.InvalidProperties.IndexOf(invalidProperty)]));
+                            validationResult.Add(SetValidationResultText(ErrorInputSlipPlaneUpliftVanLeftGridAndTangentLine.Subject, "Slip plane", invalidProperty, isHorizontal, ErrorInputSlipPlaneUpliftVanLeftGridAndTangentLine.ID[ErrorInputSlipPlaneUpliftVanLeftGridAndTangentLine.InvalidProperties.IndexOf(invalidProperty)]));
                         }
                     }
 
@@ -473,13 +473,13 @@ namespace Quarovan.WTIStability
                         foreach (string invalidProperty in ErrorInputSlipPlaneUpliftVanRightGrid.InvalidProperties)
                         {
                             bool isHorizontal = invalidProperty.Equals("GridXLeft", StringComparison.Ordinal) || invalidProperty.Equals("GridXRight", StringComparison.Ordinal);
-                            validataionResult.Add(SetValidationResultText(ErrorInputSlipPlaneUpliftVanRightGrid.Subject, "Slip plane", invalidProperty, isHorizontal, ErrorInputSlipPlaneUpliftVanRightGrid.ID[ErrorInputSlipPlaneUpliftVanRightGrid.InvalidProperties.IndexOf(invalidProperty)]));
+                            validationResult.Add(SetValidationResultText(ErrorInputSlipPlaneUpliftVanRightGrid.Subject, "Slip plane", invalidProperty, isHorizontal, ErrorInputSlipPlaneUpliftVanRightGrid.ID[ErrorInputSlipPlaneUpliftVanRightGrid.InvalidProperties.IndexOf(invalidProperty)]));
                         }
                     }
                 }
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -488,15 +488,15 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateSlipCircle()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
             if (IsBishopVariant() && model.SlipCircle != null)
             {
                 // Default slip circle values are skipped, as for Uplift-Van.
                 if (!model.IsSlipCircleDefaultValues())
                 {
-                    validataionResult.AddRange(Validator.Validate(model.SlipCircle.SlipCircleFixedPoint));
-                    validataionResult.AddRange(Validator.Validate(model.SlipCircle.SlipCircleGrid));
-                    validataionResult.AddRange(Validator.Validate(model.SlipCircle.SlipCircleTangentLine));
+                    validationResult.AddRange(Validator.Validate(model.SlipCircle.SlipCircleFixedPoint));
+                    validationResult.AddRange(Validator.Validate(model.SlipCircle.SlipCircleGrid));
+                    validationResult.AddRange(Validator.Validate(model.SlipCircle.SlipCircleTangentLine));
                     PopulateErrorList();
                     if (ErrorInputSlipCircle.InvalidProperties != null)
                     {
@@ -505,13 +505,13 @@ namespace Quarovan.WTIStability
                             // Only XFixed is horizontal. Tangent line heights and ZFixed are
                             // compared with the Z limits.
                             var isHorizontal = invalidProperty.Equals("XFixed", StringComparison.Ordinal);
-                            validataionResult.Add(SetValidationResultText(ErrorInputSlipCircle.Subject, "Slip circle", invalidProperty, isHorizontal, ErrorInputSlipCircle.ID[ErrorInputSlipCircle.InvalidProperties.IndexOf(invalidProperty)]));
+                            validationResult.Add(SetValidationResultText(ErrorInputSlipCircle.Subject, "Slip circle", invalidProperty, isHorizontal, ErrorInputSlipCircle.ID[ErrorInputSlipCircle.InvalidProperties.IndexOf(invalidProperty)]));
                         }
                     }
                 }
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -520,21 +520,21 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateDegreeofConsolidationEarthQuake()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
             // Consolidation values are validated for every model except HorizontalBalance.
             if (model.ModelOption != ModelOptions.HorizontalBalance)
             {
-                validataionResult.AddRange(Validator.Validate(model.ConsolidationMatrix.ConsolidationValues));
+                validationResult.AddRange(Validator.Validate(model.ConsolidationMatrix.ConsolidationValues));
             }
 
-            if (validataionResult.Count > 0)
+            if (validationResult.Count > 0)
             {
                 // The "Earthquake:" header is inserted at the front only when there is at least
                 // one result, so an empty result stays empty.
-                validataionResult.Insert(0, new ValidationResult(ValidationResultType.Error, "Earthquake:"));
+                validationResult.Insert(0, new ValidationResult(ValidationResultType.Error, "Earthquake:"));
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -543,7 +543,7 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateForbiddenLines()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
 
             PopulateErrorList();
 
@@ -561,7 +561,7 @@ namespace Quarovan.WTIStability
                         || (forbiddenLineErrorListElement.InvalidProperties.Contains("StartX") && (forbiddenLineErrorListElement.InvalidProperties.Contains("EndX") || forbiddenLineErrorListElement.InvalidProperties.Contains("EndZ"))
                        || (forbiddenLineErrorListElement.InvalidProperties.Contains("StartZ") && (forbiddenLineErrorListElement.InvalidProperties.Contains("EndX") || forbiddenLineErrorListElement.InvalidProperties.Contains("EndZ")))))
                     {
-                        validataionResult.Add(new ValidationResult(ValidationResultType.Error, ((ForbiddenLines)forbiddenLineErrorListElement.Subject).Name + " is outside the Geometry limits", forbiddenLineErrorListElement.Subject, "All", "Outside geometry limits", this));
+                        validationResult.Add(new ValidationResult(ValidationResultType.Error, ((ForbiddenLines)forbiddenLineErrorListElement.Subject).Name + " is outside the Geometry limits", forbiddenLineErrorListElement.Subject, "All", "Outside geometry limits", this));
                     }
                     else if ((forbiddenLineErrorListElement.InvalidProperties.Contains("StartX") && forbiddenLineErrorListElement.InvalidProperties.Contains("StartZ")) || (forbiddenLineErrorListElement.InvalidProperties.Contains("EndX") && forbiddenLineErrorListElement.InvalidProperties.Contains("EndZ")))
                     {
@@ -573,7 +573,7 @@ namespace Quarovan.WTIStability
                             geometryPoint = ((ForbiddenLines)forbiddenLineErrorListElement.Subject).StartPoint;
                         }
 
-                        validataionResult.Add(new ValidationResult(ValidationResultType.Error, "One of the point of " + ((ForbiddenLines)forbiddenLineErrorListElement.Subject).Name + " is outside the geometry limits", geometryPoint, "All", "Outside geometry limits", this));
+                        validationResult.Add(new ValidationResult(ValidationResultType.Error, "One of the point of " + ((ForbiddenLines)forbiddenLineErrorListElement.Subject).Name + " is outside the geometry limits", geometryPoint, "All", "Outside geometry limits", this));
                     }
                     else
                     {
@@ -584,18 +584,18 @@ namespace Quarovan.WTIStability
                             bool isHorizontal = invalidProperty.Equals("StartX", StringComparison.Ordinal) || invalidProperty.Equals("EndX", StringComparison.Ordinal);
                             if (invalidProperty.Equals("GeometryPoint", StringComparison.Ordinal))
                             {
-                                validataionResult.Add(new ValidationResult(ValidationResultType.Error, "Start point and End point values are same", forbiddenLineErrorListElement.Subject, "Geometry Point", SAME_START_AND_END_POINT, this));
+                                validationResult.Add(new ValidationResult(ValidationResultType.Error, "Start point and End point values are same", forbiddenLineErrorListElement.Subject, "Geometry Point", SAME_START_AND_END_POINT, this));
                             }
                             else
                             {
-                                validataionResult.Add(SetValidationResultText(forbiddenLineErrorListElement.Subject, "Forbidden line", invalidProperty, isHorizontal, forbiddenLineErrorListElement.ID[forbiddenLineErrorListElement.InvalidProperties.IndexOf(invalidProperty)]));
+                                validationResult.Add(SetValidationResultText(forbiddenLineErrorListElement.Subject, "Forbidden line", invalidProperty, isHorizontal, forbiddenLineErrorListElement.ID[forbiddenLineErrorListElement.InvalidProperties.IndexOf(invalidProperty)]));
                             }
                         }
                     }
                 }
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -604,13 +604,13 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateGeotextile()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
             // Geotextiles are only checked for Bishop, SlipPlaneMoreAngles and UpliftVan.
             if (model.ModelOption == ModelOptions.Bishop || model.ModelOption == ModelOptions.SlipPlaneMoreAngles || model.ModelOption == ModelOptions.UpliftVan)
             {
                 foreach (Geotextile geotextile in model.Geotextiles)
                 {
-                    validataionResult.AddRange(Validator.Validate(geotextile));
+                    validationResult.AddRange(Validator.Validate(geotextile));
                 }
 
                 PopulateErrorList();
@@ -642,7 +642,7 @@ namespace Quarovan.WTIStability
                             || (geoTextileErrorListElement.InvalidProperties.Contains("StartX") && (geoTextileErrorListElement.InvalidProperties.Contains("EndX") || geoTextileErrorListElement.InvalidProperties.Contains("EndZ")))
                             || (geoTextileErrorListElement.InvalidProperties.Contains("StartZ") && (geoTextileErrorListElement.InvalidProperties.Contains("EndX") || geoTextileErrorListElement.InvalidProperties.Contains("EndZ"))))
                         {
-                            validataionResult.Add(new ValidationResult(ValidationResultType.Error, ((Geotextile)geoTextileErrorListElement.Subject).Name + " is outside the Geometry limits", geoTextileErrorListElement.Subject, "All", "Outside geometry limits", this));
+                            validationResult.Add(new ValidationResult(ValidationResultType.Error, ((Geotextile)geoTextileErrorListElement.Subject).Name + " is outside the Geometry limits", geoTextileErrorListElement.Subject, "All", "Outside geometry limits", this));
                         }
                         else if ((geoTextileErrorListElement.InvalidProperties.Contains("StartX") && geoTextileErrorListElement.InvalidProperties.Contains("StartZ")) || (geoTextileErrorListElement.InvalidProperties.Contains("EndX") && geoTextileErrorListElement.InvalidProperties.Contains("EndZ")))
                         {
@@ -652,7 +652,7 @@ namespace Quarovan.WTIStability
                                 geometryPoint = ((GeometryPointSegment)geoTextileErrorListElement.Subject).StartPoint;
                             }
 
-                            validataionResult.Add(new ValidationResult(ValidationResultType.Error, "One of the point of " + ((GeometryPointSegment)geoTextileErrorListElement.Subject).Name + " is outside the geometry limits", geometryPoint, "All", "Outside geometry limits", this));
+                            validationResult.Add(new ValidationResult(ValidationResultType.Error, "One of the point of " + ((GeometryPointSegment)geoTextileErrorListElement.Subject).Name + " is outside the geometry limits", geometryPoint, "All", "Outside geometry limits", this));
                         }
                         else
                         {
@@ -661,11 +661,11 @@ namespace Quarovan.WTIStability
                                 bool isHorizontal = invalidProperty.Equals("StartX", StringComparison.Ordinal) || invalidProperty.Equals("EndX", StringComparison.Ordinal);
                                 if (invalidProperty.Equals("GeometryPoint", StringComparison.Ordinal))
                                 {
-                                    validataionResult.Add(new ValidationResult(ValidationResultType.Error, "Start point and End point values are same", geoTextileErrorListElement.Subject, "Geometry Point", SAME_START_AND_END_POINT, this));
+                                    validationResult.Add(new ValidationResult(ValidationResultType.Error, "Start point and End point values are same", geoTextileErrorListElement.Subject, "Geometry Point", SAME_START_AND_END_POINT, this));
                                 }
                                 else
                                 {
-                                    validataionResult.Add(SetValidationResultText(geoTextileErrorListElement.Subject, "Geotextile", invalidProperty, isHorizontal, geoTextileErrorListElement.ID[geoTextileErrorListElement.InvalidProperties.IndexOf(invalidProperty)]));
+                                    validationResult.Add(SetValidationResultText(geoTextileErrorListElement.Subject, "Geotextile", invalidProperty, isHorizontal, geoTextileErrorListElement.ID[geoTextileErrorListElement.InvalidProperties.IndexOf(invalidProperty)]));
                                 }
                             }
                         }
@@ -673,7 +673,7 @@ namespace Quarovan.WTIStability
                 }
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -682,18 +682,18 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateNails()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
             if (model.ModelOption == ModelOptions.Bishop || model.ModelOption == ModelOptions.SlipPlaneMoreAngles || model.ModelOption == ModelOptions.UpliftVan)
             {
                 foreach (Nail nail in model.Nails)
                 {
-                    validataionResult.AddRange(Validator.Validate(nail));
+                    validationResult.AddRange(Validator.Validate(nail));
                 }
 
-                validataionResult.AddRange(PopulateValidationResult(nailErrorList, "Nail", "X"));
+                validationResult.AddRange(PopulateValidationResult(nailErrorList, "Nail", "X"));
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -702,18 +702,18 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateLineLoad()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
             if (model.ModelOption == ModelOptions.Bishop || model.ModelOption == ModelOptions.SlipPlaneMoreAngles || model.ModelOption == ModelOptions.UpliftVan)
             {
                 foreach (LineLoad lineLoad in model.LineLoads)
                 {
-                    validataionResult.AddRange(Validator.Validate(lineLoad));
+                    validationResult.AddRange(Validator.Validate(lineLoad));
                 }
 
-                validataionResult.AddRange(PopulateValidationResult(lineLoadErrorList, "Line Load", "X"));
+                validationResult.AddRange(PopulateValidationResult(lineLoadErrorList, "Line Load", "X"));
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -722,20 +722,20 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateUniformLoads()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
             // Uniform loads are checked for every option listed here; the horizontal property for
             // them is XStart.
             if (model.ModelOption == ModelOptions.Bishop || model.ModelOption == ModelOptions.Spencer || model.ModelOption == ModelOptions.SlipPlaneMoreAngles || model.ModelOption == ModelOptions.UpliftVan || model.ModelOption == ModelOptions.PipingModel || model.ModelOption == ModelOptions.HorizontalBalance)
             {
                 foreach (UniformLoad uniformload in model.UniformLoads)
                 {
-                    validataionResult.AddRange(Validator.Validate(uniformload));
+                    validationResult.AddRange(Validator.Validate(uniformload));
                 }
 
-                validataionResult.AddRange(PopulateValidationResult(uniformLoadErrorList, "Uniform Load", "XStart"));
+                validationResult.AddRange(PopulateValidationResult(uniformLoadErrorList, "Uniform Load", "XStart"));
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -744,26 +744,26 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateTreeOnSlope()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
             if (model.ModelOption == ModelOptions.Bishop || model.ModelOption == ModelOptions.SlipPlaneMoreAngles)
             {
                 // A tree with zero wind force is not validated.
                 if (model.TreeOnSlope != null && model.TreeOnSlope.WindForce != 0)
                 {
-                    validataionResult.AddRange(Validator.Validate(model.TreeOnSlope));
+                    validationResult.AddRange(Validator.Validate(model.TreeOnSlope));
                     PopulateErrorList();
                     if (ErrorInputTreeOnSlope.InvalidProperties != null)
                     {
                         foreach (string invalidProperty in ErrorInputTreeOnSlope.InvalidProperties)
                         {
                             bool isHorizontal = invalidProperty.Equals("X", StringComparison.Ordinal);
-                            validataionResult.Add(SetValidationResultText(ErrorInputTreeOnSlope.Subject, "Tree on slope", invalidProperty, isHorizontal, ErrorInputTreeOnSlope.ID[ErrorInputTreeOnSlope.InvalidProperties.IndexOf(invalidProperty)]));
+                            validationResult.Add(SetValidationResultText(ErrorInputTreeOnSlope.Subject, "Tree on slope", invalidProperty, isHorizontal, ErrorInputTreeOnSlope.ID[ErrorInputTreeOnSlope.InvalidProperties.IndexOf(invalidProperty)]));
                         }
                     }
                 }
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -790,13 +790,13 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateProbabilisticDefaults()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
             if (model.ProbabilisticDefaults != null)
             {
-                validataionResult.AddRange(Validator.Validate(model.ProbabilisticDefaults));
+                validationResult.AddRange(Validator.Validate(model.ProbabilisticDefaults));
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -805,10 +805,10 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateSoilSurfaces()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
             if (model.SoilProfile == null)
             {
-                return validataionResult.ToArray();
+                return validationResult.ToArray();
             }
 
             if (model.SoilProfile.Surfaces.Count > 0 && model.GeometryData.IsAutomaticRegeneration)
@@ -823,17 +823,17 @@ namespace Quarovan.WTIStability
                     {
                         if (model.SoilModel.DefaultStabilitySoilMaterial != null)
                         {
-                            validataionResult.Add(new ValidationResult(ValidationResultType.Error, soilLayer.Name + " does not have soil", soilLayer, "SoilMaterial", NO_SOIL, this));
+                            validationResult.Add(new ValidationResult(ValidationResultType.Error, soilLayer.Name + " does not have soil", soilLayer, "SoilMaterial", NO_SOIL, this));
                         }
                         else
                         {
-                            validataionResult.Add(new ValidationResult(ValidationResultType.Error, soilLayer.Name + " does not have soil", "Soil surface.", soilLayer));
+                            validationResult.Add(new ValidationResult(ValidationResultType.Error, soilLayer.Name + " does not have soil", "Soil surface.", soilLayer));
                         }
                     }
                 }
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -842,21 +842,21 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateProperties()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
             // The loop goes over this validator's own public properties. A check runs only if a
             // property with that exact name exists on this class.
             foreach (PropertyInfo property in GetType().GetProperties())
             {
                 if (property.Name == "RequestedNumberOfSlices")
                 {
-                    validataionResult.AddRange(Validator.ValidateProperty(this, "RequestedNumberOfSlices", "Calculation options"));
+                    validationResult.AddRange(Validator.ValidateProperty(this, "RequestedNumberOfSlices", "Calculation options"));
                 }
 
                 if (property.Name == "MinimalRequiredDepth")
                 {
                     if (model.ModelOption == ModelOptions.Bishop || model.ModelOption == ModelOptions.UpliftVan || model.ModelOption == ModelOptions.SpencerGeneralizedLimitEquilibrium)
                     {
-                        validataionResult.AddRange(Validator.ValidateProperty(this, "MinimalRequiredDepth", "Calculation options"));
+                        validationResult.AddRange(Validator.ValidateProperty(this, "MinimalRequiredDepth", "Calculation options"));
                     }
                 }
 
@@ -864,7 +864,7 @@ namespace Quarovan.WTIStability
                 {
                     if (model.ModelOption == ModelOptions.Bishop || model.ModelOption == ModelOptions.UpliftVan)
                     {
-                        validataionResult.AddRange(Validator.ValidateProperty(this, "StartValueSafetyFactor", "Calculation options"));
+                        validationResult.AddRange(Validator.ValidateProperty(this, "StartValueSafetyFactor", "Calculation options"));
                     }
                 }
 
@@ -872,11 +872,11 @@ namespace Quarovan.WTIStability
                 // Bishop.
                 if (property.Name.Equals("HalfSectionLength", StringComparison.Ordinal) && model.IsEndSectionFrictionUsed && model.ModelOption == ModelOptions.Bishop)
                 {
-                    validataionResult.AddRange(Validator.ValidateProperty(this, "HalfSectionLength", "Calculation options"));
+                    validationResult.AddRange(Validator.ValidateProperty(this, "HalfSectionLength", "Calculation options"));
                 }
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -885,10 +885,10 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateZoneAreas()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
             if (model.SoilProfile == null)
             {
-                return validataionResult.ToArray();
+                return validationResult.ToArray();
             }
 
             if (model.HasZonePlot)
@@ -897,7 +897,7 @@ namespace Quarovan.WTIStability
                 {
                     if (model.ZoneAreas != null)
                     {
-                        validataionResult.AddRange(Validator.Validate(model.ZoneAreas));
+                        validationResult.AddRange(Validator.Validate(model.ZoneAreas));
                         PopulateErrorList();
                         if (ZoneAreasErrorInput.InvalidProperties != null)
                         {
@@ -916,11 +916,11 @@ namespace Quarovan.WTIStability
                                     // The text shows the extended range, MinGeometryZ to
                                     // MaxGeometryZ + 20, matching the relaxed check for the dike
                                     // table height.
-                                    validataionResult.Add(new ValidationResult(ValidationResultType.Error, "Zone Areas data is invalid: Diketable height is outside limits" + GetUserValue(model.GeometryData.MinGeometryZ) + " to " + GetUserValue(model.GeometryData.MaxGeometryZ + 20), model.ZoneAreas, "DikeTableHeight", "Outside geometry", this));
+                                    validationResult.Add(new ValidationResult(ValidationResultType.Error, "Zone Areas data is invalid: Diketable height is outside limits" + GetUserValue(model.GeometryData.MinGeometryZ) + " to " + GetUserValue(model.GeometryData.MaxGeometryZ + 20), model.ZoneAreas, "DikeTableHeight", "Outside geometry", this));
                                 }
                                 else
                                 {
-                                    validataionResult.Add(SetValidationResultText(ZoneAreasErrorInput.Subject, "Zone Areas", invalidProperty, isHorizontal, ZoneAreasErrorInput.ID[ZoneAreasErrorInput.InvalidProperties.IndexOf(invalidProperty)]));
+                                    validationResult.Add(SetValidationResultText(ZoneAreasErrorInput.Subject, "Zone Areas", invalidProperty, isHorizontal, ZoneAreasErrorInput.ID[ZoneAreasErrorInput.InvalidProperties.IndexOf(invalidProperty)]));
                                 }
                             }
                         }
@@ -928,7 +928,7 @@ namespace Quarovan.WTIStability
                 }
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -937,10 +937,10 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateIntersectionCircleAndSurfaceLine()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
             if (model.SoilProfile == null || model.SoilProfile.Surfaces.Count == 0)
             {
-                return validataionResult.ToArray();
+                return validationResult.ToArray();
             }
 
             if (model.SoilProfile != null && IsBishopVariant())
@@ -969,7 +969,7 @@ namespace Quarovan.WTIStability
                 // line at least twice. One corner with two intersections is enough to pass.
                 if (LineHelper.IntersectionPointsWithCircle(model.SlipCircle.SlipCircleGrid.GridXLeft, model.SlipCircle.SlipCircleGrid.GridZTop, radiusTop, surfaceLine.Points).Count < 2 && LineHelper.IntersectionPointsWithCircle(model.SlipCircle.SlipCircleGrid.GridXRight, model.SlipCircle.SlipCircleGrid.GridZTop, radiusTop, surfaceLine.Points).Count < 2 && LineHelper.IntersectionPointsWithCircle(model.SlipCircle.SlipCircleGrid.GridXLeft, model.SlipCircle.SlipCircleGrid.GridZBottom, radiusBottom, surfaceLine.Points).Count < 2 && LineHelper.IntersectionPointsWithCircle(model.SlipCircle.SlipCircleGrid.GridXRight, model.SlipCircle.SlipCircleGrid.GridZBottom, radiusBottom, surfaceLine.Points).Count < 2)
                 {
-                    validataionResult.Add(new ValidationResult(ValidationResultType.Error, LocalizationManager.GetTranslatedText(model.SlipCircle.SlipCircleTangentLine, "Validation::NoIntersection")));
+                    validationResult.Add(new ValidationResult(ValidationResultType.Error, LocalizationManager.GetTranslatedText(model.SlipCircle.SlipCircleTangentLine, "Validation::NoIntersection")));
                 }
             }
 
@@ -1003,11 +1003,11 @@ namespace Quarovan.WTIStability
                 // or when both right-grid circles fail.
                 if (LineHelper.IntersectionPointsWithCircle(model.SlipPlaneUpliftVan.SlipPlaneLeftGrid.GridXLeft, model.SlipPlaneUpliftVan.SlipPlaneLeftGrid.GridZTop, radiusTopLeft, surfaceLine.Points).Count < 2 && LineHelper.IntersectionPointsWithCircle(model.SlipPlaneUpliftVan.SlipPlaneLeftGrid.GridXLeft, model.SlipPlaneUpliftVan.SlipPlaneLeftGrid.GridZBottom, radiusBottomLeft, surfaceLine.Points).Count < 2 || LineHelper.IntersectionPointsWithCircle(model.SlipPlaneUpliftVan.SlipPlaneRightGrid.GridXRight, model.SlipPlaneUpliftVan.SlipPlaneRightGrid.GridZTop, radiusTopRight, surfaceLine.Points).Count < 2 && LineHelper.IntersectionPointsWithCircle(model.SlipPlaneUpliftVan.SlipPlaneRightGrid.GridXRight, model.SlipPlaneUpliftVan.SlipPlaneRightGrid.GridZBottom, radiusBottomRight, surfaceLine.Points).Count < 2)
                 {
-                    validataionResult.Add(new ValidationResult(ValidationResultType.Error, LocalizationManager.GetTranslatedText(model.SlipCircle.SlipCircleTangentLine, "Validation::NoIntersection")));
+                    validationResult.Add(new ValidationResult(ValidationResultType.Error, LocalizationManager.GetTranslatedText(model.SlipCircle.SlipCircleTangentLine, "Validation::NoIntersection")));
                 }
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -1016,10 +1016,10 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateAllSlidingCurvesWithinSurfaceLine()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
             if (model.SoilProfile == null || model.SoilProfile.Surfaces.Count == 0)
             {
-                return validataionResult.ToArray();
+                return validationResult.ToArray();
             }
 
             if (model.SoilProfile != null && IsBishopVariant())
@@ -1033,14 +1033,14 @@ namespace Quarovan.WTIStability
                 double z = model.SlipCircle.SlipCircleGrid.GridZTop - surfaceLine.GetZAtX(model.GeometryData.Left);
                 if ((radius * radius) > ((x * x) + (z * z)))
                 {
-                    validataionResult.Add(new ValidationResult(ValidationResultType.Warning, LocalizationManager.GetTranslatedText(GetType(), "NoIntersectionForAllSlidingPlanes")));
+                    validationResult.Add(new ValidationResult(ValidationResultType.Warning, LocalizationManager.GetTranslatedText(GetType(), "NoIntersectionForAllSlidingPlanes")));
                 }
 
                 double xRight = model.SlipCircle.SlipCircleGrid.GridXRight - model.GeometryData.Right;
                 double zRight = model.SlipCircle.SlipCircleGrid.GridZTop - surfaceLine.GetZAtX(model.GeometryData.Right);
                 if ((radius * radius) > ((xRight * xRight) + (zRight * zRight)))
                 {
-                    validataionResult.Add(new ValidationResult(ValidationResultType.Warning, LocalizationManager.GetTranslatedText(GetType(), "NoIntersectionForAllSlidingPlanes")));
+                    validationResult.Add(new ValidationResult(ValidationResultType.Warning, LocalizationManager.GetTranslatedText(GetType(), "NoIntersectionForAllSlidingPlanes")));
                 }
             }
 
@@ -1054,18 +1054,18 @@ namespace Quarovan.WTIStability
                 double z = model.SlipPlaneUpliftVan.SlipPlaneLeftGrid.GridZTop - surfaceLine.GetZAtX(model.GeometryData.Left);
                 if ((radius * radius) > ((x * x) + (z * z)))
                 {
-                    validataionResult.Add(new ValidationResult(ValidationResultType.Warning, LocalizationManager.GetTranslatedText(GetType(), "NoIntersectionForAllSlidingPlanes")));
+                    validationResult.Add(new ValidationResult(ValidationResultType.Warning, LocalizationManager.GetTranslatedText(GetType(), "NoIntersectionForAllSlidingPlanes")));
                 }
 
                 double xRight = model.SlipPlaneUpliftVan.SlipPlaneRightGrid.GridXRight - model.GeometryData.Right;
                 double zRight = model.SlipPlaneUpliftVan.SlipPlaneRightGrid.GridZTop - surfaceLine.GetZAtX(model.GeometryData.Right);
                 if ((radius * radius) > ((xRight * xRight) + (zRight * zRight)))
                 {
-                    validataionResult.Add(new ValidationResult(ValidationResultType.Warning, LocalizationManager.GetTranslatedText(GetType(), "NoIntersectionForAllSlidingPlanes")));
+                    validationResult.Add(new ValidationResult(ValidationResultType.Warning, LocalizationManager.GetTranslatedText(GetType(), "NoIntersectionForAllSlidingPlanes")));
                 }
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -1074,18 +1074,18 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidateTangentLine()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
 
             if (IsBishopVariant())
             {
-                validataionResult.AddRange(GetTangentLineValidationErrors(model.SlipCircle.SlipCircleTangentLine));
+                validationResult.AddRange(GetTangentLineValidationErrors(model.SlipCircle.SlipCircleTangentLine));
             }
             else if (model.IsUpliftVan)
             {
-                validataionResult.AddRange(GetTangentLineValidationErrors(model.SlipPlaneUpliftVan.SlipCircleTangentLine));
+                validationResult.AddRange(GetTangentLineValidationErrors(model.SlipPlaneUpliftVan.SlipCircleTangentLine));
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -1094,16 +1094,16 @@ namespace Quarovan.WTIStability
         /// <returns>ValidationResult List.</returns>
         public IValidationResult[] ValidatePresenceOfTrafficLoad()
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
             SurfaceLine2 surfaceLine = model.SurfaceLine2;
             // Both traffic load points must be defined. A missing one gives a single warning.
             if (!surfaceLine.IsDefined(CharacteristicPointType.TrafficLoadOutside) || !surfaceLine.IsDefined(CharacteristicPointType.TrafficLoadInside))
             {
                 string errorMessage = LocalizationManager.GetTranslatedText(typeof(SurfaceLine2), "TrafficLoadNotPresent");
-                validataionResult.Add(new ValidationResult(ValidationResultType.Warning, errorMessage, this));
+                validationResult.Add(new ValidationResult(ValidationResultType.Warning, errorMessage, this));
             }
 
-            return validataionResult.ToArray();
+            return validationResult.ToArray();
         }
 
         /// <summary>
@@ -1177,7 +1177,7 @@ namespace Quarovan.WTIStability
         /// </summary>
         private IEnumerable<IValidationResult> PopulateValidationResult(IEnumerable<IValidationResult> errorInputList, string scope, string propertyKey)
         {
-            var validataionResult = new List<IValidationResult>();
+            var validationResult = new List<IValidationResult>();
 
             PopulateErrorList();
 
@@ -1195,22 +1195,22 @@ namespace Quarovan.WTIStability
                     {
                         case LESS_THAN_MIN:
                         case GREATER_THAN_MAX:
-                            validataionResult.Add(SetValidationResultText(errorInputList1.Subject, scope, invalidProperty, isHorizontal, errorInputList1.ID[index]));
+                            validationResult.Add(SetValidationResultText(errorInputList1.Subject, scope, invalidProperty, isHorizontal, errorInputList1.ID[index]));
                             break;
                         case NOTINCREASING:
-                            validataionResult.Add(SetValidationResultText(errorInputList1.Subject, scope, invalidProperty, isHorizontal, errorInputList1.ID[index]));
+                            validationResult.Add(SetValidationResultText(errorInputList1.Subject, scope, invalidProperty, isHorizontal, errorInputList1.ID[index]));
                             break;
                         case CANNOT_BE_ZERO:
-                            validataionResult.Add(SetValidationResultText(errorInputList1.Subject, scope, invalidProperty, isHorizontal, errorInputList1.ID[index]));
+                            validationResult.Add(SetValidationResultText(errorInputList1.Subject, scope, invalidProperty, isHorizontal, errorInputList1.ID[index]));
                             break;
                         case NOT_ON_SURFACE:
-                            validataionResult.Add(SetValidationResultText(errorInputList1.Subject, scope, invalidProperty, isHorizontal, errorInputList1.ID[index]));
+                            validationResult.Add(SetValidationResultText(errorInputList1.Subject, scope, invalidProperty, isHorizontal, errorInputList1.ID[index]));
                             break;
                     }
                 }
             }
 
-            return validataionResult;
+            return validationResult;
         }
 
         private IEnumerable<IValidationResult> GetTangentLineValidationErrors(SlipCircleTangentLine slipCircleTangentLine)
@@ -1383,8 +1383,8 @@ namespace Quarovan.WTIStability
 
         private IValidationResult GetInvalidProperties(object objectToBeValidated)
         {
-            var dict = new ValidationResult();
-            dict.Repairer = this;
+            var result = new ValidationResult();
+            result.Repairer = this;
             if (objectToBeValidated != null)
             {
                 // The dispatch is on the exact runtime type name. A subclass or a renamed
@@ -1396,23 +1396,23 @@ namespace Quarovan.WTIStability
                     // range-checked.
                     case "Quarovan.WTIStability.PressurePerLength": // LineLoad
                         var lineLoad = objectToBeValidated as LineLoad;
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, lineLoad, "X", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, lineLoad, "X", true);
                         break;
                     case "Quarovan.WTIStability.UniformLoad": // UniformLoad
                         var uniformLoad = objectToBeValidated as UniformLoad;
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, uniformLoad, "XStart", true);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, uniformLoad, "XEnd", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, uniformLoad, "XStart", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, uniformLoad, "XEnd", true);
                         break;
                     case "Quarovan.WTIStability.Nail":
                         var nail = objectToBeValidated as Nail;
                         if (nail != null)
                         {
-                            WriteInvalidPropertiesOutsideGeometry(ref dict, nail, "X", true);
+                            WriteInvalidPropertiesOutsideGeometry(ref result, nail, "X", true);
                             // Lengths below 0.001 count as zero. Example: 0.0005 is flagged
                             // CannotBeZero, 0.002 is not.
                             if (nail.Length < 0.001)
                             {
-                                dict.AddPropertyAndID("Length", CANNOT_BE_ZERO);
+                                result.AddPropertyAndID("Length", CANNOT_BE_ZERO);
                             }
 
                             // The nail head must lie within 0.001 of the surface height at its X.
@@ -1420,35 +1420,35 @@ namespace Quarovan.WTIStability
                             // there is no surface height to compare with.
                             if (model.GeometryData.Surfaces.Count > 0 && Math.Abs(model.GeometryData.GetSurfaceHeight(nail.NailHeadPoint.X) - nail.NailHeadPoint.Z) > 0.001)
                             {
-                                dict.AddPropertyAndID("NailHeadPoint", NOT_ON_SURFACE);
+                                result.AddPropertyAndID("NailHeadPoint", NOT_ON_SURFACE);
                             }
                         }
 
                         break;
                     case "Quarovan.WTIStability.Geotextile":
                         var geotextile = objectToBeValidated as Geotextile;
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, geotextile, "StartX", true);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, geotextile, "EndX", true);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, geotextile, "StartZ", false);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, geotextile, "EndZ", false);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, geotextile, "StartX", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, geotextile, "EndX", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, geotextile, "StartZ", false);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, geotextile, "EndZ", false);
                         // Both coordinate differences must be under 0.0001 for the ends to count
                         // as one point. Example: (1, 2) and (1.00005, 2.00005) coincide; (1, 2)
                         // and (1, 2.001) do not.
                         if (Math.Abs(geotextile.StartX - geotextile.EndX) < 0.0001 && Math.Abs(geotextile.StartZ - geotextile.EndZ) < 0.0001)
                         {
-                            dict.AddPropertyAndID("GeometryPoint", AT_SAME_POINT);
+                            result.AddPropertyAndID("GeometryPoint", AT_SAME_POINT);
                         }
 
                         break;
                     case "Quarovan.WTIStability.ForbiddenLines":
                         var forbiddenLine = objectToBeValidated as ForbiddenLines;
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, forbiddenLine, "StartX", true);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, forbiddenLine, "EndX", true);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, forbiddenLine, "StartZ", false);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, forbiddenLine, "EndZ", false);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, forbiddenLine, "StartX", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, forbiddenLine, "EndX", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, forbiddenLine, "StartZ", false);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, forbiddenLine, "EndZ", false);
                         if (Math.Abs(forbiddenLine.StartX - forbiddenLine.EndX) < 0.0001 && Math.Abs(forbiddenLine.StartZ - forbiddenLine.EndZ) < 0.0001)
                         {
-                            dict.AddPropertyAndID("GeometryPoint", AT_SAME_POINT);
+                            result.AddPropertyAndID("GeometryPoint", AT_SAME_POINT);
                         }
 
                         break;
@@ -1466,11 +1466,11 @@ namespace Quarovan.WTIStability
                             {
                                 if (OutsideGeometryAlone(geomPoint, "X", true) == LESS_THAN_MIN)
                                 {
-                                    dict.AddPropertyAndID("X", LESS_THAN_MIN);
+                                    result.AddPropertyAndID("X", LESS_THAN_MIN);
                                 }
                                 else
                                 {
-                                    dict.AddPropertyAndID("X", GREATER_THAN_MAX);
+                                    result.AddPropertyAndID("X", GREATER_THAN_MAX);
                                 }
                             }
 
@@ -1482,15 +1482,15 @@ namespace Quarovan.WTIStability
                             {
                                 if (model.ReferenceLevelLine.Points[geomPointIndex - 1].X > geomPoint.X)
                                 {
-                                    dict.AddPropertyAndID("X", NOTINCREASING);
+                                    result.AddPropertyAndID("X", NOTINCREASING);
                                 }
                                 else if (Math.Abs(model.ReferenceLevelLine.Points[geomPointIndex - 1].X - geomPoint.X) < 0.0001 && Math.Abs(model.ReferenceLevelLine.Points[geomPointIndex - 1].Z - geomPoint.Z) < 0.0001)
                                 {
-                                    dict.AddPropertyAndID("X", AT_SAME_POINT);
+                                    result.AddPropertyAndID("X", AT_SAME_POINT);
                                 }
                             }
 
-                            WriteInvalidPropertiesOutsideGeometry(ref dict, geomPoint, "Z", false);
+                            WriteInvalidPropertiesOutsideGeometry(ref result, geomPoint, "Z", false);
                         }
 
                         // A point can be checked both as a reference-level point and as a
@@ -1531,11 +1531,11 @@ namespace Quarovan.WTIStability
                             {
                                 if (OutsideGeometryAlone(geomPoint, "X", true) == LESS_THAN_MIN)
                                 {
-                                    dict.AddPropertyAndID("X", LESS_THAN_MIN);
+                                    result.AddPropertyAndID("X", LESS_THAN_MIN);
                                 }
                                 else
                                 {
-                                    dict.AddPropertyAndID("X", GREATER_THAN_MAX);
+                                    result.AddPropertyAndID("X", GREATER_THAN_MAX);
                                 }
                             }
 
@@ -1545,47 +1545,47 @@ namespace Quarovan.WTIStability
                             {
                                 if (model.SlipPlanes[slipPlaneIndex].Points[index - 1].X > geomPoint.X)
                                 {
-                                    dict.AddPropertyAndID("X", NOTINCREASING);
+                                    result.AddPropertyAndID("X", NOTINCREASING);
                                 }
                                 else if (Math.Abs(model.SlipPlanes[slipPlaneIndex].Points[index - 1].X - geomPoint.X) < 0.0001 && Math.Abs(model.SlipPlanes[slipPlaneIndex].Points[index - 1].Z - geomPoint.Z) < 0.0001)
                                 {
-                                    dict.AddPropertyAndID("X", AT_SAME_POINT);
+                                    result.AddPropertyAndID("X", AT_SAME_POINT);
                                 }
                             }
 
-                            WriteInvalidPropertiesOutsideGeometry(ref dict, geomPoint, "Z", false);
+                            WriteInvalidPropertiesOutsideGeometry(ref result, geomPoint, "Z", false);
                         }
 
                         break;
                     case "Quarovan.WTIStability.SlipCircle":
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.SlipCircle.SlipCircleTangentLine, "TangentLineZTop", false);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.SlipCircle.SlipCircleTangentLine, "TangentLineZBottom", false);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.SlipCircle.SlipCircleTangentLine, "TangentLineZTop", false);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.SlipCircle.SlipCircleTangentLine, "TangentLineZBottom", false);
                         // The fixed point is range-checked only when it is in use. An unused fixed
                         // point never produces an error.
                         if (model.SlipCircle.SlipCircleFixedPoint.UseFixedPoint)
                         {
-                            WriteInvalidPropertiesOutsideGeometry(ref dict, model.SlipCircle.SlipCircleFixedPoint, "XFixed", true);
-                            WriteInvalidPropertiesOutsideGeometry(ref dict, model.SlipCircle.SlipCircleFixedPoint, "ZFixed", false);
+                            WriteInvalidPropertiesOutsideGeometry(ref result, model.SlipCircle.SlipCircleFixedPoint, "XFixed", true);
+                            WriteInvalidPropertiesOutsideGeometry(ref result, model.SlipCircle.SlipCircleFixedPoint, "ZFixed", false);
                         }
 
                         break;
                     case "Quarovan.WTIStability.HorizontalBalance":
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.HorizontalBalance, "XLeft", true);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.HorizontalBalance, "XRight", true);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.HorizontalBalance, "ZBottom", false);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.HorizontalBalance, "ZTop", false);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.HorizontalBalance, "XLeft", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.HorizontalBalance, "XRight", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.HorizontalBalance, "ZBottom", false);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.HorizontalBalance, "ZTop", false);
                         break;
                     case "Quarovan.WTIStability.SlipPlaneUpliftVan":
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.SlipPlaneUpliftVan.SlipPlaneLeftGrid, "GridXLeft", true);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.SlipPlaneUpliftVan.SlipPlaneLeftGrid, "GridXRight", true);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.SlipPlaneUpliftVan.SlipPlaneLeftGrid, "GridZTop", false);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.SlipPlaneUpliftVan.SlipPlaneLeftGrid, "GridZBottom", false);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.SlipPlaneUpliftVan.SlipPlaneLeftGrid, "GridXLeft", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.SlipPlaneUpliftVan.SlipPlaneLeftGrid, "GridXRight", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.SlipPlaneUpliftVan.SlipPlaneLeftGrid, "GridZTop", false);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.SlipPlaneUpliftVan.SlipPlaneLeftGrid, "GridZBottom", false);
                         // Tangent line heights are range-checked only when AutomaticAtBoundaries
                         // is set.
                         if (model.SlipPlaneUpliftVan.SlipPlaneTangentLine.AutomaticAtBoundaries)
                         {
-                            WriteInvalidPropertiesOutsideGeometry(ref dict, model.SlipPlaneUpliftVan.SlipPlaneTangentLine, "TangentLineZTop", false);
-                            WriteInvalidPropertiesOutsideGeometry(ref dict, model.SlipPlaneUpliftVan.SlipPlaneTangentLine, "TangentLineZBottom", false);
+                            WriteInvalidPropertiesOutsideGeometry(ref result, model.SlipPlaneUpliftVan.SlipPlaneTangentLine, "TangentLineZTop", false);
+                            WriteInvalidPropertiesOutsideGeometry(ref result, model.SlipPlaneUpliftVan.SlipPlaneTangentLine, "TangentLineZBottom", false);
                         }
 
                         break;
@@ -1593,14 +1593,14 @@ namespace Quarovan.WTIStability
                     // passed in is not used, so this case needs model.SlipPlaneUpliftVan to be
                     // set.
                     case "Quarovan.WTIStability.SlipCircleGrid":
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.SlipPlaneUpliftVan.SlipPlaneRightGrid, "GridXLeft", true);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.SlipPlaneUpliftVan.SlipPlaneRightGrid, "GridXRight", true);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.SlipPlaneUpliftVan.SlipPlaneRightGrid, "GridZTop", false);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.SlipPlaneUpliftVan.SlipPlaneRightGrid, "GridZBottom", false);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.SlipPlaneUpliftVan.SlipPlaneRightGrid, "GridXLeft", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.SlipPlaneUpliftVan.SlipPlaneRightGrid, "GridXRight", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.SlipPlaneUpliftVan.SlipPlaneRightGrid, "GridZTop", false);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.SlipPlaneUpliftVan.SlipPlaneRightGrid, "GridZBottom", false);
                         break;
                     case "Quarovan.WTIStability.TreeOnSlope":
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.TreeOnSlope, "X", true);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.TreeOnSlope, "Z", false);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.TreeOnSlope, "X", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.TreeOnSlope, "Z", false);
                         break;
                     case "Quarovan.WTIStability.ZoneAreas":
                         // The dike table height may lie up to 20 above the geometry top. The
@@ -1610,16 +1610,16 @@ namespace Quarovan.WTIStability
                         // checked against 8. The error text built in ValidateZoneAreas and the
                         // repair both use the same +20, so all three must change together.
                         model.GeometryData.MaxGeometryZ = model.GeometryData.MaxGeometryZ + 20;
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.ZoneAreas, "DikeTableHeight", false);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.ZoneAreas, "DikeTableHeight", false);
                         // This must run before the remaining zone checks. Otherwise
                         // DesignLevelInfluenceY, which is also a Z value, would be judged against
                         // the raised limit.
                         model.GeometryData.MaxGeometryZ = model.GeometryData.MaxGeometryZ - 20;
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.ZoneAreas, "RestProfileStartX", true);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.ZoneAreas, "DesignLevelInfluenceX", true);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.ZoneAreas, "DesignLevelInfluenceY", false);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.ZoneAreas, "LeftSideMinimalRoad", true);
-                        WriteInvalidPropertiesOutsideGeometry(ref dict, model.ZoneAreas, "RightSideMinimalRoad", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.ZoneAreas, "RestProfileStartX", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.ZoneAreas, "DesignLevelInfluenceX", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.ZoneAreas, "DesignLevelInfluenceY", false);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.ZoneAreas, "LeftSideMinimalRoad", true);
+                        WriteInvalidPropertiesOutsideGeometry(ref result, model.ZoneAreas, "RightSideMinimalRoad", true);
                         break;
                     default:
                         break;
@@ -1628,24 +1628,24 @@ namespace Quarovan.WTIStability
 
             // Subject is set even when nothing was invalid. Lookups by subject, as in
             // IsPointValid, therefore find an entry for every validated object.
-            dict.Subject = objectToBeValidated;
-            return dict;
+            result.Subject = objectToBeValidated;
+            return result;
         }
 
-        private void WriteInvalidPropertiesOutsideGeometry(ref ValidationResult dict, object objectToBeValidated, string proeprty, bool isHorizontal)
+        private void WriteInvalidPropertiesOutsideGeometry(ref ValidationResult result, object objectToBeValidated, string property, bool isHorizontal)
         {
             // The range test runs twice, once to see whether the value is out of range and once to
             // pick the side. Below the minimum gives LessThanMin; anything else out of range gives
             // GreaterThanMax.
-            if (OutsideGeometryAlone(objectToBeValidated, proeprty, isHorizontal) != "UnKnown")
+            if (OutsideGeometryAlone(objectToBeValidated, property, isHorizontal) != "UnKnown")
             {
-                if (OutsideGeometryAlone(objectToBeValidated, proeprty, isHorizontal) == LESS_THAN_MIN)
+                if (OutsideGeometryAlone(objectToBeValidated, property, isHorizontal) == LESS_THAN_MIN)
                 {
-                    dict.AddPropertyAndID(proeprty, LESS_THAN_MIN);
+                    result.AddPropertyAndID(property, LESS_THAN_MIN);
                 }
                 else
                 {
-                    dict.AddPropertyAndID(proeprty, GREATER_THAN_MAX);
+                    result.AddPropertyAndID(property, GREATER_THAN_MAX);
                 }
             }
         }
