@@ -51,16 +51,16 @@ namespace Quarovan.WTIStability.Calculation
                 stabilityCalculation.Surface = stabilityModel.SurfaceLine2.Geometry;
                 stabilityCalculation.PhreaticLine = stabilityModel.GeotechnicsData.CurrentWaternet.PhreaticLine;
                 stabilityCalculation.GammaWater = stabilityModel.GeotechnicsData.CurrentWaternet.UnitWeight;
-                SlidingCurvesProcessor slidingCurvesCalculator = GetSlidingCurvesCalculator(stabilityModel);
-                slidingCurvesCalculator.Initialize(stabilityModel);
-                slidingCurvesCalculator.SlidingCurveValidators.Add(new SlidingCurveValidator(stabilityModel.SlipPlaneConstraints));
-                slidingCurvesCalculator.SlidingCurveValidators.Add(new StabilityModelSlidingCurveValidator(stabilityModel));
-                slidingCurvesCalculator.SlidingCurveValidators.Add(new SlidingCurveWithGeometryValidator(stabilityModel.SurfaceLine2.Geometry));
-                slidingCurvesCalculator.SlidingCurveValidators.Add(new IntersectsForbiddenLineValidation(stabilityModel.ForbiddenLinesList));
-                slidingCurvesCalculator.SlidingCurveValidators.Add(new AscendingSlidingPlaneValidator());
-                slidingCurvesCalculator.SlidingCurveValidators.Add(new SmoothSlidingPlaneValidator(stabilityModel.MaxAllowedAngleBetweenSlices, stabilityModel.RequiredForcePointsInSlices));
-                slidingCurvesCalculator.SlidingCurveValidators.Add(new SlidingPlaneBelowSurfaceLineValidator(stabilityModel.SurfaceLine2.Geometry));
-                slidingCurvesCalculator.Calculation = stabilityCalculation;
+                SlidingCurvesProcessor slidingCurvesProcessor = GetSlidingCurvesProcessor(stabilityModel);
+                slidingCurvesProcessor.Initialize(stabilityModel);
+                slidingCurvesProcessor.SlidingCurveValidators.Add(new SlidingCurveValidator(stabilityModel.SlipPlaneConstraints));
+                slidingCurvesProcessor.SlidingCurveValidators.Add(new StabilityModelSlidingCurveValidator(stabilityModel));
+                slidingCurvesProcessor.SlidingCurveValidators.Add(new SlidingCurveWithGeometryValidator(stabilityModel.SurfaceLine2.Geometry));
+                slidingCurvesProcessor.SlidingCurveValidators.Add(new IntersectsForbiddenLineValidation(stabilityModel.ForbiddenLinesList));
+                slidingCurvesProcessor.SlidingCurveValidators.Add(new AscendingSlidingPlaneValidator());
+                slidingCurvesProcessor.SlidingCurveValidators.Add(new SmoothSlidingPlaneValidator(stabilityModel.MaxAllowedAngleBetweenSlices, stabilityModel.RequiredForcePointsInSlices));
+                slidingCurvesProcessor.SlidingCurveValidators.Add(new SlidingPlaneBelowSurfaceLineValidator(stabilityModel.SurfaceLine2.Geometry));
+                slidingCurvesProcessor.Calculation = stabilityCalculation;
 
                 // Re-evaluates a given curve instead of searching, but only when one exists; with
                 // no stored curve a full search runs even if only the minimum curve was requested.
@@ -68,18 +68,18 @@ namespace Quarovan.WTIStability.Calculation
                 {
                     // The return value is not kept, so MinimumSafetyCurve stays the curve that was
                     // passed in.
-                    slidingCurvesCalculator.GetSafetyFactor(stabilityModel.MinimumSafetyCurve);
+                    slidingCurvesProcessor.GetSafetyFactor(stabilityModel.MinimumSafetyCurve);
                 }
                 else
                 {
-                    stabilityModel.MinimumSafetyCurve = slidingCurvesCalculator.Calculate();
+                    stabilityModel.MinimumSafetyCurve = slidingCurvesProcessor.Calculate();
                 }
 
                 // With no critical curve found, the smoothness validator's evaluations are logged,
                 // to show which planes were rejected for angle or force-point rules.
                 if (stabilityModel.MinimumSafetyCurve == null)
                 {
-                    foreach (var slidingCurveValidator in slidingCurvesCalculator.SlidingCurveValidators)
+                    foreach (var slidingCurveValidator in slidingCurvesProcessor.SlidingCurveValidators)
                     {
                         if (slidingCurveValidator is SmoothSlidingPlaneValidator)
                         {
@@ -245,7 +245,7 @@ namespace Quarovan.WTIStability.Calculation
         /// created first for every combination; any unlisted algorithm or model throws
         /// NotImplementedException.
         /// </summary>
-        private SlidingCurvesProcessor GetSlidingCurvesCalculator(StabilityModel stabilityModel)
+        private SlidingCurvesProcessor GetSlidingCurvesProcessor(StabilityModel stabilityModel)
         {
             var rtoCalculationGrid = new RTOCalculationgrid(stabilityModel);
             rtoCalculationGrid.CreateGrid(stabilityModel);
