@@ -165,7 +165,7 @@ namespace Quarovan.WTIStability.Calculation
             int n = 0;
             // Radians to degrees, 180 / pi; bottom and top angles are converted, Phi is written as
             // stored.
-            double RadToDegree = 57.29577951308232;
+            double RadToDegree = Constants.RadianToDegree;
             n = MinimumSafetyCurve.Slices.Count;
 
             var writer = new StreamWriter("testSpencer.txt");

@@ -827,7 +827,7 @@ namespace Quarovan.WTIStability.Calculation
                 Slice slice = slidingCurve.Slices[i];
 
                 double cohesion = slice.Cohesion;
-                double tanPhi = Math.Tan(slice.Phi*(Math.PI/180.0));
+                double tanPhi = Math.Tan(slice.Phi*Constants.CDegreeToRad);
 
                 // On the bar the base is horizontal, so the normal stress is the effective stress
                 // and the full Mohr-Coulomb shear applies.
@@ -857,7 +857,7 @@ namespace Quarovan.WTIStability.Calculation
             for (int i = startSlice; i <= endSlice; i++)
             {
                 localCohesion = slidingCurve.Slices[i].Cohesion;
-                localTanPhi = Math.Tan(slidingCurve.Slices[i].Phi*(Math.PI/180.0));
+                localTanPhi = Math.Tan(slidingCurve.Slices[i].Phi*Constants.CDegreeToRad);
 
                 bottomAngle = slidingCurve.Slices[i].BottomAngle;
                 // A positive driving moment mirrors the rotation direction, so the base angle sign
@@ -1030,7 +1030,7 @@ namespace Quarovan.WTIStability.Calculation
                             // 20 passes. Reaching 20 passes makes the result 1001 further down.
                             loopMechanism = Math.Abs(lever - e) < 0.001;
                             iter2 = iter2 + 1;
-                        } while (!(loopMechanism || iter2 >= 20));
+                        } while (!(loopMechanism || iter2 >= Constants.CMaxIterUpliftEquilibrium));
                     }
 
                     // Driving and resisting moments are recomputed with the radii left by the
@@ -1097,7 +1097,7 @@ namespace Quarovan.WTIStability.Calculation
 
                     // Hard cap on outer passes. A run that stops here makes iter at least 16, and
                     // the result becomes 1001 below.
-                    if (iter > 15)
+                    if (iter > Constants.CMaxIter)
                     {
                         ready = true;
                     }
@@ -1121,7 +1121,7 @@ namespace Quarovan.WTIStability.Calculation
             double sigma = fo;
             if (Math.Abs(drivingMoment) < 0.001)
             {
-                sigma = 1001;
+                sigma = AbortedSafetyFactor;
                 string message = LocalizationManager.GetTranslatedText(typeof(UpliftVanCalculation),
                                                                        "DrivingMomentTooSmall");
                 string logMessage = string.Format(message, slidingCurve);
@@ -1129,9 +1129,9 @@ namespace Quarovan.WTIStability.Calculation
             }
             else
             {
-                if (iter2 >= 20)
+                if (iter2 >= Constants.CMaxIterUpliftEquilibrium)
                 {
-                    sigma = 1001;
+                    sigma = AbortedSafetyFactor;
                     string message = LocalizationManager.GetTranslatedText(typeof(UpliftVanCalculation),
                                                                            "MaximumNumberOfIterationsIsReachedForMomentEquilibrium");
                     string logMessage = string.Format(message, 15, slidingCurve);
@@ -1139,9 +1139,9 @@ namespace Quarovan.WTIStability.Calculation
                 }
                 // This check is not exclusive with the moment-equilibrium check above, so both
                 // messages can be logged for one curve.
-                if (iter > 15)
+                if (iter > Constants.CMaxIter)
                 {
-                    sigma = 1001;
+                    sigma = AbortedSafetyFactor;
                     string message = LocalizationManager.GetTranslatedText(typeof(UpliftVanCalculation),
                                                                            "MaximumNumberOfIterationsIsReached");
                     string logMessage = string.Format(message, 15, slidingCurve);
@@ -1149,7 +1149,7 @@ namespace Quarovan.WTIStability.Calculation
                 }
                 else if (Math.Abs(resistingMoment) < 0.001 || fo < 0.001)
                 {
-                    sigma = 1001;
+                    sigma = AbortedSafetyFactor;
                     string message = LocalizationManager.GetTranslatedText(typeof(UpliftVanCalculation),
                                                                            "ResistingMomentTooSmall");
                     string logMessage = string.Format(message, slidingCurve);
@@ -1171,7 +1171,7 @@ namespace Quarovan.WTIStability.Calculation
             DetermineDrivingMoments(slidingCurve);
 
             // Calculate safety factor.
-            slidingCurve.SafetyFactor = LiftMethode(slidingCurve, 0.7);
+            slidingCurve.SafetyFactor = LiftMethode(slidingCurve, Constants.RelaxationFactorUpliftMomentEquilibrium);
             return slidingCurve.SafetyFactor;
         } // GetStabilityFactor()
 
