@@ -932,7 +932,7 @@ namespace Quarovan.WTIStability.Calculation
             // water term is added once there.
             drivingMoment = (totDrivingLeft/newRadiusLeft) + (totDrivingRight/newRadiusRight);
 
-            // Bugfix: Please take care for this sign. Drivingmoment is most of times negative!!!!
+            // Please take care for this sign. Drivingmoment is most of times negative!!!!
             double freewaterForce;
             freewaterForce = DetermineResultingHorizontalWaterForce(slidingCurve);
 
