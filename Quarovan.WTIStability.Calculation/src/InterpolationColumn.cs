@@ -579,21 +579,21 @@ namespace Quarovan.WTIStability.Calculation
         /// Two z values closer together than 0.001 count as one, which prevents areas of almost
         /// zero thickness.
         /// </summary>
-        private bool isNotPresent(List<double> result, double aZCoor)
+        private bool isNotPresent(List<double> zCoordinates, double aZCoor)
         {
-            bool result2 = true;
+            bool notPresent = true;
 
-            foreach (double item in result)
+            foreach (double item in zCoordinates)
             {
                 double item2 = (double)item;
                 if (Math.Abs(aZCoor - item2) <= 0.001)
                 {
-                    result2 = false;
+                    notPresent = false;
                     break;
                 }
             }
 
-            return result2;
+            return notPresent;
         }
 
         private List<double> GetZCoordinates(SoilProfile1D profile1d, double zPhreatic,
@@ -722,13 +722,13 @@ namespace Quarovan.WTIStability.Calculation
 
                 double Dividend = cosDil * sinPhi;
                 double Divider = 1 - sinDil * sinPhi;
-                double TeST = Dividend / Divider;
+                double tanReducedPhi = Dividend / Divider;
 
                 double Dividend2 = cosDil * cosPhi;
                 double Divider2 = 1 - sinDil * sinPhi;
-                double TeST2 = Dividend2 / Divider2;
-                areas[i].Phi = Math.Atan(TeST) * CRadToDegree;
-                areas[i].Cohesion = areas[i].Cohesion * TeST2;
+                double cohesionReductionFactor = Dividend2 / Divider2;
+                areas[i].Phi = Math.Atan(tanReducedPhi) * CRadToDegree;
+                areas[i].Cohesion = areas[i].Cohesion * cohesionReductionFactor;
 
                 // Stresses carry on downward: the top of each area takes over the bottom value of
                 // the area above.
