@@ -585,8 +585,7 @@ namespace Quarovan.WTIStability.Calculation
 
             foreach (double item in zCoordinates)
             {
-                double item2 = (double)item;
-                if (Math.Abs(aZCoor - item2) <= 0.001)
+                if (Math.Abs(aZCoor - item) <= 0.001)
                 {
                     notPresent = false;
                     break;
@@ -1051,14 +1050,12 @@ namespace Quarovan.WTIStability.Calculation
 
         private double GetXAtTwoThird()
         {
-            double returnvalue = XLeft + 2 * (XRight - XLeft) / 3;
-            return returnvalue;
+            return XLeft + 2 * (XRight - XLeft) / 3;
         }
 
         private double GetXAtOneThird()
         {
-            double returnvalue = XLeft + (XRight - XLeft) / 3;
-            return returnvalue;
+            return XLeft + (XRight - XLeft) / 3;
         }
 
         public override string ToString()
