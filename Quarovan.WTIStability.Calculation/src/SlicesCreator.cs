@@ -190,7 +190,7 @@ namespace Quarovan.WTIStability.Calculation
 			{
 				addSurfacePoints(slidingCircle);
 				addCentrePoints(slidingCircle);
-				addPoinstAboveVanSlipPlane(slidingCircle);
+				addPointsAboveVanSlipPlane(slidingCircle);
 
 				DetermineUpliftIntersectionPointsWithLayers(slidingCircle);
 
@@ -714,7 +714,7 @@ namespace Quarovan.WTIStability.Calculation
 		/// considered. A point is added when it lies inside either circle (within 0.001), or above
 		/// the tangent line between the two centres.
 		/// </summary>
-		private void addPoinstAboveVanSlipPlane(SlidingDualCircle slidingCircle)
+		private void addPointsAboveVanSlipPlane(SlidingDualCircle slidingCircle)
 		{
 			var rAc = slidingCircle.ActiveCircle.Y - slidingCircle.TangentLine;
 			var rPc = slidingCircle.PassiveCircle.Y - slidingCircle.TangentLine;
