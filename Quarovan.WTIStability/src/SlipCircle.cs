@@ -189,11 +189,11 @@ namespace Quarovan.WTIStability
             {
                 if (SlipCircleFixedPoint.UseFixedPoint)
                 {
-                    return Math.Max(stabilityModel.GeometryData.Left, SlipCircleFixedPoint.XFixed - 7.5 );
+                    return Math.Max(stabilityModel.GeometryData.Left, SlipCircleFixedPoint.XFixed - SlipCircleTangentLine.TangentLineOffset );
                 }
                 else
                 {
-                    return Math.Max(stabilityModel.GeometryData.Left, SlipCircleGrid.GridXLeft - 7.5 );
+                    return Math.Max(stabilityModel.GeometryData.Left, SlipCircleGrid.GridXLeft - SlipCircleTangentLine.TangentLineOffset );
                 }
             }
         }
@@ -208,11 +208,11 @@ namespace Quarovan.WTIStability
             {
                 if (SlipCircleFixedPoint.UseFixedPoint)
                 {
-                    return Math.Min(stabilityModel.GeometryData.Right, SlipCircleFixedPoint.XFixed + 7.5);
+                    return Math.Min(stabilityModel.GeometryData.Right, SlipCircleFixedPoint.XFixed + SlipCircleTangentLine.TangentLineOffset);
                 }
                 else
                 {
-                    return Math.Min(stabilityModel.GeometryData.Right, SlipCircleGrid.GridXRight + 7.5);
+                    return Math.Min(stabilityModel.GeometryData.Right, SlipCircleGrid.GridXRight + SlipCircleTangentLine.TangentLineOffset);
                 }
             }
         }

@@ -180,7 +180,7 @@ namespace Quarovan.WTIStability
         {
             get
             {
-                return Math.Max(StabilityModel.GeometryData.Left, Math.Min(SlipPlaneLeftGrid.GridXLeft, SlipPlaneRightGrid.GridXLeft) - 7.5 );
+                return Math.Max(StabilityModel.GeometryData.Left, Math.Min(SlipPlaneLeftGrid.GridXLeft, SlipPlaneRightGrid.GridXLeft) - SlipCircleTangentLine.TangentLineOffset );
             }
         }
 
@@ -188,7 +188,7 @@ namespace Quarovan.WTIStability
         {
             get
             {
-                return Math.Min(StabilityModel.GeometryData.Right, Math.Max(SlipPlaneLeftGrid.GridXRight, SlipPlaneRightGrid.GridXRight) + 7.5 );
+                return Math.Min(StabilityModel.GeometryData.Right, Math.Max(SlipPlaneLeftGrid.GridXRight, SlipPlaneRightGrid.GridXRight) + SlipCircleTangentLine.TangentLineOffset );
             }
         }
 
