@@ -2108,14 +2108,14 @@ namespace Quarovan.Geotechnics.WaternetCreator
 
         private void MoveSelectedPLLinePointsBelowSurfaceLine(IEnumerable<GeometryPoint> plPointsToBeMoved, SurfaceLine2 surfaceline)
         {
-            foreach (GeometryPoint pointsToBeMoved in plPointsToBeMoved)
+            foreach (GeometryPoint pointToBeMoved in plPointsToBeMoved)
             {
-                RelativeXzPosition positionRelatedToPLLine = surfaceline.Geometry.PositionXzOfPointRelatedToExtrapolatedLine(
-                    pointsToBeMoved, ExtraPolationMode.NaN);
+                RelativeXzPosition positionRelatedToSurfaceLine = surfaceline.Geometry.PositionXzOfPointRelatedToExtrapolatedLine(
+                    pointToBeMoved, ExtraPolationMode.NaN);
                 // Points on or above the surface are moved 1 cm below it.
-                if (positionRelatedToPLLine != RelativeXzPosition.BelowLine)
+                if (positionRelatedToSurfaceLine != RelativeXzPosition.BelowLine)
                 {
-                    pointsToBeMoved.Z = surfaceline.Geometry.GetZAtX(pointsToBeMoved.X) -
+                    pointToBeMoved.Z = surfaceline.Geometry.GetZAtX(pointToBeMoved.X) -
                                         cOffsetPhreaticLineBelowSurface;
                 }
             }

@@ -272,10 +272,10 @@ namespace Quarovan.Geotechnics.WaternetCreator
             {
                 // Only the phreatic part from the start point up to 10 km further is searched. The
                 // first segment it crosses is returned.
-                GeometryPointString ggg = this.phreaticLine.GetPart(firstPointOfObliqueLine.X, firstPointOfObliqueLine.X + 10000);
-                for (int i = 0; i < ggg.Points.Count - 1; i++)
+                GeometryPointString phreaticLinePart = this.phreaticLine.GetPart(firstPointOfObliqueLine.X, firstPointOfObliqueLine.X + 10000);
+                for (int i = 0; i < phreaticLinePart.Points.Count - 1; i++)
                 {
-                    determinatingLine = new Line(ggg[i], ggg[i + 1]);
+                    determinatingLine = new Line(phreaticLinePart[i], phreaticLinePart[i + 1]);
                     GeometryPoint intersectPoint = LineHelper.GetIntersectPoint(determinatingLine, objectLine, PointType.Cross);
                     if (!double.IsNaN(intersectPoint.X))
                     {
@@ -539,9 +539,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
             var surfacelineGeometry = (GeometryPointString)location.Surfaceline.Geometry;
             double xmin = surfacelineGeometry.Points.Where(p => !double.IsNaN(p.X)).First().X;
             double xmax = surfacelineGeometry.Points.Where(p => !double.IsNaN(p.X)).Last().X;
-            // Despite its name, this starts from the corrected outward PL2 head; it is replaced by
-            // the polder level only when that head is NaN.
-            double headInPLLine2Inwards = location.CorrectedHeadInPLLine2Outwards;
+            double headInPLLine2Outwards = location.CorrectedHeadInPLLine2Outwards;
 
             GeometryPoint topDikeAtRiverCharacteristicPoint = location.Surfaceline.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeTopAtRiver);
             GeometryPoint dikeToeAtRiverCharacteristicPoint = location.Surfaceline.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeToeAtRiver);
@@ -581,10 +579,10 @@ namespace Quarovan.Geotechnics.WaternetCreator
             // the PL3 length is tested.
             if (aquiferLayer != null && !double.IsNaN(location.LeakageLengthInwardsPl3))
             {
-                if (double.IsNaN(headInPLLine2Inwards))
+                if (double.IsNaN(headInPLLine2Outwards))
                 {
-                    //If headInPLLine2Inwards is not provided (NaN), use waterlevel polder instead of headInPLine2Inwards
-                    headInPLLine2Inwards = location.WaterLevelPolder;
+                    //If headInPLLine2Outwards is not provided (NaN), use waterlevel polder instead of headInPLLine2Outwards
+                    headInPLLine2Outwards = location.WaterLevelPolder;
                 }
 
                 plLine.Points.Add(new GeometryPoint(xmin, 0, headOutside));    // 1
@@ -1340,13 +1338,13 @@ namespace Quarovan.Geotechnics.WaternetCreator
                         EndPoint = new GeometryPoint(((GeometryPointString)location.Surfaceline.Geometry).GetMaxX(), 0, location.WaterLevelPolder)
                     };
 
-                    var trajectoryPoint = new Line
+                    var trajectoryLine = new Line
                     {
                         BeginPoint = phreaticLine.Points[phreaticLine.Points.Count - 1],
                         EndPoint = new GeometryPoint(partsInsideDikeBehindShoulder.Points[i].X, 0, partsInsideDikeBehindShoulder.Points[i].Z - extraOffset)
                     };
 
-                    GeometryPoint intersectPoint = LineHelper.GetIntersectPoint(horizontalWaterLevelOverCompleteSurfaceLine, trajectoryPoint, PointType.Cross);
+                    GeometryPoint intersectPoint = LineHelper.GetIntersectPoint(horizontalWaterLevelOverCompleteSurfaceLine, trajectoryLine, PointType.Cross);
                     if (!double.IsNaN(intersectPoint.X))
                     {
                         xLine5 = intersectPoint.X;
@@ -1540,16 +1538,14 @@ namespace Quarovan.Geotechnics.WaternetCreator
             double surfaceLevelZAtDA = surfaceLine.Geometry.GetZAtX(dikeArrangementX);
 
             double dikeToeAtPolderXAtDetails = surfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeToeAtPolder).X;
-            // Despite its name this is the dike top at polder, so the valid range runs from the
-            // dike top at polder to the dike toe at polder.
-            double dikeTopAtRiverXAtDetails = surfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeTopAtPolder).X;
+            double dikeTopAtPolderXAtDetails = surfaceLine.CharacteristicPoints.GetGeometryPoint(CharacteristicPointType.DikeTopAtPolder).X;
 
-            if (dikeArrangementX > dikeToeAtPolderXAtDetails || dikeArrangementX < dikeTopAtRiverXAtDetails)
+            if (dikeArrangementX > dikeToeAtPolderXAtDetails || dikeArrangementX < dikeTopAtPolderXAtDetails)
             {
                 string msg = string.Format(
                     "The middle of the drainage construction ({0:0.00}) must be situated between the dike top ({1:0.00}) and the dike toe at polder side ({2:0.00}) in surface line {3}",
                     dikeArrangementX, 
-                    dikeTopAtRiverXAtDetails,
+                    dikeTopAtPolderXAtDetails,
                     dikeToeAtPolderXAtDetails,
                     surfaceLine.Name);
                 throw new System.Exception(msg);

@@ -813,14 +813,14 @@ namespace Quarovan.Geotechnics.WaternetCreator
         /// Starts from the highest point at the leftmost x of the loop and orders its curves from
         /// there. CurveList of the loop is emptied.
         /// </summary>
-        private List<GeometryCurve> OrderCurves(GeometryLoop geometryCurves)
+        private List<GeometryCurve> OrderCurves(GeometryLoop loop)
         {
-            var minX = geometryCurves.GetMinX();
-            var listPoints = geometryCurves.GetPointsAtX(minX);
-            var startTopCurves = listPoints.OrderByDescending(p => p.Z).First();
-            var firstCurve = geometryCurves.CurveList.First(c => c.HeadPoint == startTopCurves);
+            var minX = loop.GetMinX();
+            var listPoints = loop.GetPointsAtX(minX);
+            var topLeftPoint = listPoints.OrderByDescending(p => p.Z).First();
+            var firstCurve = loop.CurveList.First(c => c.HeadPoint == topLeftPoint);
 
-            var orderedCurves = OrderCurves(firstCurve, geometryCurves.CurveList);
+            var orderedCurves = OrderCurves(firstCurve, loop.CurveList);
 
             return orderedCurves;
         }

@@ -716,12 +716,12 @@ namespace Quarovan.Geotechnics.WaternetCreator
         {
             if (profile2D != null)
             {
-                var topSurield = GeometrySurfaceAquifer(false, true);
-                var bottomSurield = GeometrySurfaceAquifer(false, false);
+                var topSurface = GeometrySurfaceAquifer(false, true);
+                var bottomSurface = GeometrySurfaceAquifer(false, false);
                 if (inBetweenAquiferLayerTop != null && inBetweenAquiferLayerBottom != null)
                 {
-                    var topGeometryContour = topSurield.DetermineTopGeometrySurface();
-                    var bottomGeometryContour = bottomSurield.DetermineBottomGeometrySurface();
+                    var topGeometryContour = topSurface.DetermineTopGeometrySurface();
+                    var bottomGeometryContour = bottomSurface.DetermineBottomGeometrySurface();
                     // The top contour runs left to right and the bottom is added right to left,
                     // then the first top point is repeated, so the points form one closed loop
                     // around the cluster.
@@ -770,10 +770,10 @@ namespace Quarovan.Geotechnics.WaternetCreator
         {
             if (profile2D != null)
             {
-                var topSurfield = GeometrySurfaceAquifer(false, true);
+                var topSurface = GeometrySurfaceAquifer(false, true);
                 if (inBetweenAquiferLayerTop != null && inBetweenAquiferLayerBottom != null)
                 {
-                    var topGeometryContour = topSurfield.DetermineTopGeometrySurface();
+                    var topGeometryContour = topSurface.DetermineTopGeometrySurface();
                     topGeometryContour.SortPointsByXAscending();
                     return topGeometryContour;
                 }
