@@ -124,8 +124,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
             double x1 = p1.X + mu1 * (p2.X - p1.X);
             double z1 = p3.Z + mu2 * (p4.Z - p3.Z);
 
-            GeometryPoint intersectionPoint = (new GeometryPoint { X = x1, Z = z1 });
-            return intersectionPoint;
+            return new GeometryPoint { X = x1, Z = z1 };
         }
 
         /// <summary>

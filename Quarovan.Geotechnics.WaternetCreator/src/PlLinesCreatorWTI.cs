@@ -703,8 +703,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
             // inward leakage length, added to PL2 at the crest. Example: river 5.0, average 1.0,
             // equal leakage lengths give 4.0 / 2 = 2.0 above PL2. When the average level is NaN
             // the corrected outward PL2 head is used instead.
-            double result = ((location.WaterLevelRiver - directWaterLevel) / (1 + leakageLengthOutwards / leakageLengthInwards)) + headPl2AtLocationTopDikeRiver;
-            return result;
+            return ((location.WaterLevelRiver - directWaterLevel) / (1 + leakageLengthOutwards / leakageLengthInwards)) + headPl2AtLocationTopDikeRiver;
         }
 
         /// <summary>
@@ -884,10 +883,8 @@ namespace Quarovan.Geotechnics.WaternetCreator
                     }
                 }
 
-                foreach (var x in xOfPoints)
+                foreach (double xOfCalculationPoint in xOfPoints)
                 {
-                    var xOfPoint = (double)x;
-                    double xOfCalculationPoint = xOfPoint;
                     stepX = this.CalculateHeadPL3OrPL4AtX(location, plLineType, xOfCalculationPoint);
                     var upliftHead = this.DetermineMaxHead(xOfCalculationPoint, plLineType, location);
 

@@ -820,9 +820,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
             var topLeftPoint = listPoints.OrderByDescending(p => p.Z).First();
             var firstCurve = loop.CurveList.First(c => c.HeadPoint == topLeftPoint);
 
-            var orderedCurves = OrderCurves(firstCurve, loop.CurveList);
-
-            return orderedCurves;
+            return OrderCurves(firstCurve, loop.CurveList);
         }
 
         /// <summary>

@@ -728,21 +728,19 @@ namespace Quarovan.Geotechnics.WaternetCreator
                     topGeometryContour.SortPointsByXAscending();
                     bottomGeometryContour.Points.Sort();
 
-                    var returnContor = topGeometryContour;
-
                     //Add intermediate bottomsurfcae layer bottom
                     bottomGeometryContour.Points.Sort();
                     for (int i = bottomGeometryContour.Count - 1; i >= 0; i--)
                     {
-                        returnContor.Points.Add(bottomGeometryContour[i]);
+                        topGeometryContour.Points.Add(bottomGeometryContour[i]);
                     }
 
                     //Add intermediate TopSurfaceLayer bottom at the end of the Geometry Psoint String start point
                     //Add to end of geometry point string
 
-                    returnContor.Points.Add(topGeometryContour[0]);
+                    topGeometryContour.Points.Add(topGeometryContour[0]);
 
-                    return returnContor;
+                    return topGeometryContour;
                 }
 
                 return null;
@@ -756,13 +754,12 @@ namespace Quarovan.Geotechnics.WaternetCreator
                 var topGeometryPoints = CreateGeometryPointString(zLevelTop);
                 var bottomGeometryPoints = CreateGeometryPointString(zLevelBottom);
 
-                var returnContor = topGeometryPoints;
                 foreach (var point in bottomGeometryPoints.Points)
                 {
-                    returnContor.Points.Add(point);
+                    topGeometryPoints.Points.Add(point);
                 }
 
-                return returnContor;
+                return topGeometryPoints;
             }
         }
 
@@ -783,8 +780,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
             else
             {
                 var zLevelTop = GetZLevelAquifer1DProfile(GeometryTopBottom.Top, false);
-                var topGeometryPoints = CreateGeometryPointString(zLevelTop);
-                return topGeometryPoints;
+                return CreateGeometryPointString(zLevelTop);
             }
         }
 
