@@ -896,12 +896,12 @@ namespace Quarovan.MStab.Forms
             
             // The global default zone safety factor is set to the no-value marker each time this
             // is called.
-            double noValueSafetyfactory = Quarovan.Stability.Calculation.Constants.NoValueSafetyFactory;
-            Zone.DefaultSafetyZone = noValueSafetyfactory;        
+            double noValueSafetyFactor = Quarovan.Stability.Calculation.Constants.NoValueSafetyFactor;
+            Zone.DefaultSafetyZone = noValueSafetyFactor;        
 
             // Zones whose safety factor equals the no-value marker within tolerance count as not
             // calculated and are left out.
-            return SlidingModel.SafetyZones.Where(z => !z.SafetyFactor.AlmostEquals(noValueSafetyfactory)).ToList();
+            return SlidingModel.SafetyZones.Where(z => !z.SafetyFactor.AlmostEquals(noValueSafetyFactor)).ToList();
         }
 
         public bool ReadOnly

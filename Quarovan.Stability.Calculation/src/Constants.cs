@@ -13,6 +13,6 @@ namespace Quarovan.Stability.Calculation
         /// Placeholder safety factor for a missing result. Circles with a factor of 9999 or more
         /// are left out of the sliding curves, and this value is above that limit.
         /// </summary>
-        public static double NoValueSafetyFactory { get { return 9999.999; } }
+        public static double NoValueSafetyFactor { get { return 9999.999; } }
     }
 }
