@@ -721,14 +721,14 @@ namespace Quarovan.MStab.Forms
         {
             TransformerManager.UseTransformer = false;
 
-            var saveFileDilaog = new SaveFileDialog();
-            saveFileDilaog.Filter = "location files|*.locx";
-            if (saveFileDilaog.ShowDialog() == DialogResult.OK)
+            var saveFileDialog = new SaveFileDialog();
+            saveFileDialog.Filter = "location files|*.locx";
+            if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
                 StabilityDikeLocationInfo info = mStabApplication.GetStabilityDikeLocationInfo(mStabApplication.MStabProjects.Stability);
                 var xmlSerializer = new XmlSerializer();
 
-                xmlSerializer.Serialize(info, saveFileDilaog.FileName);
+                xmlSerializer.Serialize(info, saveFileDialog.FileName);
             }
 
             TransformerManager.UseTransformer = true;
