@@ -21,7 +21,7 @@ namespace Quarovan.Stability.Forms
         /// </summary>
         private const int radius = 4;
         private int bottom;
-        private SlidingModel grid;
+        private SlidingModel slidingModel;
         private int left, right, top;
         private List<LegendItem> legendItems = new List<LegendItem>();
         /// <summary>
@@ -52,12 +52,12 @@ namespace Quarovan.Stability.Forms
 
         public override void SetDataObject(object arg)
         {
-            grid = (SlidingModel) arg;
+            slidingModel = (SlidingModel) arg;
         }
 
         public override object GetDataObject()
         {
-            return grid;
+            return slidingModel;
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace Quarovan.Stability.Forms
             top = int.MaxValue;
             bottom = int.MinValue;
 
-            foreach (SlidingCurve slidingCurve in grid.SlidingCurves)
+            foreach (SlidingCurve slidingCurve in slidingModel.SlidingCurves)
             {
                 // Only circular curves have a centre to plot. Other curve types are skipped.
                 if (slidingCurve is SlidingCircle)

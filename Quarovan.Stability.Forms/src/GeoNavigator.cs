@@ -122,15 +122,15 @@ namespace Quarovan.Stability.Forms
 
                         AppearanceDefault appDefault = el.GetAppearanceDefault();
                         NavGroupInfoArgs args = ViewInfo.GetGroupInfo(ActiveGroup);
-                        Graphics ggg = CreateGraphics();
+                        Graphics graphics = CreateGraphics();
                         SizeF resultFSize = new SizeF();
                         // Without a skin font the width stays zero, so no hint is shown.
                         if (appDefault.Font != null)
                         {
-                            resultFSize = ggg.MeasureString(ActiveGroup.Caption, appDefault.Font, int.MaxValue);
+                            resultFSize = graphics.MeasureString(ActiveGroup.Caption, appDefault.Font, int.MaxValue);
                         }
 
-                        ggg.Dispose();
+                        graphics.Dispose();
                         // A measured width of 120.3 becomes 121; the hint shows once it reaches
                         // the caption bounds width minus one pixel, here 122 or less.
                         double width = Math.Ceiling(resultFSize.Width);

@@ -59,7 +59,7 @@ namespace Quarovan.Stability.Forms
         /// Moves a slip point onto the ground surface. Start and end points are always snapped;
         /// other points only when they lie above the surface.
         /// </summary>
-        public static void ValiDateTopPoint(object aPoint, bool aStartOrEndPoint)
+        public static void SnapToTopPoint(object aPoint, bool aStartOrEndPoint)
         {
             // The argument must be a GeometryPoint; the cast gives null otherwise and the next
             // line then throws.
@@ -166,32 +166,32 @@ namespace Quarovan.Stability.Forms
                 return;
             }
             // Iterates over a copy so the shape list can change during the updates.
-            foreach (IShape vshap in SpatialEditor.Shapes.ToArray())
+            foreach (IShape shape in SpatialEditor.Shapes.ToArray())
             {
-                if (vshap is DrawingTreeOnSlope)
+                if (shape is DrawingTreeOnSlope)
                 {
-                    object dataObject = vshap.DataObject;
+                    object dataObject = shape.DataObject;
                     var data = dataObject as TreeOnSlope;
                     UpdateTreeOnSlope(data);
                 }
-                else if (vshap is DrawingLineLoad)
+                else if (shape is DrawingLineLoad)
                 {
-                    object dataObject = vshap.DataObject;
-                } else if (vshap is DrawingNail)
+                    object dataObject = shape.DataObject;
+                } else if (shape is DrawingNail)
                 {
-                    object dataObject = vshap.DataObject;
+                    object dataObject = shape.DataObject;
                     var data = dataObject as Nail;
                     var drawingObject = (IDrawingObject)SpatialEditor.GetShape(data);
                     // Nails are not moved here; their shape only receives the current geometry.
-                    var dota = drawingObject as DrawingNail;
-                    dota.Geometry = Geometry;
+                    var drawingNail = drawingObject as DrawingNail;
+                    drawingNail.Geometry = Geometry;
                 }
             }
         }
 
-        public static void GetDataObject(IGeometryObject aSnapObjRef, ref DrawingObject aDrawingObjPoint)
+        public static void GetDataObject(IGeometryObject aSnapObjRef, ref DrawingObject aDrawingObject)
         {
-            aDrawingObjPoint = (DrawingObject)SpatialEditor.GetShape(aSnapObjRef);
+            aDrawingObject = (DrawingObject)SpatialEditor.GetShape(aSnapObjRef);
         }
 
         /// <summary>
@@ -240,7 +240,7 @@ namespace Quarovan.Stability.Forms
             {
                 if ((e.Objects)[0] is SlipPlane || (e.Objects)[0] is SlipCircle || (e.Objects)[0] is HorizontalBalance)
                 {
-                    StabilityManager.ValiDateTopPoint((e.Objects)[0], (bool)(e.Objects[0]));
+                    StabilityManager.SnapToTopPoint((e.Objects)[0], (bool)(e.Objects[0]));
                 }
                 else if ((e.Objects)[0] is TreeOnSlope || (e.Objects)[0] is LineLoad || (e.Objects)[0] is Nail)
                 {
