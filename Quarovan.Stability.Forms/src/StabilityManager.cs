@@ -176,7 +176,6 @@ namespace Quarovan.Stability.Forms
                 }
                 else if (shape is DrawingLineLoad)
                 {
-                    object dataObject = shape.DataObject;
                 } else if (shape is DrawingNail)
                 {
                     object dataObject = shape.DataObject;
