@@ -61,7 +61,7 @@ namespace Quarovan.Stability.Forms
                 base.GetScaled3DPoint(info.Projection, point, ref drawPoint);
                 // Screen Y comes from the projected Z, matching the XZ cross-section;
                 // ContainsPoint relies on this cached value.
-                this.fixedPoint = new Point(Convert.ToInt32((double)drawPoint.X), Convert.ToInt32((double)drawPoint.Z));
+                this.fixedPoint = new Point(Convert.ToInt32(drawPoint.X), Convert.ToInt32(drawPoint.Z));
                 DrawingSupport.Cross_Symbol3D(drawPoint.X, drawPoint.Z, standardSize);
             }
         }

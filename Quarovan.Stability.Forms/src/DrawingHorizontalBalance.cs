@@ -186,12 +186,12 @@ namespace Quarovan.Stability.Forms
 
         private bool IsNearVerticalLine(PointF point, double x)
         {
-            return (Math.Abs((double)(point.X - x)) < 3.0);
+            return (Math.Abs(point.X - x) < 3.0);
         }
 
         private bool IsNearHorizontalLine(PointF point, double y)
         {
-            return (Math.Abs((double)(point.Y - y)) < 3.0);
+            return (Math.Abs(point.Y - y) < 3.0);
         }
 
         private enum DragType

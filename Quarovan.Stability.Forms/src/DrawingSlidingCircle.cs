@@ -33,8 +33,8 @@ namespace Quarovan.Stability.Forms
                 // last slice, outlining the wedge of the slip circle.
                 Point3D endPoint = base.GetScreenPoint(projection, this.slidingCurve.Slices[circle.Slices.Count - 1].TopRight);
                 DrawingSupport.Pen3D(DashStyle.Solid, 2, Color.Black);
-                DrawingSupport.Line3D((double)centerPoint.X, (double)centerPoint.Y, (double)centerPoint.Z, (double)beginPoint.X, (double)beginPoint.Y, (double)beginPoint.Z);
-                DrawingSupport.Line3D((double)centerPoint.X, (double)centerPoint.Y, (double)centerPoint.Z, (double)endPoint.X, (double)endPoint.Y, (double)endPoint.Z);
+                DrawingSupport.Line3D(centerPoint.X, centerPoint.Y, centerPoint.Z, beginPoint.X, beginPoint.Y, beginPoint.Z);
+                DrawingSupport.Line3D(centerPoint.X, centerPoint.Y, centerPoint.Z, endPoint.X, endPoint.Y, endPoint.Z);
             }
         }
     }

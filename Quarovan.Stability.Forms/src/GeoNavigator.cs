@@ -99,8 +99,7 @@ namespace Quarovan.Stability.Forms
                 nb.Expanded = true;
             }
 
-            NavBarItem item = nb.AddItem().Item;
-            return item;
+            return nb.AddItem().Item;
         }
 
         private void OnMouseMoveGeoNavigator(object sender, MouseEventArgs e)
