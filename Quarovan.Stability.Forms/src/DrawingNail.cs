@@ -177,7 +177,7 @@ namespace Quarovan.Stability.Forms
             Point3D tip = GetScreenPoint(info.Projection, dataNail.X, dataNail.Z - dataNail.Length);
             // Direction is in degrees; for example 90 degrees becomes pi/2 radians for the
             // rotation.
-            var alpha = dataNail.Direction * (Math.PI / 180);
+            var alpha = dataNail.Direction * Constants.CDegreeToRad;
             // This rotated tip is the handle position and the second end of the hit line.
             var point = Routines2D.RotateAroundPoint(tip.GetPointXZ(), head.GetPointXZ(), alpha);
             // 4 point the rectangle

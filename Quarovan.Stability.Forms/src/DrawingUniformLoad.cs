@@ -392,7 +392,7 @@ namespace Quarovan.Stability.Forms
 
             Vector3D vector = new Vector3D(0, 0, -1);
             // The distribution angle is given in degrees and converted to radians here.
-            double angx = uniformLoad.DistributionAngle * (Math.PI / 180.0);
+            double angx = uniformLoad.DistributionAngle * Constants.CDegreeToRad;
 
             vector.Init(0, 0, -1);
             // The left spread line is the downward vector turned by +angle and the right one by
