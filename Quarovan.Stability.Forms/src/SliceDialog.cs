@@ -313,7 +313,8 @@ namespace Quarovan.Stability.Forms
 
         /// <summary>
         /// Shows exactly the given groups out of the seven listed and hides the rest, except
-        /// ViewGroupControl, which is never hidden here. An empty call hides the other six. Controls outside the list are ignored.
+        /// ViewGroupControl, which is never hidden here. An empty call hides the other six. Controls
+        /// outside the list are ignored.
         /// All hides are done before any show.
         /// </summary>
         private void MakeVisible(params Control[] controls)

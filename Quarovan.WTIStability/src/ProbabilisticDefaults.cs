@@ -35,8 +35,7 @@ namespace Quarovan.WTIStability
         public ProbabilisticDefaults()
         {
             // All eleven stochasts, including the Bishop and Van limit-value stochasts, get their
-            // owner here. Add any new soil stochast to
-            // this list as well as to its setter.
+            // owner here. Add any new soil stochast to this list as well as to its setter.
             foreach (var stochast in new[]
             {
                 this.cohesionStochast,
