@@ -206,6 +206,7 @@ namespace Quarovan.Tests
         [Theory]
         [InlineData(ModelOptions.Bishop)]
         [InlineData(ModelOptions.Spencer)]
+        [InlineData(ModelOptions.UpliftVan)]
         public void MirroredSlopeIsEquallySafe(ModelOptions modelOption)
         {
             var factors = new List<double>();
@@ -224,37 +225,20 @@ namespace Quarovan.Tests
                     plane.SpencerSlipPlane.AddRange(new[] { new Point2D(x(4), 9), new Point2D(x(10), 4), new Point2D(x(20), 2.5), new Point2D(x(32), 2) }.OrderBy(p => p.X));
                     curve = plane;
                 }
-                factors.Add(Calculate(model, modelOption, curve));
-            }
-
-            Assert.True(factors[0] > 0.5 && factors[0] < 10);
-            Assert.Equal(factors[0], factors[1], factors[0] * 0.001);
-        }
-
-        /// <summary>
-        /// The mirror image of a dual circle under a load, with pore pressures, is as safe as the
-        /// original; the water moments of each side use that side's own centre.
-        /// </summary>
-        [Fact]
-        public void MirroredDualCircleWithPorePressuresIsEquallySafe()
-        {
-            var factors = new List<double>();
-            foreach (bool mirrored in new[] { false, true })
-            {
-                Func<double, double> x = value => mirrored ? 40 - value : value;
-                StabilityModel model = CreateModel(CreateSoil(18, 10, 0), new[] { P(0, 0), P(40, 0) }, P(0, -2), P(40, -2));
-                model.UniformLoads.Add(new UniformLoad { XStart = Math.Min(x(5), x(10)), XEnd = Math.Max(x(5), x(10)), Magnitude = 100, LoadType = UniformLoad.LoadTypeEnum.Permanent });
-                model.SlipPlaneUpliftVan.ActiveSide = mirrored ? ActiveSideType.Right : ActiveSideType.Left;
-                var dualCircle = new SlidingDualCircle
+                else if (modelOption == ModelOptions.UpliftVan)
                 {
-                    ActiveCircle = new Point2D(x(10), 3),
-                    PassiveCircle = new Point2D(x(20), 0),
-                    TangentLine = -5,
-                    ActiveRadius = 8,
-                    PassiveRadius = 5,
-                    LeftCircleIsActive = !mirrored
-                };
-                factors.Add(Calculate(model, ModelOptions.UpliftVan, dualCircle));
+                    model.SlipPlaneUpliftVan.ActiveSide = mirrored ? ActiveSideType.Right : ActiveSideType.Left;
+                    curve = new SlidingDualCircle
+                    {
+                        ActiveCircle = new Point2D(x(14), 12),
+                        PassiveCircle = new Point2D(x(24), 8),
+                        TangentLine = -1,
+                        ActiveRadius = 13,
+                        PassiveRadius = 9,
+                        LeftCircleIsActive = !mirrored
+                    };
+                }
+                factors.Add(Calculate(model, modelOption, curve));
             }
 
             Assert.True(factors[0] > 0.5 && factors[0] < 10);
