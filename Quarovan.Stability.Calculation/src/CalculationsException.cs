@@ -3,7 +3,7 @@ using System;
 namespace Quarovan.Stability.Calculation
 {
     /// <summary>
-    /// Caught in LoadStabilityObjects, which then returns the partly filled engine data.
+    /// Passed on by LoadStabilityObjects, so the run fails with its message.
     /// </summary>
     [Serializable]
     public class CalculationsException : Exception

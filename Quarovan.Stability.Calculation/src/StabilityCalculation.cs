@@ -174,17 +174,17 @@ namespace Quarovan.Stability.Calculation
 
         public CalculationResult Run()
         {
-            // Called outside the try below. Any exception that LoadStabilityObjects does not catch
-            // itself therefore leaves Run.
-            TInterfaceData data = this.LoadStabilityObjects();
-            
-            if(data != null)
-                data.SetExePath(System.Reflection.Assembly.GetExecutingAssembly().CodeBase);
-
             CalculationResult calculationResult = CalculationResult.Success;
 
             try
             {
+                // Loaded inside the try, so a project the loaders reject fails the run with
+                // their reason instead of being calculated on partly filled data.
+                TInterfaceData data = this.LoadStabilityObjects();
+            
+                if(data != null)
+                    data.SetExePath(System.Reflection.Assembly.GetExecutingAssembly().CodeBase);
+
                 // A fresh dump per run, so results from an earlier run never mix into this one.
                 this.dumpdata = new TDump();
 
@@ -368,9 +368,8 @@ namespace Quarovan.Stability.Calculation
         }
 
         /// <summary>
-        /// Fills engine data from the loaded project. On any of the listed load exceptions, the
-        /// partly filled data is returned and later steps are skipped, including the delegate
-        /// setup.
+        /// Fills engine data from the loaded project. Any of the listed load exceptions is passed
+        /// on to the caller, so partly filled data is never returned.
         /// </summary>
         public TInterfaceData LoadStabilityObjects()
         {
@@ -394,35 +393,35 @@ namespace Quarovan.Stability.Calculation
             }
             catch (GeometryException)
             {
-                return data;
+                throw;
             }
             catch (SoilException)
             {
-                return data;
+                throw;
             }
             catch (WaternetException)
             {
-                return data;
+                throw;
             }
             catch (GeoTextileException)
             {
-                return data;
+                throw;
             }
             catch (DefinitionException)
             {
-                return data;
+                throw;
             }
             catch (CalculationsException)
             {
-                return data;
+                throw;
             }
             catch (LoadsException)
             {
-                return data;
+                throw;
             }
             catch (DelegateFunctionsException)
             {
-                return data;
+                throw;
             }
 
             return data;

@@ -4,6 +4,7 @@ using Quarovan.Geotechnics;
 using Quarovan.MStab;
 using Quarovan.Stability.Calculation;
 using Quarovan.Standard;
+using Quarovan.Standard.EventPublisher;
 using Quarovan.Standard.IO.Xml;
 using Quarovan.Standard.Logging;
 using Quarovan.WTIStability;
@@ -74,6 +75,27 @@ namespace Quarovan.Tests
                 Assert.Empty(calculated.SlidingData.SafetyZones);
                 Assert.Contains(LogManager.Messages.Skip(messageCount), m => m.MessageType == LogMessageType.Error);
                 calculated.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ALayerWhoseSoilIsNotInTheSoilListFailsTheRunWithTheReason()
+        {
+            MStabProject project = CreateProject();
+            SoilLayer2D layer = project.Stability.SoilProfile.Surfaces[0];
+            // Quietly, as a file could hold it: published, the soil would join the soil list.
+            DataEventPublisher.InvokeWithoutPublishingEvents(() =>
+            {
+                layer.GeometricObject = new GeometrySurface();
+                layer.Soil = new Soil { Name = "peat" };
+            });
+            string input = new XmlSerializer().SerializeToString(project);
+
+            using (var calculation = new StabilityCalculation())
+            {
+                CalculationResult result = calculation.DoCalculate(input, out string output);
+                Assert.Equal(CalculationResult.InternalError, result);
+                Assert.Contains("Soil peat of layer 0 was not found in the soil list.", output);
             }
         }
 
