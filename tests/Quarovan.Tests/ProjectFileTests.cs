@@ -72,13 +72,18 @@ namespace Quarovan.Tests
         {
             string fileName = TempFile(".sti");
             File.WriteAllText(fileName, "classic model");
-            RunProgram(new[] { fileName }, mainForm =>
+            RunProgram(new[] { Example }, mainForm =>
             {
+                MStabProject project = CurrentProject(mainForm);
+                ChooseFileInNextDialog(fileName, 1);
+                // The refusal reaches the command, which the program shows as an error message.
+                Exception refusal = Assert.ThrowsAny<Exception>(() => Click(mainForm, "File", "Open..."));
+
+                Assert.Contains("classic .sti reader is not part of this build", (refusal.InnerException ?? refusal).Message);
+                Assert.Same(project, CurrentProject(mainForm));
                 LogMessage message = Assert.Single(LogManager.Messages);
                 Assert.Equal(LogMessageType.Error, message.MessageType);
                 Assert.Contains("classic .sti reader is not part of this build", message.Message);
-                ListView output = FindPage(mainForm, "Output").Controls[0].Controls.OfType<ListView>().Single();
-                Assert.Equal(message.Message, output.Items.Cast<ListViewItem>().Single().SubItems[1].Text);
             });
         }
 

@@ -136,10 +136,11 @@ namespace Quarovan.MStab
                         // As when saving, the extension check ignores case.
                         if (fileInfo.Extension.ToLower() == ".sti")
                         {
-                            MStabProjects = new MStabProject();
                             // Needs MStabProjectConverter to be set before a .sti file can be
-                            // opened.
-                            MStabProjects.SetStabilityModel(mstabProjectConverter.ConvertProject(aFileName));
+                            // opened. Converted first, so a failure leaves the current project.
+                            var model = mstabProjectConverter.ConvertProject(aFileName);
+                            MStabProjects = new MStabProject();
+                            MStabProjects.SetStabilityModel(model);
                         }
                         else if (fileInfo.Extension.ToLower() == ".dsx")
                         {
@@ -180,13 +181,13 @@ namespace Quarovan.MStab
                     }
                     catch (Exception exception)
                     {
-                        // Any failure, including an unsupported extension, leaves the caller
-                        // whatever project is current, which may be partly replaced; the reason
-                        // goes into that project's messages, which the program shows.
+                        // Any failure, including an unsupported extension, goes into the current
+                        // project's messages and on to the caller, who keeps that project.
                         if (MStabProjects != null)
                         {
                             MStabProjects.Messages.Add(new LogMessage(LogMessageType.Error, null, Path.GetFileName(aFileName) + ": " + exception.Message));
                         }
+                        throw;
                     }
 
             });
