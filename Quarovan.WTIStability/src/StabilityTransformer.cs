@@ -246,12 +246,9 @@ namespace Quarovan.WTIStability
             switch (stochast.DistributionType)
             {
                 case DistributionType.Normal:
-                    // The deviation slot is passed as the quantile multiplier, so a stochast's
-                    // Deviation is used here as the number of standard units from the mean, not as
-                    // a spread.
-                    return GetNormalDesignFromMean(partialDesignFactor, stochast.Mean, stochast.Deviation, stochast.Variation);
+                    return GetNormalDesignFromMean(partialDesignFactor, stochast.Mean, stochast.DesignDeviation, stochast.Variation);
                 case DistributionType.LogNormal:
-                    return GetLogNormalDesignFromMean(partialDesignFactor, stochast.Mean, stochast.Deviation, stochast.Variation);
+                    return GetLogNormalDesignFromMean(partialDesignFactor, stochast.Mean, stochast.DesignDeviation, stochast.Variation);
                 case DistributionType.Deterministic:
                     // A deterministic value is only divided by the partial factor.
                     return stochast.Mean / partialDesignFactor;
@@ -272,13 +269,13 @@ namespace Quarovan.WTIStability
             switch (stochast.DistributionType)
             {
                 case DistributionType.Normal:
-                    // The normal inverse takes Deviation and Variation in the same slots as the
-                    // forward call, but reads the last one as an absolute standard deviation.
-                    return GetNormalMeanFromDesign(partialDesignFactor, designValue, stochast.Deviation,
-                                                   stochast.Variation);
+                    // The inverses take the absolute standard deviation, where the forward calls
+                    // take the variation coefficient.
+                    return GetNormalMeanFromDesign(partialDesignFactor, designValue, stochast.DesignDeviation,
+                                                   stochast.StandardDeviation);
                 case DistributionType.LogNormal:
-                    return GetLogNormalMeanFromDesign(partialDesignFactor, designValue, stochast.Deviation,
-                                                      stochast.Variation);
+                    return GetLogNormalMeanFromDesign(partialDesignFactor, designValue, stochast.DesignDeviation,
+                                                      stochast.StandardDeviation);
                 case DistributionType.Deterministic:
                     return designValue * partialDesignFactor;
                 default:

@@ -143,7 +143,10 @@ namespace Quarovan.Probabilistic
             }
         }
 
-        private double StandardDeviation
+        /// <summary>
+        /// The spread as a standard deviation, whichever way <see cref="Deviation"/> is given.
+        /// </summary>
+        public double StandardDeviation
         {
             get { return deviationType == StochastDeviationType.Standard ? deviation : deviation * Math.Abs(mean); }
         }

@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using Quarovan.Geotechnics;
+using Quarovan.Probabilistic;
+using Quarovan.WTIStability;
+using Quarovan.WTIStability.IO;
 using Quarovan.WTIStability.Calculation.Wrapper;
 using Xunit;
 
@@ -64,6 +68,31 @@ namespace Quarovan.Tests
         public void MaxWaterLevelIsTheRiverSideDikeTop()
         {
             Assert.Equal(6, InitializeExample().GetMaxWaterLevel());
+        }
+
+        [Theory]
+        [InlineData(DistributionType.Normal, 2.684)]
+        [InlineData(DistributionType.LogNormal, 2.832)]
+        public void ASoilsDesignValueLiesItsDesignDeviationFromTheMeanAndSetsTheMeanBack(DistributionType distributionType, double design)
+        {
+            StabilityModel model = WTIDeserializer.Deserialize(File.ReadAllText(ExampleFile), true);
+            Soil clay = model.SoilModel.Soils[0];
+            clay.CohesionStochast.DistributionType = distributionType;
+            clay.CohesionStochast.DesignDeviation = -1.645;
+            clay.CohesionStochast.DesignFactor = 1.25;
+            model.IsReliability = true;
+            model.DefaultInputModeAnalysisOption = ReliabilityAnalysisOption.DesignvalueMethod;
+            try
+            {
+                // Mean 5 and standard deviation 1.
+                Assert.Equal(design, clay.Cohesion, 3);
+                clay.Cohesion = 2;
+                Assert.Equal(2, clay.Cohesion, 2);
+            }
+            finally
+            {
+                model.IsReliability = false;
+            }
         }
 
         [Fact]
