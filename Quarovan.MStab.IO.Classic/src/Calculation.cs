@@ -77,11 +77,11 @@ namespace Quarovan.MStab.IO.Classic
                 stabilityModel.Measurement = (model.globalMeasurements) ? Geotechnics.Measurement.Metric : Geotechnics.Measurement.SI;
 
                 // Calculation settings
-                if ((stabilityModel.ModelOption == Geotechnics.ModelOptions.Bishop) || (stabilityModel.ModelOption == Geotechnics.ModelOptions.UpliftVan) || (stabilityModel.ModelOption == Geotechnics.ModelOptions.HorizontalBalance))
+                if ((stabilityModel.ModelOption == Geotechnics.ModelOptions.Bishop) || (stabilityModel.ModelOption == Geotechnics.ModelOptions.HorizontalBalance))
                 {
-                    // The Bishop, Uplift-Van and HoriZon models use the circle slice count.
-                    // Spencer uses its own count, and every remaining model falls back to the lift
-                    // slice count.
+                    // The Bishop and HoriZon models use the circle slice count. Spencer uses its
+                    // own count, and every remaining model, Uplift-Van included, falls back to the
+                    // lift slice count.
                     stabilityModel.RequestedNumberOfSlices = requestedCircleSlices.StriveCircle;
                 }
                 else if (stabilityModel.ModelOption == Geotechnics.ModelOptions.Spencer)
