@@ -249,6 +249,7 @@ namespace Quarovan.Stability.Calculation
         /// <summary>
         /// Builds one dual-circle zone per uplift circle. Radius maps to the active radius, and the
         /// passive centre and radius come from the passive fields.
+        /// Both circles touch the tangent line, so it lies the active radius below the active centre.
         /// </summary>
         private static void GetUpliftResult(TDump dumpdata, List<Zone> safetyZones)
         {
@@ -261,7 +262,7 @@ namespace Quarovan.Stability.Calculation
                     SafetyFactor = dumpdata.UpliftCircles[i].StabilityFactor,
                     ActiveCircle = new Point2D(dumpdata.UpliftCircles[i].XCenterPoint, dumpdata.UpliftCircles[i].ZCenterPoint),
                     PassiveCircle = new Point2D(dumpdata.UpliftCircles[i].XPassiveCentre, dumpdata.UpliftCircles[i].ZPassiveCentre),
-                    TangentLine = dumpdata.UpliftCircles[i].StabilityFactor,
+                    TangentLine = dumpdata.UpliftCircles[i].ZCenterPoint - dumpdata.UpliftCircles[i].Radius,
                     ActiveForce0 = dumpdata.UpliftCircles[i].ActiveForce0,
                     PassiveForce0 = dumpdata.UpliftCircles[i].PassiveForce0,
                     HorizontalForce0 = dumpdata.UpliftCircles[i].HorizontalForce0,
