@@ -85,6 +85,7 @@ namespace Quarovan.Geotechnics.WaternetCreator
             AssignLocationParameters(location);
             profile1D = null;
             profile2D = null;
+            isPl4Created = false;
 
             if (location.SoilProfile2D != null)
             {
