@@ -231,7 +231,7 @@ namespace Quarovan.Stability.Forms
 
         /// <summary>
         /// Acts only on changes published with the TopPoint type as sender and a non-empty object
-        /// list; only the first object is used.
+        /// list; the first object is the one to align, and the flag after it is passed on.
         /// </summary>
         private static void OnPublisherChanged(object sender, PublishEventArgs e)
         {
@@ -239,7 +239,7 @@ namespace Quarovan.Stability.Forms
             {
                 if ((e.Objects)[0] is SlipPlane || (e.Objects)[0] is SlipCircle || (e.Objects)[0] is HorizontalBalance)
                 {
-                    StabilityManager.SnapToTopPoint((e.Objects)[0], (bool)(e.Objects[0]));
+                    StabilityManager.SnapToTopPoint((e.Objects)[0], (bool)(e.Objects[1]));
                 }
                 else if ((e.Objects)[0] is TreeOnSlope || (e.Objects)[0] is LineLoad || (e.Objects)[0] is Nail)
                 {
