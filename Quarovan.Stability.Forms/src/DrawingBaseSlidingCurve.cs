@@ -19,7 +19,7 @@ namespace Quarovan.Stability.Forms
     /// the hovered or selected slice. Hover comes from CheckHitForSelection and selection from the
     /// data event publisher.
     /// </summary>
-    public class DrawingBaseSlidingCurve : DrawingObject
+    public class DrawingBaseSlidingCurve : DrawingObject, IDisposable
     {
         protected SlidingCurve slidingCurve;
         /// <summary>
@@ -43,9 +43,13 @@ namespace Quarovan.Stability.Forms
             // Layer 4 sets this object's place in the drawing order relative to the other drawing
             // objects.
             Layer = 4;
-            // The subscription is never removed here, so the publisher keeps this object alive and
-            // keeps calling it after the view drops it.
+            // Dispose removes the subscription when the view drops this drawing.
             DataEventPublisher.OnSelectionChanged += DataEventPublisher_OnSelectionChanged;
+        }
+
+        public void Dispose()
+        {
+            DataEventPublisher.OnSelectionChanged -= DataEventPublisher_OnSelectionChanged;
         }
 
         #region Overrriden methods

@@ -3,12 +3,14 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Quarovan.Geometry;
 using Quarovan.Geotechnics;
 using Quarovan.Geotechnics.Forms;
 using Quarovan.Mathematics;
+using Quarovan.MStab;
 using Quarovan.Stability.Forms;
 using Quarovan.Standard.EventPublisher;
 using Quarovan.Standard.Forms;
@@ -139,6 +141,31 @@ namespace Quarovan.Tests
             Assert.Same(lineLoad, selected);
             Assert.Equal(10 + 20 / ((Projection)editor.Projection).ScaleX, lineLoad.X, 6);
             Assert.Equal(5, lineLoad.Z, 6);
+        }
+
+        [Fact]
+        public void ASlidingCurvesDrawingStopsFollowingTheSelectionOnceANewResultReplacesIt()
+        {
+            var editor = new TestSpatialEditor();
+            editor.RegisterShapeType(typeof(SlidingCurve), typeof(DrawingBaseSlidingCurve));
+            var project = new MStabProject();
+            editor.AddProperty(project, "SlidingCurve");
+            project.SlidingData = Result();
+            IShape shape = editor.GetShape(project.SlidingCurve);
+
+            project.SlidingData = Result();
+
+            Assert.NotNull(shape);
+            Assert.Null(editor.GetShape(shape.DataObject));
+            var followers = (Delegate)typeof(DataEventPublisher).GetField("OnSelectionChanged", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Assert.DoesNotContain(followers.GetInvocationList(), follower => follower.Target == shape);
+        }
+
+        private static SlidingModel Result()
+        {
+            var result = new SlidingModel();
+            result.SafetyZones.Add(new Zone { MinimumSafetyCurve = new SlidingCircle() });
+            return result;
         }
 
         [Fact]

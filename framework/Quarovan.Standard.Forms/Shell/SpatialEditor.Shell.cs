@@ -133,10 +133,12 @@ namespace Quarovan.Standard.Forms
         }
 
         /// <summary>
-        /// Removes all drawings and stops following the data.
+        /// Removes all drawings, releasing those that hold on to anything, and stops following the
+        /// data.
         /// </summary>
         internal void RemoveAll()
         {
+            shapes.OfType<IDisposable>().ToList().ForEach(shape => shape.Dispose());
             shapes.Clear();
             sources.Clear();
             selected = null;
@@ -229,7 +231,8 @@ namespace Quarovan.Standard.Forms
         }
 
         /// <summary>
-        /// Removes the drawings of the data the source no longer gives and adds those of new data.
+        /// Removes, and releases, the drawings of the data the source no longer gives and adds those of
+        /// new data.
         /// </summary>
         private void Sync(ShapeSource source)
         {
@@ -238,6 +241,7 @@ namespace Quarovan.Standard.Forms
                                                        !items.Any(i => ReferenceEquals(i, s.DataObject))).ToList())
             {
                 shapes.Remove(shape);
+                (shape as IDisposable)?.Dispose();
             }
             source.Items = items;
             items.ForEach(CreateShape);
